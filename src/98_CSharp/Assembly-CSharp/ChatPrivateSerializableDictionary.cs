@@ -1,0 +1,7 @@
+using System;
+using com.bribevex.Common;
+
+[Serializable]
+public class ChatPrivateSerializableDictionary : SerializableDictionary<long, string>
+{
+}

@@ -1,0 +1,25 @@
+public class CountDownTimeDefine
+{
+    public enum CountDownType
+    {
+        DrawCardZiTank,
+        DrawCardHotTankBatch,
+        DrawCardHotTankFreeTimes,
+        DrawCardRedTankBatch,
+        DrawCardRedTankFreeTimes,
+        HaoYouRecommendRefreshTimes,
+        HumanAutoRecoveryPropTiLi,
+        HumanAutoRecoveryPropNaiLi,
+        HumanAutoRecoveryPropTiaoZhanCiShu,
+        ZhanKuangInfo,
+        OtherZhanKuangInfo,
+        NoBattleEndTime,
+        YouTianBox,
+        HallTankMove,
+        CenterCityAutoBuildTime,
+        XianShiZhuanHuan,
+        XianShiShenZhuang,
+        WorldMapZhenYingZhanTime,
+        WorldMapJunTuanZhanTime
+    }
+}

@@ -1,0 +1,41 @@
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace com.bribevex.Context.Game.Idiom
+{
+    public class IdiomRewardUIMediator : IdiomBaseUIMediator
+    {
+        [Inject]
+        public IdiomRewardUIView View { get; set; }
+        public override void OnRegister()
+        {
+            View.OnClickSignal.AddListener(OnClick);
+            ViewEventTriggerActions = new Dictionary<SDK.UI.EventTriggerListener, Action>
+            {
+                {
+                    View.Quit, () =>
+                    {
+                        ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
+                        View.GetJiangLi();
+                    }
+                },
+                {
+                    View.Ok, () =>
+                    {
+                        View.ShowVideoEvent();
+                    }
+                },
+            };
+            base.OnRegister();
+        }
+        public override void OnRemove()
+        {
+            base.OnRemove();
+            View.OnClickSignal.RemoveListener(OnClick);
+            ViewEventTriggerActions = null;
+        }
+    }
+}

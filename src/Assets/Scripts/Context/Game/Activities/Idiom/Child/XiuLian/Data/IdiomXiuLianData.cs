@@ -1,0 +1,71 @@
+using com.bribevex.Common;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace com.bribevex.Context.Game.Idiom
+{
+    [Serializable]
+    public class IdiomXiuLianData : IdiomExplainData
+    {
+        public string Answer1;
+        public string Answer2;
+
+        [NonSerialized]
+        public List<string> Answers = new List<string>();
+        [NonSerialized]
+        public int RightIndex;
+        [NonSerialized]
+        public int Id;
+
+        public void Init()
+        {
+            Answers.Add(Answer1);
+            Answers.Add(Answer2);
+            RandomAnswer();
+        }
+
+        public void RandomAnswer()
+        {
+            List<string> answer = new List<string>();
+            while (Answers.Count > 0)
+            {
+                int index = UnityEngine.Random.Range(0, Answers.Count);
+                answer.Add(Answers[index]);
+                Answers.RemoveAt(index);
+            }
+            Answers = answer;
+            RightIndex = Answers.IndexOf(Answer1);
+        }
+
+        public void InitId() { Id = UnityEngine.Random.Range(0, 100); }
+
+        public bool IsKong(int index) { return HideIndex() == index; }
+        public int HideIndex() { return Idiom.IndexOf(Answer1); }
+        public bool IsRight(int index) { return index == RightIndex; }
+    }
+
+    [Serializable]
+    public class IdiomXiuLianLevelData
+    {
+        public int Level;
+        public List<IdiomXiuLianData> IdiomDatas = new List<IdiomXiuLianData>();
+
+        public void ToJson()
+        {
+            string path = PathUtils.CombinePath(PathUtils.IdiomXiuLianFolderPath, string.Format("idiomXiuLian{0}.json", Level));
+            string json = JsonUtility.ToJson(this);
+            FileUtils.WriteAllText(path, json);
+        }
+
+        public IdiomXiuLianData GetIdiomXiuLianData(string idiom)
+        {
+            for (int i = 0; i < IdiomDatas.Count; i++)
+            {
+                if (IdiomDatas[i].Idiom.Equals(idiom))
+                    return IdiomDatas[i];
+            }
+            return null;
+        }
+    }
+}

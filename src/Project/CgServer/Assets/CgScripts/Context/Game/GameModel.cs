@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+using com.bribevex.Common;
+
+namespace com.bribevex.Context.Game
+{
+	public class GameModel : Singleton<GameModel>
+	{
+	}
+}

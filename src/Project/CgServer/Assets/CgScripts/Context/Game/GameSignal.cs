@@ -1,0 +1,9 @@
+using com.bribevex.Common;
+using strange.extensions.signal.impl;
+
+namespace com.bribevex.Context.Game
+{
+	public class GameStartSignal : Signal
+	{
+	}
+}

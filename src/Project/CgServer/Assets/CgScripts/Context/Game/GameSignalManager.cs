@@ -1,0 +1,29 @@
+using strange.extensions.signal.impl;
+using com.bribevex.Common;
+using com.bribevex.SDK.UI;
+
+namespace com.bribevex.Context.Game
+{
+	public class ClickSignal : Signal<EventTriggerListener>
+	{
+	}
+
+	public class GameSignalManager : Singleton<GameSignalManager>
+	{
+		public readonly CommandManager CommandSignalManager = new CommandManager();
+		public readonly ViewManager ViewSignalManager = new ViewManager();
+		public readonly ServiceManager ServiceSignalManager = new ServiceManager();
+		public class CommandManager
+		{
+		}
+
+		public class ViewManager
+		{
+		}
+
+		public class ServiceManager
+		{
+			public readonly Signal<SendCGMessageCommand.CommandParam> SendCGMessageSignal = new Signal<SendCGMessageCommand.CommandParam>();
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using com.bribevex.Common;
+using com.bribevex.SDK.UI;
+
+namespace com.bribevex.Context.Game.Idiom
+{
+    public class IdiomXianYouInfoUIMediator : IdiomBaseUIMediator
+    {
+        [Inject]
+        public IdiomXianYouInfoUIView View { get; set; }
+
+        public override void OnRegister()
+        {
+            View.OnClickSignal.AddListener(OnClick);
+            ViewEventTriggerActions = new Dictionary<EventTriggerListener, Action>
+            {
+                { View.Cancel, () => {
+                    ManagerMediator.AudioManager.PlayAudio(AudioId.Close);
+                    UISignalManager.CloseUISignal.Dispatch(this.View.UIName);
+                }}
+            };
+            base.OnRegister();
+        }
+
+        public override void OnRemove()
+        {
+            base.OnRemove();
+            View.OnClickSignal.RemoveListener(OnClick);
+            ViewEventTriggerActions = null;
+        }
+    }
+}

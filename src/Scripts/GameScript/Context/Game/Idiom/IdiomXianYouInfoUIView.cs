@@ -1,0 +1,61 @@
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+using com.bribevex.Common;
+using com.bribevex.SDK;
+using com.bribevex.SDK.UI;
+
+namespace com.bribevex.Context.Game.Idiom
+{
+    public class IdiomXianYouInfoUIView : IdiomBaseUIView
+    {
+        [AutoUIInject("Panel/Cancel")]
+        public EventTriggerListener Cancel;
+
+        [AutoUIInject("Panel/HaveXianYou")]
+        public GameObject HaveXianYou;
+
+        [AutoUIInject("Panel/HaveXianYou/Player")]
+        public SkeletonGraphic PlayerSpine;
+
+        [AutoUIInject("Panel/NoXianYou")]
+        public Image NoXianYou;
+
+        [AutoUIInject("Panel/Name/Value")]
+        public Text Name;
+
+        [AutoUIInject("Panel/Info/Viewport/Content/RenWuXiaoZhuan/Info")]
+        public Text Info;
+
+        [AutoUIInject("Panel/Info/Viewport/Content")]
+        public RectTransform Content;
+
+        [AutoUIInject("Panel/Info/Viewport/Content/RenWuXiaoZhuan/Title")]
+        public RectTransform RenWuZiaoZhuanTitle;
+
+        [AutoUIInject("Panel/Info/Viewport/Content/RenWuXiaoZhuan")]
+        public RectTransform RenWuZiaoZhuan;
+
+        protected override void InitAfterShow()
+        {
+            base.InitAfterShow();
+            TableTemplateGodFriends template = ShowParams.GetParam<TableTemplateGodFriends>(0);
+            bool isHave = ShowParams.GetParam<bool>(1);
+            GameObjectHelper.SetActiveSilent(HaveXianYou, isHave);
+            GameObjectHelper.SetActiveSilent(NoXianYou.gameObject, !isHave);
+            if (isHave)
+            {
+                Model.SetIdiomXianYouSpine(PlayerSpine, template.RenWu);
+            }
+            else
+            {
+                IdiomModel.Instance.SetIdiomXianYouIcon(NoXianYou, template.Type, template.RenWu, "JianYing");
+            }
+            Name.text = template.RenWuName;
+            Info.text = StringUtils.TransformString(template.RenWuDesc);
+            Info.rectTransform.sizeDelta = new Vector2(Info.rectTransform.sizeDelta.x, Info.preferredHeight);
+            RenWuZiaoZhuan.sizeDelta = new Vector2(RenWuZiaoZhuan.sizeDelta.x, Info.rectTransform.sizeDelta.y + RenWuZiaoZhuanTitle.sizeDelta.y);
+            Content.SortChildrenPositionVertically();
+        }
+    }
+}

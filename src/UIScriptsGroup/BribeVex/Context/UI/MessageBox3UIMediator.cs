@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using com.bribevex.Context;
+using com.bribevex.Common;
+using Object = UnityEngine.Object;
+
+namespace com.bribevex.Context.UI
+{
+    public class MessageBox3UIMediator : UIBaseUIMediator
+    {
+        [Inject]
+        public MessageBox3UIView View { get; set; }
+
+        public override void OnRegister()
+        {
+            View.OnClickSignal.AddListener(OnClick);
+            ViewEventTriggerActions = new Dictionary<SDK.UI.EventTriggerListener, Action>()
+            {
+                {View.Cancel,()=>
+                {
+                    ManagerMediator.AudioManager.PlayAudio(AudioId.Close);
+                    UISignalManager.CloseUISignal.Dispatch(View.UIName);
+                }}
+            };
+            base.OnRegister();
+
+
+        }
+
+        public override void OnRemove()
+        {
+            base.OnRemove();
+            View.OnClickSignal.RemoveListener(OnClick);
+            ViewEventTriggerActions = null;
+        }
+    }
+}

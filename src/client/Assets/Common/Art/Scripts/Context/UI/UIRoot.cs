@@ -1,0 +1,21 @@
+#region using
+
+using com.bribevex.Common;
+using UnityEngine;
+using strange.extensions.context.impl;
+using UnityEngine.SceneManagement;
+
+#endregion
+
+namespace com.bribevex.Context.UI
+{
+	public class UIRoot : ContextRoot<UIRoot, UIContext>
+	{
+		private void Awake()
+		{
+			s_Instance = this;
+			Context = new UIContext(this);
+			DontDestroyOnLoad(this);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.bribevex.Context.UI
+{
+    public class UIStartSignal : strange.extensions.signal.impl.Signal
+    {
+
+    }
+}
