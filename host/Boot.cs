@@ -1,0 +1,143 @@
+// The host does the engine's part: it builds the scene the game expects, runs frames in game time and
+// answers the typed commands (wait, show, click, key, pause, focus, quit).
+using System;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class Boot
+    {
+        public const float FrameTime = 1f / 30;
+        public static GameObject UIRoot { get; private set; }
+
+        // 场景：UI 画布（标签 UIRoot）、主摄像机、挂着 GameRoot 的对象
+        public static void Start()
+        {
+            Engine.Reset();
+            var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+            camera.AddComponent<Camera>();
+            UIRoot = new GameObject("UICanvas") { tag = "UIRoot" };
+            UIRoot.AddComponent<RectTransform>();
+            UIRoot.AddComponent<Canvas>();
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+            var gameRoot = Type.GetType("com.bribevex.Context.Game.GameRoot, Assembly-CSharp");
+            if (gameRoot != null) new GameObject("GameRoot").AddComponent(gameRoot);
+        }
+
+        public static void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds - 1e-4f; t += FrameTime) Engine.Step(FrameTime);
+        }
+
+        static Component[] Views()
+        {
+            return UIRoot.GetComponentsInChildren<MonoBehaviour>()
+                .Where(m => m.GetType().GetProperty("UIName") != null).ToArray();
+        }
+
+        static string ViewName(Component view)
+        {
+            return view.GetType().GetProperty("UIName").GetValue(view).ToString();
+        }
+
+        static string PathOf(Transform node, Transform root)
+        {
+            var path = node.name;
+            for (var t = node.parent; t != null && t != root; t = t.parent) path = t.name + "/" + path;
+            return path;
+        }
+
+        // 每个打开的界面和它显示内容的节点
+        public static string Show()
+        {
+            var sb = new StringBuilder();
+            foreach (var view in Views())
+            {
+                sb.AppendLine("[" + ViewName(view) + "]");
+                foreach (var node in view.GetComponentsInChildren<Transform>())
+                {
+                    if (node == view.transform) continue;
+                    var text = node.GetComponent<Text>();
+                    var image = node.GetComponent<Image>();
+                    bool clickable = node.gameObject.GetComponents<IPointerClickHandler>().Length > 0;
+                    string shown = null;
+                    if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) shown = " = " + text.text.Replace("\n", "\\n");
+                    else if (image != null && image.enabled && image.sprite != null) shown = " [" + image.sprite.name + "]";
+                    if (shown == null && !clickable) continue;
+                    sb.AppendLine("  " + PathOf(node, view.transform) + (shown ?? "") + (clickable ? " (click)" : ""));
+                }
+            }
+            return sb.ToString();
+        }
+
+        public static bool Click(string viewName, string path)
+        {
+            var view = Views().LastOrDefault(v => ViewName(v) == viewName);
+            if (view == null) return false;
+            var node = view.transform.Find(path);
+            return node != null && EventSystem.Click(node.gameObject);
+        }
+
+        // 执行一行命令；返回 false 表示退出
+        public static bool Command(string line, Action<string> output)
+        {
+            var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return true;
+            switch (parts[0])
+            {
+                case "wait":
+                    Wait(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : FrameTime);
+                    break;
+                case "show":
+                    output(Show());
+                    break;
+                case "click":
+                    if (parts.Length < 3 || !Click(parts[1], parts[2])) output("cannot click " + line.Substring(5).Trim());
+                    Wait(FrameTime);
+                    break;
+                case "key":
+                    if (parts.Length > 1 && Enum.TryParse(parts[1], true, out KeyCode key)) Input.Press(key);
+                    Wait(FrameTime);
+                    break;
+                case "pause":
+                    Engine.Broadcast("OnApplicationPause", true);
+                    break;
+                case "focus":
+                    Engine.Broadcast("OnApplicationFocus", true);
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    output("unknown command: " + parts[0]);
+                    break;
+            }
+            return !Application.IsQuitRequested;
+        }
+
+        public static void Quit()
+        {
+            Engine.Broadcast("OnApplicationQuit");
+        }
+    }
+
+    public static class Program
+    {
+        public static int Main()
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            Boot.Start();
+            Boot.Wait(Boot.FrameTime);
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                if (!Boot.Command(line, s => Console.Write(s.EndsWith("\n") ? s : s + "\n"))) break;
+            }
+            Boot.Quit();
+            return 0;
+        }
+    }
+}

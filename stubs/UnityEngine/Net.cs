@@ -1,0 +1,154 @@
+// Stand-in for the Unity engine: WWW, WWWForm and UnityWebRequest over real HTTP. The setting GAME_SERVER
+// (for example http://127.0.0.1:8765) points every request at this machine: scheme, host and port replaced,
+// path and query kept, the original host sent in the header X-Original-Host. Without it a request fails.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public static class Net
+    {
+        static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
+
+        // 把请求地址改到本机的 GAME_SERVER
+        public static Uri Redirect(string url, out string originalHost)
+        {
+            var uri = new Uri(url);
+            originalHost = uri.Host;
+            var server = Environment.GetEnvironmentVariable("GAME_SERVER");
+            if (string.IsNullOrEmpty(server)) return null;
+            var target = new Uri(server);
+            return new UriBuilder(uri) { Scheme = target.Scheme, Host = target.Host, Port = target.Port }.Uri;
+        }
+
+        internal static Task<HttpResponseMessage> Send(string url, HttpContent body)
+        {
+            var uri = Redirect(url, out var host);
+            if (uri == null) return Task.FromException<HttpResponseMessage>(new InvalidOperationException("GAME_SERVER is not set"));
+            var req = new HttpRequestMessage(body == null ? HttpMethod.Get : HttpMethod.Post, uri) { Content = body };
+            req.Headers.Add("X-Original-Host", host);
+            return Client.SendAsync(req);
+        }
+
+        static readonly List<Action> Finished = new List<Action>();
+        internal static void Complete(Action a) { lock (Finished) Finished.Add(a); }
+
+        // 在主线程上结束已完成的请求
+        internal static void Poll()
+        {
+            Action[] list;
+            lock (Finished)
+            {
+                list = Finished.ToArray();
+                Finished.Clear();
+            }
+            foreach (var a in list) a();
+        }
+
+        internal static void Run(string url, HttpContent body, Action<byte[], string, long> done)
+        {
+            Send(url, body).ContinueWith(t =>
+            {
+                byte[] bytes = null;
+                string error = null;
+                long code = 0;
+                if (t.IsFaulted) error = t.Exception.GetBaseException().Message;
+                else
+                {
+                    code = (long)t.Result.StatusCode;
+                    bytes = t.Result.Content.ReadAsByteArrayAsync().Result;
+                    if (!t.Result.IsSuccessStatusCode) error = code + " " + t.Result.ReasonPhrase;
+                }
+                Complete(() => done(bytes, error, code));
+            });
+        }
+    }
+
+    public class WWWForm
+    {
+        internal readonly MultipartFormDataContent Content = new MultipartFormDataContent();
+        public void AddField(string fieldName, string value) { Content.Add(new StringContent(value ?? ""), fieldName); }
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
+        {
+            var part = new ByteArrayContent(contents);
+            part.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/octet-stream");
+            Content.Add(part, fieldName, fileName);
+        }
+    }
+
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        public string url { get; private set; }
+        public bool isDone { get; private set; }
+        public string error { get; private set; }
+        public byte[] bytes { get; private set; }
+        public string text { get { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes); } }
+        public override bool keepWaiting { get { return !isDone; } }
+
+        public WWW(string url) : this(url, (HttpContent)null) { }
+        public WWW(string url, WWWForm form) : this(url, form.Content) { }
+        public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData)) { }
+        WWW(string url, HttpContent body)
+        {
+            this.url = url;
+            Net.Run(url, body, (b, e, c) => { bytes = b; error = e; isDone = true; });
+        }
+        public void Dispose() { }
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        public byte[] data { get; internal set; }
+        public string text { get { return data == null ? string.Empty : Encoding.UTF8.GetString(data); } }
+    }
+
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+        public UnityWebRequest webRequest { get; internal set; }
+    }
+
+    public class UnityWebRequest : IDisposable
+    {
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
+        readonly HttpContent _body;
+        public string url { get; set; }
+        public string error { get; private set; }
+        public long responseCode { get; private set; }
+        public bool isDone { get; private set; }
+        public bool isNetworkError { get { return error != null && responseCode == 0; } }
+        public bool isHttpError { get { return responseCode >= 400; } }
+        public Result result { get { return !isDone ? Result.InProgress : error == null ? Result.Success : responseCode == 0 ? Result.ConnectionError : Result.ProtocolError; } }
+        public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
+        public int timeout { get; set; }
+
+        UnityWebRequest(string url, HttpContent body) { this.url = url; _body = body; }
+        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, null); }
+        public static UnityWebRequest Post(string uri, WWWForm form) { return new UnityWebRequest(uri, form.Content); }
+        public static UnityWebRequest Post(string uri, string postData)
+        {
+            return new UnityWebRequest(uri, new StringContent(postData, Encoding.UTF8, "application/x-www-form-urlencoded"));
+        }
+
+        public UnityWebRequestAsyncOperation SendWebRequest()
+        {
+            var op = new UnityWebRequestAsyncOperation { webRequest = this };
+            Net.Run(url, _body, (b, e, c) =>
+            {
+                downloadHandler.data = b;
+                error = e;
+                responseCode = c;
+                isDone = true;
+                op.isDone = true;
+            });
+            return op;
+        }
+        public void Dispose() { }
+    }
+}
