@@ -1,0 +1,33 @@
+using System.Collections;
+using com.bribevex.Common;
+using UnityEngine;
+
+namespace com.bribevex.SDK.Http
+{
+    /// <summary>
+    /// 把消息 POST 到活动服务器，回复交给 MessageManager 分发
+    /// </summary>
+    public static class NetworkManager
+    {
+        public static void SendMessage(string url, string type, byte[] content, int timeout)
+        {
+            ContextEntranceUtils.StaticStartCoroutine(Post(url, type, content));
+        }
+
+        private static IEnumerator Post(string url, string type, byte[] content)
+        {
+            WWW www = new WWW(url, content);
+            yield return www;
+
+            Singleton<Context.UI.UIModel>.Instance.UIBlockRaycastShow = false;
+            Singleton<Context.UI.UIModel>.Instance.IsShowWaitServerResponse = false;
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                LogManager.LogError("SendMessage ", type, " failed: ", www.error);
+                yield break;
+            }
+
+            MessageManager.Instance.DispatchMessage(new Message() { Type = type, Payload = www.bytes });
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace com.bribevex.Common
+{
+    /// <summary>
+    /// 游戏常量配置
+    /// </summary>
+    [System.Serializable]
+    public class GameConstantsConfig : JsonData
+    {
+        public int PHONE_EVERYDAY_FREE_CHANCE_NUM; //每天免费抽奖次数
+        public int PHONE_EVERYDAY_VIDEO_CHANCE_NUM_MAX; //每天看视频抽奖次数上限
+        public int PHONE_EVERYDAY_OPEN_RED_PACKET_NUM; //每开几个红包得一次抽奖
+        public int PHONE_UP_EVERYDAY_GAIN_CHANCE_NUM_MAX; //每天开红包获得抽奖次数上限
+        public int PHONE_FRAGMENT_EXCHANGE_MAX_NUM; //兑换手机所需碎片
+        public int RED_PACKET_FRAGMENT_EXCHANGE_MAX_NUM; //兑换红包所需碎片
+    }
+}
