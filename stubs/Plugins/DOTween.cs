@@ -10,6 +10,7 @@ namespace DG.Tweening
     public enum PathType { Linear, CatmullRom }
     public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum LoopType { Restart, Yoyo, Incremental }
     public delegate void TweenCallback();
 
     public class Tween

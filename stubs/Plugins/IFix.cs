@@ -6,9 +6,6 @@ using System.IO;
 
 namespace IFix
 {
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method | AttributeTargets.Property)]
-    public class HotFixAttribute : Attribute { }
-
     public static class WrappersManagerImpl
     {
         public static bool IsPatched(int id) { return Core.PatchManager.Patched.ContainsKey(id); }

@@ -349,9 +349,9 @@ namespace strange.extensions.mediation.impl
 
         protected virtual void Awake()
         {
-            if (!RegisteredWithContext) strange.extensions.context.impl.Context.AddView(this);
         }
 
+        // 视图在第一帧开始时注册到上下文：打开界面的参数此时已经设置好
         protected virtual void Start()
         {
             if (!RegisteredWithContext) strange.extensions.context.impl.Context.AddView(this);

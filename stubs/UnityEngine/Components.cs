@@ -124,3 +124,14 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return GetKeyDown(key); }
     }
 }
+
+// 游戏引用了场景和视频的命名空间，但没有调用其中的成员
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager { }
+}
+
+namespace UnityEngine.Video
+{
+    public sealed class VideoPlayer : Behaviour { }
+}

@@ -131,7 +131,12 @@ namespace UnityEngine
         }
         public T[] GetComponents<T>() { return Components.Where(x => x is T && !x.Destroyed).Cast<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
+        // 占位预制体上找不到时，在节点自身上添加
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            var found = GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+            return found == null && Engine.IsPlaceholder(this) ? GetComponent<T>() : found;
+        }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {

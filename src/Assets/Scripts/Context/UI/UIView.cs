@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
 using DG.Tweening.Core;
 using com.bribevex.Common;
@@ -731,7 +732,7 @@ namespace com.bribevex.Context.UI
                 return _params[index] is T;
             }
 
-            public T GetParam<T>(int index, T defaultValue)
+            public T GetParam<T>(int index, T defaultValue = default(T))
             {
                 if (index >= 0 && index < _params.Count)
                 {

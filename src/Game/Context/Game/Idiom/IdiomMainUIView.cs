@@ -11,7 +11,7 @@ using com.bribevex.ChannelSDK;
 using com.bribevex.nativecode;
 using strange.extensions.signal.impl;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 
 namespace com.bribevex.Context.Game.Idiom
 {
@@ -196,7 +196,7 @@ namespace com.bribevex.Context.Game.Idiom
 
         private void OnEnable()
         {
-            Singleton<IdiomModel>.Instance.CheckRandomReward(transform, RandomRewardTransLocation.MainView);
+            Singleton<IdiomModel>.Instance.CheckRandomReward(transform, RandomRewardTransLocation.MAINVIEW);
         }
         public void RefreshRedPacket(RedPacketButtonParameter parameter)
         {

@@ -8,7 +8,7 @@ namespace com.bribevex.Common
     /// </summary>
     public class DailyRefreshTimeManager
     {
-        private readonly List<Action> _zeroObservers = new List<Action>();
+        private readonly List<KeyValuePair<int, Action>> _zeroObservers = new List<KeyValuePair<int, Action>>();
         private DateTime _lastDate;
 
         protected virtual SystemTimeManager TimeManager
@@ -16,9 +16,13 @@ namespace com.bribevex.Common
             get { return ManagerMediator.SystemTimeManager; }
         }
 
-        public void AddZeroObserver(Action observer)
+        /// <summary>
+        /// 零点时按优先级从高到低通知
+        /// </summary>
+        public void AddZeroObserver(Action observer, int priority = 0)
         {
-            _zeroObservers.Add(observer);
+            _zeroObservers.Add(new KeyValuePair<int, Action>(priority, observer));
+            _zeroObservers.Sort((a, b) => b.Key.CompareTo(a.Key));
         }
 
         public void Tick()
@@ -28,7 +32,7 @@ namespace com.bribevex.Common
             {
                 foreach (var observer in _zeroObservers.ToArray())
                 {
-                    observer();
+                    observer.Value();
                 }
             }
             _lastDate = today;

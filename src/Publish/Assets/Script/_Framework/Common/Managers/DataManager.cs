@@ -137,11 +137,18 @@ namespace com.bribevex.Common
             return _tableIds.TryGetValue(typeof(T), out ids) && ids.ContainsKey(id);
         }
 
-        public void TableTemplatesForeach<T>(Action<T> action) where T : TableTemplateBase
+        /// <summary>
+        /// 逐行执行；isBreak 为真时停止
+        /// </summary>
+        public void TableTemplatesForeach<T>(Action<T> action, Func<T, bool> isBreak = null) where T : TableTemplateBase
         {
             foreach (var tableRow in Rows<T>())
             {
                 action((T)tableRow);
+                if (null != isBreak && isBreak((T)tableRow))
+                {
+                    break;
+                }
             }
         }
     }

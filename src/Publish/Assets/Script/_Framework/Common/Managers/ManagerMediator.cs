@@ -47,6 +47,31 @@ namespace com.bribevex
             get { return Singleton<SDK.ScreenDevice>.Instance; }
         }
 
+        public static TextDict TextDict
+        {
+            get { return Singleton<TextDict>.Instance; }
+        }
+
+        public static SDK.Audio.AudioManager AudioManager
+        {
+            get { return SDK.Audio.AudioManager.Instance; }
+        }
+
+        public static SDK.UI.UIDynamicEffectManager UIDynamicEffectManager
+        {
+            get { return Singleton<SDK.UI.UIDynamicEffectManager>.Instance; }
+        }
+
+        public static SDK.ActorObjectManager ActorObjectManager
+        {
+            get { return Singleton<SDK.ActorObjectManager>.Instance; }
+        }
+
+        public static SDK.PrefabPoolManager UIModelPreloadedPrefabPoolManager
+        {
+            get { return Singleton<SDK.PrefabPoolManager>.Instance; }
+        }
+
         public static DailyRefreshTimeManager DailyRefreshTimeManager
         {
             get { return Singleton<CommonManager>.Instance.DailyRefreshTimeManager; }

@@ -72,6 +72,15 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
+        /// 先执行 action，延时后执行 completeAction
+        /// </summary>
+        public void DelayAction(Action action, Action completeAction, float delay, string group = null)
+        {
+            action();
+            DelayAction(completeAction, delay, group);
+        }
+
+        /// <summary>
         /// 循环执行：interval 给出每次的间隔；immediately 时先执行一次；count 小于 0 时一直循环
         /// </summary>
         public void LoopAction(Action action, Func<float> interval, bool immediately, string group = null, int count = -1)

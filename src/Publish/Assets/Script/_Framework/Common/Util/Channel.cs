@@ -8,3 +8,15 @@ namespace com.bribevex.Common
         Default = 1,
     }
 }
+
+namespace com.bribevex.Common
+{
+    /// <summary>
+    /// 活动道具
+    /// </summary>
+    public enum ItemType
+    {
+        PHONE_CHIP,
+        RED_PACK_CHIP,
+    }
+}

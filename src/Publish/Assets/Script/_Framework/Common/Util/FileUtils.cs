@@ -49,6 +49,21 @@ namespace com.bribevex.Common
 
     public static class ContainerUtils
     {
+        /// <summary>
+        /// 改变列表长度：新增的元素由 create 创建
+        /// </summary>
+        public static void Resize<T>(this List<T> list, int size, System.Func<T> create)
+        {
+            if (size < list.Count)
+            {
+                list.RemoveRange(size, list.Count - size);
+            }
+            while (list.Count < size)
+            {
+                list.Add(create());
+            }
+        }
+
         public static T Last<T>(List<T> list)
         {
             return list[list.Count - 1];

@@ -9,3 +9,6 @@ namespace com.bribevex.Context.Model { }
 namespace com.bribevex.Context.Entrance { }
 namespace com.bribevex.Context.DataManager { }
 namespace com.bribevex.SDK.Uilts { }
+namespace com.bribevex.Context.Game.Lot { }
+namespace com.bribevex.Context.Game.Shapeshifter { }
+namespace com.bribevex.Context.Game.UserMoneyTree { }

@@ -62,7 +62,7 @@ namespace com.bribevex.Common
         }
 
         // 名字或数字都可以；无法识别时返回默认值
-        public static T ToEnum<T>(string s, T defaultValue)
+        public static T ToEnum<T>(this string s, T defaultValue)
         {
             if (string.IsNullOrEmpty(s)) return defaultValue;
             try

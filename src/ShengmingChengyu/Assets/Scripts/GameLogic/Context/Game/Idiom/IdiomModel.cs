@@ -2,11 +2,12 @@ namespace com.bribevex.Context.Game.Idiom
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using com.bribevex.SDK;
     using Common;
     using nativecode;
-    using UI;
-    using UI.OpenUICommand;
+    using com.bribevex.Context.UI;
+    using static com.bribevex.Context.UI.OpenUICommand;
     using UnityEngine;
     using UnityEngine.UI;
     using ChannelSDK;
@@ -50,7 +51,7 @@ namespace com.bribevex.Context.Game.Idiom
             get
             {
                 if (tiliCount < 0)
-                    tiliCount = AppInfoConfig.GetAppMaxTiliCount();
+                    tiliCount = ConfigManager.AppInfoConfig.GetAppMaxTiliCount();
                 return tiliCount;
             }
         }
@@ -65,7 +66,7 @@ namespace com.bribevex.Context.Game.Idiom
             get
             {
                 if (tiliTime < 0)
-                    tiliTime = AppInfoConfig.GetAppTiliTime();
+                    tiliTime = ConfigManager.AppInfoConfig.GetAppTiliTime();
                 return tiliTime;
             }
         }
@@ -178,7 +179,7 @@ namespace com.bribevex.Context.Game.Idiom
             RoleLevel = Math.Max(1, role.RoleLevel);
             HomeLevel = Math.Max(1, role.HomeLevel);
             XunXianTimes = Math.Max(0, role.XunXianTimes);
-            GodFriends = AppInfoConfig.IsNextVersion() ? new List<int>()
+            GodFriends = ConfigManager.AppInfoConfig.IsNextVersion() ? new List<int>()
             {
                 1,
                 2, 
@@ -923,7 +924,7 @@ namespace com.bribevex.Context.Game.Idiom
 
         public void RedPckageInit()
         {
-            if (AppInfoConfig.IsNextVersion() || IsHaveADNoRed)
+            if (ConfigManager.AppInfoConfig.IsNextVersion() || IsHaveADNoRed)
             {
                 return;
             }
@@ -940,7 +941,7 @@ namespace com.bribevex.Context.Game.Idiom
             LogManager.LogWarning("RedName:" + redPacketName);
             RedPacketManager.Instance.SetFakerPackName(redPacketName);
             RedPacketManager.Instance.Init(new RedPacketListenerCustom(),
-                AppInfoConfig.GetAppRedTime(), 10f);
+                ConfigManager.AppInfoConfig.GetAppRedTime(), 10f);
             RedPacketManager.Instance.SetGetRedPacketTips(ManagerMediator.TextDict.GetString(TextDictType
                 .GetRedPacketCondition));
             RedPacketManager.Instance.Show();
@@ -1177,7 +1178,7 @@ namespace com.bribevex.Context.Game.Idiom
 
         public void ShowNative(int posy = 300)
         {
-            if (AppInfoConfig.IsNextVersion() || NativeCodeGlobalInterface.IsDebug())
+            if (ConfigManager.AppInfoConfig.IsNextVersion() || NativeCodeGlobalInterface.IsDebug())
                 return;
             IsNeedShowNative = true;
             if (IdiomSDKManager.readyNative())
@@ -1200,7 +1201,7 @@ namespace com.bribevex.Context.Game.Idiom
 
         public void CheckRandomReward(Transform parent, RandomRewardTransLocation location)
         {
-            if (AppInfoConfig.IsNextVersion())
+            if (ConfigManager.AppInfoConfig.IsNextVersion())
                 return;
             Transform RandomRewardObject;
             if (location == RandomRewardTransLocation.MAINVIEW)

@@ -43,7 +43,7 @@ namespace com.bribevex.Context.Game.Idiom
                                 Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(
                                     new OpenUICommand.CommandParam
                                     {
-                                        UIName = UI.UIDefine.Name.IdiomGetTiLi
+                                        UIName = UIDefine.Name.IdiomGetTiLi
                                     });
                                 return;
                             }
@@ -67,7 +67,7 @@ namespace com.bribevex.Context.Game.Idiom
                                 Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(
                                     new OpenUICommand.CommandParam
                                     {
-                                        UIName = UI.UIDefine.Name.IdiomFillInTheBlank,
+                                        UIName = UIDefine.Name.IdiomFillInTheBlank,
                                         ShowParams = new object[]{true}
                                     });
                             }, Model.LastLevelIsPass?1.1f:0f);
@@ -101,7 +101,7 @@ namespace com.bribevex.Context.Game.Idiom
                                 Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(
                                     new OpenUICommand.CommandParam
                                     {
-                                        UIName = UI.UIDefine.Name.IdiomXunXian
+                                        UIName = UIDefine.Name.IdiomXunXian
                                     });
                                 AllSDKManager.FriendReport("clicked","open");
                             }
@@ -147,7 +147,7 @@ namespace com.bribevex.Context.Game.Idiom
                             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(
                                 new OpenUICommand.CommandParam
                                 {
-                                    UIName = UI.UIDefine.Name.ChipMain
+                                    UIName = UIDefine.Name.ChipMain
                                 });
                         }
                 },
@@ -200,7 +200,7 @@ namespace com.bribevex.Context.Game.Idiom
                             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(
                                 new OpenUICommand.CommandParam
                                 {
-                                    UIName = UI.UIDefine.Name.IdiomRoleLevelUp,ShowParams = new object[]{IdiomYangChengType.HOME}
+                                    UIName = UIDefine.Name.IdiomRoleLevelUp,ShowParams = new object[]{IdiomYangChengType.HOME}
                                 });
                         }
                 },
@@ -211,7 +211,7 @@ namespace com.bribevex.Context.Game.Idiom
                         Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(
                             new OpenUICommand.CommandParam
                             {
-                                UIName = UI.UIDefine.Name.IdiomRoleLevelUp, ShowParams = new object[]{IdiomYangChengType.PLAYER}
+                                UIName = UIDefine.Name.IdiomRoleLevelUp, ShowParams = new object[]{IdiomYangChengType.PLAYER}
                             });
                     }
                 },
@@ -222,7 +222,7 @@ namespace com.bribevex.Context.Game.Idiom
                         Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(
                             new OpenUICommand.CommandParam
                             {
-                                UIName = UI.UIDefine.Name.IdiomActivity
+                                UIName = UIDefine.Name.IdiomActivity
                             });
                     }
                 },
@@ -240,7 +240,7 @@ namespace com.bribevex.Context.Game.Idiom
                         Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(
                             new OpenUICommand.CommandParam
                             {
-                                UIName = UI.UIDefine.Name.RedPacketTiXian
+                                UIName = UIDefine.Name.RedPacketTiXian
                             });
                     }
                 },

@@ -1,0 +1,16 @@
+using com.bribevex.Common;
+
+public class TableTemplateWrongTextDict : TableTemplateBase
+{
+    public string Content;
+
+    public TableTemplateWrongTextDict(int lineIndex) : base(lineIndex)
+    {
+    }
+
+    public override void MapData(ITableSerializer s)
+    {
+        base.MapData(s);
+        s.Parse(LineIndex, ref this.Content);
+    }
+}

@@ -1,0 +1,29 @@
+using com.bribevex.Common;
+
+public class TableTemplateZhuanPan : TableTemplateBase
+{
+    public int ItemId;
+
+    public float Count;
+
+    public int Weight;
+
+    public static int WeightTotle;
+
+    public TableTemplateZhuanPan(int lineIndex) : base(lineIndex)
+    {
+    }
+
+    public override void MapData(ITableSerializer s)
+    {
+        base.MapData(s);
+        s.Parse(LineIndex, ref this.ItemId);
+        s.Parse(LineIndex, ref this.Count);
+        s.Parse(LineIndex, ref this.Weight);
+    }
+
+    public override void PostImportData()
+    {
+        TableTemplateZhuanPan.WeightTotle += this.Weight;
+    }
+}

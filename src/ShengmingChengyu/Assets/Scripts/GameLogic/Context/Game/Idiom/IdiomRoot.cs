@@ -1,0 +1,28 @@
+using com.bribevex.Common;
+using UnityEngine;
+
+namespace com.bribevex.Context.Game.Idiom
+{
+    public class IdiomRoot : ContextRoot<IdiomRoot, IdiomContext>
+    {
+        private void Awake()
+        {
+            s_Instance = this;
+            Context = new IdiomContext(this);
+        }
+    }
+
+    public class IdiomContext : SignalMVCSContext<IdiomStartSignal>
+    {
+        public IdiomContext(MonoBehaviour view) : base(view)
+        {
+        }
+
+        protected override void MapBindings()
+        {
+            MapBindings<IdiomSignalManager, IdiomModel, StartCommand>(Singleton<IdiomSignalManager>.Instance, Singleton<IdiomModel>.Instance);
+
+            BindUIView<IdiomMainUIView, IdiomMainUIMediator>();
+        }
+    }
+}

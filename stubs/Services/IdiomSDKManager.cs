@@ -1,0 +1,83 @@
+// Stand-in for the ad SDK (IdiomSDKManager): videos, interstitials, banners and natives. A rewarded video is never
+// ready unless a test's own call makes it so (SetVideoReady); then showing it finishes and pays once.
+using System;
+using System.Collections.Generic;
+
+namespace com.bribevex.ChannelSDK
+{
+    public static class IdiomSDKManager
+    {
+        public static readonly List<string> Requests = new List<string>();
+        static bool s_VideoReady;
+
+        public static bool isShowNative;
+        public static bool canShowBanner { get { return false; } }
+        public static bool canMaskWord { get { return false; } }
+
+        static void Record(string request)
+        {
+            Requests.Add(request);
+            Console.Error.WriteLine("[ads] " + request);
+        }
+
+        // 只有测试自己的调用可以让视频可播放
+        public static void SetVideoReady(bool ready) { s_VideoReady = ready; }
+
+        public static bool isVideoReady() { return s_VideoReady; }
+        public static void reloadVideo() { Record("reloadVideo"); }
+
+        public static void showVideo(Action onSuccess, Action onFail)
+        {
+            Record("showVideo");
+            if (!s_VideoReady)
+            {
+                onFail?.Invoke();
+                return;
+            }
+            s_VideoReady = false;
+            onSuccess?.Invoke();
+        }
+
+        public static bool readyInterstitialAd() { return false; }
+        public static void loadInterstitialAd(Action onLoaded) { Record("loadInterstitialAd"); }
+        public static void showInterstitialAd(Action onEnd) { Record("showInterstitialAd"); onEnd?.Invoke(); }
+        public static void loadBannerAd() { Record("loadBannerAd"); }
+        public static void removeBannerAd() { Record("removeBannerAd"); }
+        public static bool readyNative() { return false; }
+        public static void loadNative(Action onLoaded = null) { Record("loadNative"); }
+        public static void showNative(float posY) { Record("showNative " + posY); }
+        public static void cleanNative() { Record("cleanNative"); }
+
+        // 红包上限和红包名字：没有红包服务时为 0 和空
+        public static float GetRedValue() { return 0f; }
+        public static string GetRedPackageName() { return string.Empty; }
+    }
+
+    public static class IOSNotificationManager
+    {
+        public static int ResetCount { get; private set; }
+        public static void ResetNotification() { ResetCount++; }
+    }
+
+    public static class IOSGameCenterManager
+    {
+        public static void ShowLeaderboard() { Console.Error.WriteLine("[gamecenter] ShowLeaderboard"); }
+    }
+
+    public static class MADManager
+    {
+        public static void callbackHandler(string key, string value) { Console.Error.WriteLine("[mad] " + key + " " + value); }
+    }
+}
+
+namespace com.bribevex.SDK
+{
+    /// <summary>
+    /// 防沉迷：开始检查的次数
+    /// </summary>
+    public class AntiAddictionManager
+    {
+        public int InitCount { get; private set; }
+        public void Init() { InitCount++; }
+    }
+}
