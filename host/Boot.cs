@@ -24,6 +24,8 @@ namespace Host
             UIRoot.AddComponent<RectTransform>();
             UIRoot.AddComponent<Canvas>();
             new GameObject("EventSystem").AddComponent<EventSystem>();
+            // 场景中的红包 SDK 对象
+            new GameObject("RedPacketManager").AddComponent<com.bribevex.SDK.RedPacket.RedPacketManager>();
             var gameRoot = Type.GetType("com.bribevex.Context.Game.GameRoot, Assembly-CSharp");
             if (gameRoot != null) new GameObject("GameRoot").AddComponent(gameRoot);
         }

@@ -34,11 +34,25 @@ namespace UnityEngine
         }
 
         static readonly List<Action> Finished = new List<Action>();
-        internal static void Complete(Action a) { lock (Finished) Finished.Add(a); }
+        static int s_Pending;
+        internal static void Complete(Action a)
+        {
+            lock (Finished)
+            {
+                Finished.Add(a);
+                s_Pending--;
+                System.Threading.Monitor.PulseAll(Finished);
+            }
+        }
 
-        // 在主线程上结束已完成的请求
+        // 在主线程上结束已完成的请求：先等进行中的请求完成（最多 10 秒），游戏时间里网络没有延迟
         internal static void Poll()
         {
+            lock (Finished)
+            {
+                var until = DateTime.UtcNow.AddSeconds(10);
+                while (s_Pending > 0 && DateTime.UtcNow < until) System.Threading.Monitor.Wait(Finished, 100);
+            }
             Action[] list;
             lock (Finished)
             {
@@ -50,6 +64,7 @@ namespace UnityEngine
 
         internal static void Run(string url, HttpContent body, Action<byte[], string, long> done)
         {
+            lock (Finished) s_Pending++;
             Send(url, body).ContinueWith(t =>
             {
                 byte[] bytes = null;

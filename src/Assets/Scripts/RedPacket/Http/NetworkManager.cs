@@ -27,6 +27,10 @@ namespace com.bribevex.SDK.Http
                 yield break;
             }
 
+            if (null == MessageManager.Instance)
+            {
+                new GameObject("MessageManager").AddComponent<MessageManager>();
+            }
             MessageManager.Instance.DispatchMessage(new Message() { Type = type, Payload = www.bytes });
         }
     }

@@ -25,7 +25,7 @@ namespace com.bribevex.Context.Game.Idiom
     /// </summary>
     public enum IdiomYangChengType
     {
-        PLAYER = 1,
+        PLAYER,
         HOME,
         TANKE_CARD,
     }

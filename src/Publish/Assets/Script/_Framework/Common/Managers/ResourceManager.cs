@@ -1,15 +1,32 @@
 using System.Collections;
+using System.IO;
+using UnityEngine;
 
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 资源管理：资源都在 Resources 中，启动时没有需要下载的资源包
+    /// 启动时的资源：从 CDN 下载应用信息，保存到 archive 目录；下载失败时使用上次保存的
     /// </summary>
     public class ResourceManager : Singleton<ResourceManager>
     {
         public IEnumerator InitAsync()
         {
-            yield return null;
+            var clientConfig = ConfigManager.Load<ClientConfig>();
+            var www = new WWW(PathUtils.CombinePath(clientConfig.CDNServerBaseURL, PathUtils.AppInfoName));
+            yield return www;
+
+            if (string.IsNullOrEmpty(www.error))
+            {
+                FileUtils.WriteAllText(PathUtils.AppInfoFilePath, www.text);
+            }
+            else
+            {
+                LogManager.LogError("download ", PathUtils.AppInfoName, " failed: ", www.error);
+            }
+
+            var json = File.Exists(PathUtils.AppInfoFilePath) ? File.ReadAllText(PathUtils.AppInfoFilePath) : null;
+            ConfigManager.AppInfoConfig = JsonUtil.ImportFromJsonContent(json, typeof(AppInfoConfig)) as AppInfoConfig ?? new AppInfoConfig();
+            ConfigManager.AppInfoConfig.Init();
         }
     }
 }
