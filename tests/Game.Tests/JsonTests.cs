@@ -7,19 +7,20 @@ using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("Game")]
     public class JsonTests
     {
-        public JsonTests() { TestEnv.Init(); }
 
         [Fact]
         public void ConfigKeepsItsPrivateSerializedFieldThroughARoundTrip()
         {
-            var json = "{\"_appMap\":[{\"BundleID\":\"cn.word.idiom\",\"NextVersion\":\"2.0.0\"}],\"ServerBaseURL\":\"http://a\"}";
-            var config = (AppInfoConfig)JsonUtil.ImportFromJsonContent(json, typeof(AppInfoConfig));
-            var again = (AppInfoConfig)JsonUtil.ImportFromJsonContent(JsonUtil.ToJson(config), typeof(AppInfoConfig));
+            var json = "{\"_infos\":[{\"Index\":1,\"Name\":\"一区\",\"Id\":1,\"Weight\":1},{\"Index\":2,\"Name\":\"二区\",\"Id\":2,\"Weight\":5}]}";
+            var config = (ServerListConfig)JsonUtil.ImportFromJsonContent(json, typeof(ServerListConfig));
+            var again = (ServerListConfig)JsonUtil.ImportFromJsonContent(JsonUtil.ToJson(config), typeof(ServerListConfig));
             again.Init();
-            Assert.Equal("2.0.0", again.GetAppByBundleID("cn.word.idiom").NextVersion);
-            Assert.Equal("http://a", again.ServerBaseURL);
+            Assert.Equal("二区", again.GetFirstServer().Name);
+            Assert.True(again.ExistId(1));
+            Assert.False(again.ExistId(3));
         }
 
         [Fact]

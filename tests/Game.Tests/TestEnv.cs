@@ -12,5 +12,11 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_SAVE_DIR", SaveDir);
         }
+
+        // 工程的 data 目录
+        public static string DataDir(string name)
+        {
+            return Path.Combine(UnityEngine.Application.dataPath, name);
+        }
     }
 }

@@ -1,0 +1,61 @@
+using System.Linq;
+using com.bribevex;
+using com.bribevex.Common;
+using com.bribevex.Context.Game.Activity;
+using com.bribevex.Context.Game.Idiom;
+using com.bribevex.Context.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Game")]
+    public class StartTests
+    {
+        [Fact]
+        public void GameStartsOnTheIdiomMainScreen()
+        {
+            var show = Host.Boot.Show();
+            Assert.StartsWith("[IdiomMain]", show);
+            Assert.Contains("Panel/IdiomUITitleElementView/TiLi/Value = 10", show);
+            Assert.Contains("Panel/IdiomUITitleElementView/Gold/Value = 0", show);
+            Assert.Contains("Panel/Player/Player/Name/Value = 书生", show);
+            Assert.True(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomMain));
+        }
+
+        [Fact]
+        public void ModelsAreSavedInTheRoleRecord()
+        {
+            IdiomModel.Instance.Gold = 123;
+            IdiomModel.Instance.SaveData();
+            var record = new GameRecord();
+            record.RoleId = 0;
+            Assert.Equal(123, record.Role.Gold);
+        }
+
+        [Fact]
+        public void TablesAndConfigsAreLoaded()
+        {
+            Assert.Equal("书生", TableTemplateRole.RoleLevelTemplates[1].Name);
+            Assert.Equal(new[] { 0, 3, 6, 9, 12, 15, 18 }, TableTemplateRole.RoleFinishLevelTemplates.Keys.ToArray());
+            Assert.Equal(8, ManagerMediator.DataManager.GetTableRowCount<TableTemplateZhuanPan>());
+            Assert.False(ManagerMediator.DataManager.IsTableContainsRow<TableTemplateZhuanPan>(9));
+            Assert.Null(ManagerMediator.DataManager.GetTableData<TableTemplateZhuanPan>(9));
+            Assert.True(ManagerMediator.ConfigManager.ServerListConfig.ExistId(1));
+            Assert.Equal(1, ManagerMediator.GameRecord.System.LastServerId);
+            Assert.Equal("1.0.1", ConfigManager.AppInfoConfig.GetAppNextVersion());
+            Assert.False(ConfigManager.AppInfoConfig.IsNextVersion());
+        }
+
+        [Fact]
+        public void ServerTimeComesFromPhoneInit()
+        {
+            var now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            Assert.InRange(ManagerMediator.SystemTimeManager.ServerTime, now - 60000, now + 60000);
+            Assert.True(ManagerMediator.SystemTimeManager.IsToday(now));
+            Assert.False(ManagerMediator.SystemTimeManager.IsToday(now - 86400000L));
+            Assert.True(ManagerMediator.SystemTimeManager.IsMaxSencondTime(now - 86400000L));
+            Assert.False(ManagerMediator.SystemTimeManager.IsMaxSencondTime(now));
+            Assert.Equal(0, ActivityModel.Instance.phoneDrawCount);
+        }
+    }
+}
