@@ -12,24 +12,24 @@ namespace com.bribevex.SDK
     /// </summary>
     public static class RSpriteLoader
     {
-        public static bool SetSprite(Image image, SpriteId spriteId, bool isSetNativeSize = false)
+        public static bool SetSprite(Image image, SpriteId spriteId, bool isSetNativeSize = false, Action<bool> onLoaded = null)
         {
-            return SetSprite(image, spriteId.ToString(), isSetNativeSize);
+            return SetSprite(image, spriteId.ToString(), isSetNativeSize, onLoaded);
         }
 
-        public static bool SetSprite(Image image, string spriteName, bool isSetNativeSize = false)
+        public static bool SetSprite(Image image, string spriteName, bool isSetNativeSize = false, Action<bool> onLoaded = null)
         {
-            if (null == image || !TableTemplateSprite.IsExist(spriteName))
+            var isOk = null != image && TableTemplateSprite.IsExist(spriteName);
+            if (isOk)
             {
-                return false;
+                image.sprite = Resources.Load<Sprite>("Sprites/" + spriteName);
+                if (isSetNativeSize)
+                {
+                    image.SetNativeSize();
+                }
             }
-
-            image.sprite = Resources.Load<Sprite>("Sprites/" + spriteName);
-            if (isSetNativeSize)
-            {
-                image.SetNativeSize();
-            }
-            return true;
+            onLoaded?.Invoke(isOk);
+            return isOk;
         }
     }
 

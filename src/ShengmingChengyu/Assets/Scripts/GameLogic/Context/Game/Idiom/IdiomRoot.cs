@@ -23,6 +23,11 @@ namespace com.bribevex.Context.Game.Idiom
             MapBindings<IdiomSignalManager, IdiomModel, StartCommand>(Singleton<IdiomSignalManager>.Instance, Singleton<IdiomModel>.Instance);
 
             BindUIView<IdiomMainUIView, IdiomMainUIMediator>();
+            BindUIView<IdiomGetTiLiUIView, IdiomGetTiLiUIMediator>();
+            BindUIView<IdiomGetSomethingSuccessUIView, IdiomGetSomethingSuccessUIMediator>();
+            BindUIView<IdiomRewardUIView, IdiomRewardUIMediator>();
+            BindUIView<IdiomXianYouInfoUIView, IdiomXianYouInfoUIMediator>();
+            BindUIView<IdiomGetTiShiUIView, IdiomGetTiShiUIMediator>();
         }
     }
 }

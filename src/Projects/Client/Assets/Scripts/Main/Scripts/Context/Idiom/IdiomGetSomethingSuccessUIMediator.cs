@@ -18,19 +18,19 @@ namespace com.bribevex.Context.Game.Idiom
                     {
                         ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
                         UISignalManager.CloseUISignal.Dispatch(View.UIName);
-                        if (UIModel.IsUIActive(UI.UIDefine.Name.IdiomXunXian))
+                        if (UIModel.IsUIActive(Context.UI.UIDefine.Name.IdiomXunXian))
                         {
-                            UISignalManager.CloseUISignal.Dispatch(UI.UIDefine.Name.IdiomXunXian);
+                            UISignalManager.CloseUISignal.Dispatch(Context.UI.UIDefine.Name.IdiomXunXian);
                         }
-                        if (UIModel.IsUIActive(UI.UIDefine.Name.IdiomXiuLianExplain))
+                        if (UIModel.IsUIActive(Context.UI.UIDefine.Name.IdiomXiuLianExplain))
                         {
-                            UISignalManager.CloseUISignal.Dispatch(UI.UIDefine.Name.IdiomXiuLianExplain);
+                            UISignalManager.CloseUISignal.Dispatch(Context.UI.UIDefine.Name.IdiomXiuLianExplain);
                         }
-                        if (UIModel.IsUIActive(UI.UIDefine.Name.IdiomXiuLianCloseTiShi))
+                        if (UIModel.IsUIActive(Context.UI.UIDefine.Name.IdiomXiuLianCloseTiShi))
                         {
-                            UISignalManager.CloseUISignal.Dispatch(UI.UIDefine.Name.IdiomXiuLianCloseTiShi);
+                            UISignalManager.CloseUISignal.Dispatch(Context.UI.UIDefine.Name.IdiomXiuLianCloseTiShi);
                         }
-                        if (UIModel.IsUIActive(UI.UIDefine.Name.IdiomXiuLian))
+                        if (UIModel.IsUIActive(Context.UI.UIDefine.Name.IdiomXiuLian))
                         {
                             SignalManager.ViewSignalManager.IdiomXiuLianInitPanel.Dispatch();
                         }

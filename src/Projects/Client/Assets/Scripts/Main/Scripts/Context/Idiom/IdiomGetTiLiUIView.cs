@@ -105,7 +105,7 @@ namespace com.bribevex.Context.Game.Idiom
                 IdiomSDKManager.loadNative();
             }
             Model.IsNeedShowNative = false;
-            if (Singleton<UIModel>.Instance.IsUIActive(UI.UIDefine.Name.IdiomFillInTheBlankSuccess))
+            if (Singleton<UIModel>.Instance.IsUIActive(Context.UI.UIDefine.Name.IdiomFillInTheBlankSuccess))
             {
                 Model.ShowNative(300);
             }
