@@ -53,10 +53,11 @@ namespace Host
             return path;
         }
 
-        // 每个打开的界面和它显示内容的节点
+        // 每个打开的界面和它显示内容的节点，然后是提示
         public static string Show()
         {
             var sb = new StringBuilder();
+            var prompt = UIRoot.GetComponentsInChildren<Text>().FirstOrDefault(t => t.name == "Prompt");
             foreach (var view in Views())
             {
                 sb.AppendLine("[" + ViewName(view) + "]");
@@ -73,6 +74,7 @@ namespace Host
                     sb.AppendLine("  " + PathOf(node, view.transform) + (shown ?? "") + (clickable ? " (click)" : ""));
                 }
             }
+            if (prompt != null) sb.AppendLine("[Prompt] " + prompt.text);
             return sb.ToString();
         }
 

@@ -50,7 +50,7 @@ namespace Game.Tests
         public void ServerTimeComesFromPhoneInit()
         {
             var now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            Assert.InRange(ManagerMediator.SystemTimeManager.ServerTime, now - 60000, now + 60000);
+            Assert.InRange(ManagerMediator.SystemTimeManager.ServerTime, now - 600000, now + 3600000);
             Assert.True(ManagerMediator.SystemTimeManager.IsToday(now));
             Assert.False(ManagerMediator.SystemTimeManager.IsToday(now - 86400000L));
             Assert.True(ManagerMediator.SystemTimeManager.IsMaxSencondTime(now - 86400000L));

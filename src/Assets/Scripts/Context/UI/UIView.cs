@@ -732,14 +732,14 @@ namespace com.bribevex.Context.UI
                 return _params[index] is T;
             }
 
-            public T GetParam<T>(int index, T defaultValue = default(T))
+            public T GetParam<T>(int index = 0, T defalutValue = default(T))
             {
                 if (index >= 0 && index < _params.Count)
                 {
                     return (T) _params[index];
                 }
 
-                return defaultValue;
+                return defalutValue;
             }
 
             public void SetParam<T>(int index, T value)
