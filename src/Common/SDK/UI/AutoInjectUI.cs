@@ -67,6 +67,11 @@ namespace com.bribevex.SDK.UI
 
         private bool _isRegistered;
 
+        public RectTransform RectTransform
+        {
+            get { return transform as RectTransform; }
+        }
+
         protected virtual void OnRegister()
         {
         }

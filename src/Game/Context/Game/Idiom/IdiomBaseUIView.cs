@@ -36,5 +36,6 @@ namespace com.bribevex.Context.Game.Idiom
     public enum RandomRewardTransLocation
     {
         MAINVIEW,
+        FILLINTHEBLANK,
     }
 }

@@ -476,7 +476,6 @@ namespace com.bribevex.Context.Game.Idiom
         [HotFix]
         private void ShowRewardYuanBao(int count)
         {
-            Model.AddItem(1, Model.LevelYuanBao, -1);
 
 
             GameObjectHelper.SetActiveSilent(CloseRewardYuanBao.gameObject, true);
@@ -485,6 +484,7 @@ namespace com.bribevex.Context.Game.Idiom
             GameObjectHelper.SetActiveSilent(RewardSpine.gameObject, false);
 
             Model.LevelYuanBao = 4 * count;
+            Model.AddItem(1, Model.LevelYuanBao, -1);
             var table = ManagerMediator.DataManager.GetTableData<TableTemplateItem>(1);
             RewardYuanBaoNums.text = ManagerMediator.TextDict.GetString(TextDictType.HuoDe, Model.LevelYuanBao) + table.Name;
             Model.LevelYuanBao = 0;

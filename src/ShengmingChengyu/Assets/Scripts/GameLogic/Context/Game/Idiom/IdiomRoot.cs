@@ -28,6 +28,8 @@ namespace com.bribevex.Context.Game.Idiom
             BindUIView<IdiomRewardUIView, IdiomRewardUIMediator>();
             BindUIView<IdiomXianYouInfoUIView, IdiomXianYouInfoUIMediator>();
             BindUIView<IdiomGetTiShiUIView, IdiomGetTiShiUIMediator>();
+            BindUIView<IdiomFillInTheBlankUIView, IdiomFillInTheBlankUIMediator>();
+            BindUIView<IdiomFillInTheBlankSuccessUIView, IdiomFillInTheBlankSuccessUIMediator>();
         }
     }
 }
