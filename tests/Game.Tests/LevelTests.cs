@@ -1,0 +1,99 @@
+using System.Linq;
+using com.bribevex.Context.Game.Idiom;
+using com.bribevex.Context.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Game")]
+    public class LevelTests
+    {
+        static IdiomModel Model { get { return IdiomModel.Instance; } }
+
+        static IdiomFillInTheBlankUIView OpenLevel(int level)
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Model.Level = level;
+            Model.LastLevelIsPass = true;
+            Model.SetTiLi(Model.MaxTiLiCount);
+            Host.Boot.Wait(0.5f);
+            Assert.True(Host.Boot.Click("IdiomMain", "Panel/GoToAnswer"));
+            Host.Boot.Wait(2);
+            return (IdiomFillInTheBlankUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomFillInTheBlank);
+        }
+
+        // 点击与选中格子相同的答案字
+        static void ClickAnswer(IdiomFillInTheBlankUIView view, bool isRight)
+        {
+            var word = view.SelectedIdiomWord.IdiomWord.Word;
+            var i = view.IdiomAnswerElementViews.FindIndex(a => a.gameObject.activeSelf && (a.IdiomWord.Word == word) == isRight);
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Panel/Answars/Answer" + i));
+        }
+
+        [Fact]
+        public void PlayingALevelCostsStaminaAndEndsOnTheSuccessScreen()
+        {
+            var gold = Model.Gold;
+            var view = OpenLevel(1);
+            Assert.Contains("Level = 第1关", Host.Boot.Show());
+            Assert.Equal(9, Model.TiLi);
+            while (!UIModel.Instance.IsUIActive(UIDefine.Name.IdiomFillInTheBlankSuccess))
+            {
+                ClickAnswer(view, true);
+                Host.Boot.Wait(1);
+            }
+            var show = Host.Boot.Show();
+            Assert.Contains("IdiomsScrollView/Element1/Idiom = 心花怒放", show);
+            Assert.Contains("Reward/Panel/Value = 获得8金币", show);
+            Assert.Equal(gold + 8, Model.Gold);
+            Assert.Equal(2, Model.Level);
+
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlankSuccess", "NextLevel"));
+            Host.Boot.Wait(2);
+            Assert.Contains("Level = 第2关", Host.Boot.Show());
+            Assert.Equal(8, Model.TiLi);
+
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Quit"));
+            Host.Boot.Wait(1);
+            Assert.StartsWith("[IdiomMain]", Host.Boot.Show());
+            Assert.True(Host.Boot.Click("IdiomMain", "Panel/GoToAnswer"));
+            Host.Boot.Wait(1);
+            Assert.Equal(8, Model.TiLi);
+        }
+
+        [Fact]
+        public void AWrongIdiomIsMarkedAndCanBeRefilled()
+        {
+            var view = OpenLevel(2);
+            var selected = view.SelectedIndex;
+            var idiom = Model.GetIdiomIndexs(selected, true) ?? Model.GetIdiomIndexs(selected, false);
+            ClickAnswer(view, false);
+            Host.Boot.Wait(0.5f);
+            Assert.False(view.Data.IdiomWords[selected].IsDone);
+            Assert.False(view.Data.IdiomWords[selected].IsRight);
+            Assert.Equal(UnityEngine.Color.red, view.IdiomWordElementViews[selected].Word.color);
+
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Panel/FillInTheBlankParent/FillInTheBlank/Word" + selected));
+            Assert.False(view.Data.IdiomWords[selected].IsSignWord);
+            ClickAnswer(view, true);
+            Assert.True(view.Data.IdiomWords[selected].IsRight);
+        }
+
+        [Fact]
+        public void ABarrierBlocksItsIdiomUntilACrossingIdiomIsDone()
+        {
+            var view = OpenLevel(3);
+            var barrier = view.Data.Barriers[0];
+            var blocked = Model.GetIdiomIndexs(barrier, true);
+            Assert.True(Model.IsExistBarrier(blocked));
+            while (Model.IsExistBarrier(blocked))
+            {
+                Assert.DoesNotContain(view.SelectedIndex, blocked);
+                ClickAnswer(view, true);
+                Host.Boot.Wait(0.5f);
+            }
+            Assert.True(view.Data.IdiomWords[barrier].IsIgnoreBarrier);
+            Assert.Contains(view.SelectedIndex, blocked);
+        }
+    }
+}
