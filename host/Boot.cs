@@ -89,9 +89,10 @@ namespace Host
         // 执行一行命令；返回 false 表示退出
         public static bool Command(string line, Action<string> output)
         {
-            var parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            // 路径中可能有空格（包括结尾的空格），只去掉行首和换行
+            var parts = line.TrimStart().TrimEnd('\r', '\n').Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0) return true;
-            switch (parts[0])
+            switch (parts[0].Trim())
             {
                 case "wait":
                     Wait(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : FrameTime);
@@ -100,7 +101,7 @@ namespace Host
                     output(Show());
                     break;
                 case "click":
-                    if (parts.Length < 3 || !Click(parts[1], parts[2])) output("cannot click " + line.Substring(5).Trim());
+                    if (parts.Length < 3 || !Click(parts[1], parts[2])) output("cannot click " + line.Trim());
                     Wait(FrameTime);
                     break;
                 case "key":

@@ -48,7 +48,7 @@ namespace com.bribevex.Context.Game.Idiom
                         if (Singleton<IdiomModel>.Instance.IsMaxTiLi)
                         {
                             LanguageManager.SetText(TiLiState, ManagerMediator.TextDict.GetString(TextDictType.AlreadyFull));
-                            Singleton<CountDownTimeManager>.Instance.RemoveFromTimeCalc(ToString());
+                            Singleton<CountDownTimeManager>.Instance.RemoveFromTimeCalc(timeKey);
                         }
                         else
                         {

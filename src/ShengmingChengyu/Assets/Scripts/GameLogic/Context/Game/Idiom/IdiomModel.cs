@@ -414,7 +414,7 @@ namespace com.bribevex.Context.Game.Idiom
             return x + y * WordMaxLengthOfSide;
         }
 
-        public void SetIdiomWordPosition(RectTransform go, int index, bool isAnswar)
+        public void SetIdiomWordPosition(RectTransform go, int index, bool isAnswar = false)
         {
             int xIndex, yIndex;
             if (isAnswar)
