@@ -70,6 +70,7 @@ namespace Game.Tests
             Host.Boot.Wait(0.1f);
             Model.ConsumePhysicPower = 3;
             var gold = Model.Gold;
+            Model.TiLi = 1;
             var stamina = Model.TiLi;
             BackToMain();
             Assert.True(Model.HasRandomReward);

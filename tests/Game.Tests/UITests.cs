@@ -14,27 +14,32 @@ namespace Game.Tests
             return new OpenMessageBoxCommand.CommandParam(MessageBoxDictType.ExitTishi, confirm, cancel, "标题", "内容", "警告", "好的", "算了", index, true);
         }
 
-        [Fact]
-        public void MessageBoxShowsItsTextsAndEachButtonRunsItsActionAndCloses()
+        // 打开一个提示框，看到文字，点击按钮：动作执行，提示框关闭
+        static string OpenAndClick(int index, string name, string text, string button)
         {
             var log = "";
-            Signals.OpenMessageBoxSignal.Dispatch(Box(0, () => log += "confirm", () => log += "cancel"));
+            Signals.OpenMessageBoxSignal.Dispatch(Box(index, () => log += "confirm", () => log += "cancel"));
             Host.Boot.Wait(0.1f);
             var show = Host.Boot.Show();
-            Assert.Contains("[MessageBox1]", show);
-            Assert.Contains("Panel/Title/Text = 标题", show);
-            Assert.Contains("Panel/Content = 内容", show);
-            Assert.Contains("Panel/Cancel/Text = 算了", show);
-            Assert.True(Host.Boot.Click("MessageBox1", "Panel/Confirm"));
-            Assert.Equal("confirm", log);
-            Assert.False(UIModel.Instance.IsUIActive(UIDefine.Name.MessageBox1));
-
-            Signals.OpenMessageBoxSignal.Dispatch(Box(2, () => log += "+ok", null));
+            Assert.Contains("[" + name + "]", show);
+            Assert.Contains(text, show);
+            Assert.True(Host.Boot.Click(name, button));
             Host.Boot.Wait(0.1f);
-            Assert.Contains("[MessageBox3]", Host.Boot.Show());
-            Assert.True(Host.Boot.Click("MessageBox3", "Panel/Confirm"));
-            Assert.Equal("confirm+ok", log);
-            Assert.False(UIModel.Instance.IsUIActive(UIDefine.Name.MessageBox3));
+            Assert.False(UIModel.Instance.IsUIActive((UIDefine.Name)System.Enum.Parse(typeof(UIDefine.Name), name)));
+            return log;
+        }
+
+        [Fact]
+        public void EachMessageBoxShowsItsTextsAndItsButtonsRunTheirActionsAndClose()
+        {
+            Assert.Equal("cancel", OpenAndClick(-1, "MessageBox", "Panel/LeftButton/Text = 取消", "Panel/LeftButton"));
+            Assert.Equal("confirm", OpenAndClick(-1, "MessageBox", "Panel/TipText = 内容", "Panel/RightButton"));
+            Assert.Equal("confirm", OpenAndClick(0, "MessageBox1", "Panel/Cancel/Text = 算了", "Panel/Confirm"));
+            Assert.Equal("cancel", OpenAndClick(1, "MessageBox2", "Panel/Title/Text = 标题", "Panel/Cancel"));
+            Assert.Equal("confirm", OpenAndClick(2, "MessageBox3", "Panel/Content = 内容", "Panel/Confirm"));
+            Assert.Equal("", OpenAndClick(3, "MessageTextBox", "WarningTipText1 = 请注意", "Quit"));
+            Assert.Equal("cancel", OpenAndClick(4, "MessageBoxBuy", "Panel/Title/Text = 标题", "Panel/LeftButton"));
+            Assert.Equal("confirm", OpenAndClick(5, "MessageBoxConnection", "Panel/Confirm/Text = 好的", "Panel/Confirm"));
         }
 
         [Fact]

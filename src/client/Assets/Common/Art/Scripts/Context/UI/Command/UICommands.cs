@@ -17,7 +17,8 @@ namespace com.bribevex.Common
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 打开提示框：MessageBoxIndex 0、1、2 是 MessageBox1、2、3；按钮执行动作，IsCloseOnClick 时随后关闭提示框
+    /// 打开提示框：MessageBoxIndex -1 是 MessageBox，0 到 5 依次是 MessageBox1、2、3、MessageTextBox、MessageBoxBuy、
+    /// MessageBoxConnection；按钮执行动作，IsCloseOnClick 时随后关闭提示框
     /// </summary>
     public class OpenMessageBoxCommand : UIBaseCommand
     {
@@ -36,7 +37,7 @@ namespace com.bribevex.Context.UI
 
             public UIDefine.Name UIName
             {
-                get { return UIDefine.Name.MessageBox1 + MessageBoxIndex; }
+                get { return UIDefine.Name.MessageBox + MessageBoxIndex + 1; }
             }
 
             public CommandParam(MessageBoxDictType messageBoxDictType, Action confirmAction, Action cancelAction,
@@ -70,10 +71,27 @@ namespace com.bribevex.Context.UI
 
         public override void Execute()
         {
+            object[] showParams;
+            switch (Param.UIName)
+            {
+                case UIDefine.Name.MessageBox:
+                    showParams = new object[]
+                    {
+                        Param.CancelAction, Param.ConfirmAction, Param.TitleString, Param.ContentString1, Param.WarningContentString,
+                        ManagerMediator.DataManager.GetTableData<TableTemplateMessageBox>((int)Param.MessageBoxDictType),
+                    };
+                    break;
+                case UIDefine.Name.MessageTextBox:
+                    showParams = null;
+                    break;
+                default:
+                    showParams = new object[] { Param };
+                    break;
+            }
             SignalManager.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()
             {
                 UIName = Param.UIName,
-                ShowParams = new object[] { Param },
+                ShowParams = showParams,
             });
         }
     }
