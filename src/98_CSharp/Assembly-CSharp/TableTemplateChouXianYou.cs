@@ -4,6 +4,8 @@ public class TableTemplateChouXianYou : TableTemplateBase
 {
     public int ItemId;
 
+    public float Count;
+
     public int Weight;
 
     public TableTemplateChouXianYou(int lineIndex) : base(lineIndex)
@@ -14,6 +16,7 @@ public class TableTemplateChouXianYou : TableTemplateBase
     {
         base.MapData(s);
         s.Parse(LineIndex, ref this.ItemId);
+        s.Parse(LineIndex, ref this.Count);
         s.Parse(LineIndex, ref this.Weight);
     }
 }

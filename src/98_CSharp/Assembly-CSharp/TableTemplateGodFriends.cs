@@ -5,6 +5,8 @@ public class TableTemplateGodFriends : TableTemplateBase
 {
     public string Type;
 
+    public string TypeName;
+
     public string RenWu;
 
     public string RenWuName;
@@ -27,6 +29,7 @@ public class TableTemplateGodFriends : TableTemplateBase
     {
         base.MapData(s);
         s.Parse(LineIndex, ref this.Type);
+        s.Parse(LineIndex, ref this.TypeName);
         s.Parse(LineIndex, ref this.RenWu);
         s.Parse(LineIndex, ref this.RenWuName);
         s.Parse(LineIndex, ref this.RenWuDesc);

@@ -37,7 +37,7 @@ namespace com.bribevex.SDK.UI
     /// <summary>
     /// 列表：为每条数据从元素预制体创建一个节点，交给初始化回调填充
     /// </summary>
-    public class UIScrollViewContent : MonoBehaviour
+    public class UISmartScrollViewContent : MonoBehaviour
     {
         private readonly List<UIContentElement> _elements = new List<UIContentElement>();
         private string _prefabResourcePath;
@@ -147,7 +147,10 @@ namespace com.bribevex.SDK.UI
         }
     }
 
-    public class UISmartScrollViewContent : UIScrollViewContent
+    /// <summary>
+    /// 列表界面通过它找到列表：占位预制体上加的就是它，所以它同时是智能列表和可选中列表
+    /// </summary>
+    public class UIScrollViewContent : UIToggleScrollViewContent
     {
     }
 
@@ -158,7 +161,7 @@ namespace com.bribevex.SDK.UI
     /// <summary>
     /// 地图列表：两个方向滚动
     /// </summary>
-    public class UIMapScrollViewContent : UIScrollViewContent
+    public class UIMapScrollViewContent : UISmartScrollViewContent
     {
         public new void SetScrollbarValue(Vector2 value, float changeTime = 0f)
         {

@@ -842,7 +842,7 @@ namespace com.bribevex.Context.Game.Idiom
             XunXianTimes++;
 
             var weightTotle = 0;
-            ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateZhuanPan>((tableRow) =>
+            ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateChouXianYou>((tableRow) =>
             {
                 if (tableRow.Weight <= 0)
                     return;

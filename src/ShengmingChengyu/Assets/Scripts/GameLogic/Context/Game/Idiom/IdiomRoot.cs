@@ -30,6 +30,9 @@ namespace com.bribevex.Context.Game.Idiom
             BindUIView<IdiomGetTiShiUIView, IdiomGetTiShiUIMediator>();
             BindUIView<IdiomFillInTheBlankUIView, IdiomFillInTheBlankUIMediator>();
             BindUIView<IdiomFillInTheBlankSuccessUIView, IdiomFillInTheBlankSuccessUIMediator>();
+            BindUIView<IdiomRoleLevelUpUIView, IdiomRoleLevelUpUIMediator>();
+            BindUIView<IdiomXunXianUIView, IdiomXunXianUIMediator>();
+            BindUIView<IdiomXianYouTuJianUIView, IdiomXianYouTuJianUIMediator>();
         }
     }
 }
