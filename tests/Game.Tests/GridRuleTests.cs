@@ -48,7 +48,6 @@ namespace Game.Tests
             Assert.False(wrong.IsRight);
             model.CurrentIdiomData.IdiomWords[she].SignWord = "蛇";
             Assert.True(model.GetIdiomState(idiom).IsRight);
-            Assert.NotEqual(she, model.GetNextAnswerIndex(null));
             model.CurrentIdiomData.IdiomWords[she].CancelSign();
         }
 

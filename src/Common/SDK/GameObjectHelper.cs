@@ -21,6 +21,16 @@ namespace com.bribevex.SDK
             }
         }
 
+        public static void SetText(this UnityEngine.UI.Text text, string content)
+        {
+            com.bribevex.Common.LanguageManager.SetText(text, content);
+        }
+
+        public static bool SetSprite(this UnityEngine.UI.Image image, string spriteName)
+        {
+            return RSpriteLoader.SetSprite(image, spriteName);
+        }
+
         public static void SetParentSilent(this Transform transform, Transform parent, bool worldPositionStays)
         {
             if (transform.parent != parent)

@@ -71,3 +71,22 @@ namespace com.bribevex.SDK
         }
     }
 }
+
+namespace com.bribevex.SDK.UI
+{
+    /// <summary>
+    /// 带文字的进度条
+    /// </summary>
+    public class UITextSlider : MonoBehaviour
+    {
+        public void SetValue(float value, float maxValue, float changeTime, bool isShowText, string text)
+        {
+            var slider = GameObjectHelper.TouchComponent<Slider>(gameObject);
+            slider.maxValue = maxValue;
+            slider.value = value;
+            var label = GetComponentInChildren<Text>();
+            label.enabled = isShowText;
+            label.text = text;
+        }
+    }
+}

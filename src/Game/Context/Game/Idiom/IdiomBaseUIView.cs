@@ -31,6 +31,14 @@ namespace com.bribevex.Context.Game.Idiom
     }
 
     /// <summary>
+    /// 道具模板 Id
+    /// </summary>
+    public enum TemplateItemId
+    {
+        IdiomDianGuJiHuoQuan = 7,
+    }
+
+    /// <summary>
     /// 随机奖励图标所在的界面
     /// </summary>
     public enum RandomRewardTransLocation

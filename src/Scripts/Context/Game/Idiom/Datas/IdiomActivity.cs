@@ -84,7 +84,7 @@ namespace com.bribevex.Context.Game.Idiom
             XiuLianTimes = roleSetting.XiuLianTimes;
             XiuLianUseTime = roleSetting.XiuLianUseTime;
             IdiomDianGuDictionary = roleSetting.IdiomDianGuDictionary;
-            RandomLevel = Math.Max(1, roleSetting.RandomLevel);
+            RandomLevel = Math.Max(1, roleSetting.XiuLianRandomLevel);
             if (TiaoZhanUseTime != 0 && PreTiaoZhanTime != 0 && ManagerMediator.SystemTimeManager.IsMaxSencondTime(PreTiaoZhanTime))
             {
                 TiaoZhanUseTime = 0;
@@ -138,7 +138,7 @@ namespace com.bribevex.Context.Game.Idiom
             SetIdiomDataByTiaoZhanLevel(level, null);
         }
 
-        public void CurrentLevel(Action action)
+        public void CurrentLevel(Action action = null)
         {
             if (!TiaoZhanIdiomDatas.ContainsKey(TiaoZhanLevel + 1))
                 PreloadIdiomData(TiaoZhanLevel + 1);
@@ -266,9 +266,9 @@ namespace com.bribevex.Context.Game.Idiom
 
         public bool IsAllRight()
         {
-            for (int i = 0; i < CurrentIdiomData.IdiomWords.Count; i++)
+            for (int i = 0; i < CurrentIdiomData.Answers.Count; i++)
             {
-                var wordData = CurrentIdiomData.IdiomWords[i];
+                var wordData = CurrentIdiomData.IdiomWords[CurrentIdiomData.Answers[i]];
                 if (wordData.IsDone == false && wordData.IsRight == false)
                 {
                     return false;
@@ -373,7 +373,7 @@ namespace com.bribevex.Context.Game.Idiom
             return hindex;
         }
 
-        public List<int> GetIdiomIndexs(int index, bool isHorizontal)
+        public List<int> GetIdiomIndexs(int index, bool isHorizontal = true)
         {
             var word = CurrentIdiomData.GetIdiomWord(index);
             if (word == null)
@@ -708,7 +708,7 @@ namespace com.bribevex.Context.Game.Idiom
             SetIdiomDataByXiuLianLevel(level, null);
         }
 
-        public void CurrentXiuLianLevel(Action action)
+        public void CurrentXiuLianLevel(Action action = null)
         {
             if (IsMaxXiuLianLevel)
             {

@@ -33,6 +33,15 @@ namespace com.bribevex.Context.Game.Idiom
             BindUIView<IdiomRoleLevelUpUIView, IdiomRoleLevelUpUIMediator>();
             BindUIView<IdiomXunXianUIView, IdiomXunXianUIMediator>();
             BindUIView<IdiomXianYouTuJianUIView, IdiomXianYouTuJianUIMediator>();
+            BindUIView<IdiomActivityUIView, IdiomActivityUIMediator>();
+            BindUIView<IdiomTiaoZhanUIView, IdiomTiaoZhanUIMediator>();
+            BindUIView<IdiomTiaoZhanMainUIView, IdiomTiaoZhanMainUIMediator>();
+            BindUIView<IdiomXiuLianUIView, IdiomXiuLianUIMediator>();
+            BindUIView<IdiomXiuLianExplainUIView, IdiomXiuLianExplainUIMediator>();
+            BindUIView<IdiomXiuLianCloseTiShiUIView, IdiomXiuLianCloseTiShiUIMediator>();
+            BindUIView<IdiomXiuLianEndUIView, IdiomXiuLianEndUIMediator>();
+            BindUIView<IdiomDianGuUIView, IdiomDianGuUIMediator>();
+            BindUIView<IdiomDianGuInfoUIView, IdiomDianGuInfoUIMediator>();
         }
     }
 }

@@ -27,18 +27,18 @@ namespace com.bribevex.Context.Game.Idiom
 
         public void IdiomDianGuEvent()
         {
-            SignalManager.OpenUISignal.Dispatch(new OpenUICommand.CommandParam() { UIName = UIDefine.Name.IdiomDianGu });
+            UISignalManager.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam() { UIName = UIDefine.Name.IdiomDianGu });
         }
 
         public void IdiomTiaoZhanEvent()
         {
             if (Model.Level < 18) return;
-            SignalManager.OpenUISignal.Dispatch(new OpenUICommand.CommandParam() { UIName = UIDefine.Name.IdiomTiaoZhan });
+            UISignalManager.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam() { UIName = UIDefine.Name.IdiomTiaoZhan });
         }
 
         public void XiuLianEvent()
         {
-            SignalManager.OpenUISignal.Dispatch(new OpenUICommand.CommandParam() { UIName = UIDefine.Name.IdiomXiuLian });
+            UISignalManager.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam() { UIName = UIDefine.Name.IdiomXiuLian });
         }
 
         private void Test()
@@ -56,7 +56,7 @@ namespace com.bribevex.Context.Game.Idiom
                 wordIndex = UnityEngine.Random.Range(0, wordTemp.Idiom.Length);
                 Model.IdiomActivity.SetIdiomDianGuDictionary(wordTemp, wordIndex);
             }
-            SignalManager.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()
+            UISignalManager.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()
             {
                 UIName = UIDefine.Name.IdiomGetSomethingSuccess,
                 ShowParams = new object[] { tiaoZhanTemp.ItemId, tiaoZhanTemp.Count, -1, wordIndex == -1 ? null : wordTemp.Idiom[wordIndex].ToString() }

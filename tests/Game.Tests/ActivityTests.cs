@@ -1,0 +1,95 @@
+using com.bribevex.Context.Game.Idiom;
+using com.bribevex.Context.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Game")]
+    public class ActivityTests
+    {
+        static IdiomModel Model { get { return IdiomModel.Instance; } }
+
+        static void Open(UIDefine.Name name)
+        {
+            UISignalManager.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name });
+            Host.Boot.Wait(1);
+        }
+
+        static bool Active(UIDefine.Name name) { return UIModel.Instance.IsUIActive(name); }
+
+        [Fact]
+        public void HubOpensTheChallengeFromLevel18()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Model.Level = 5;
+            Open(UIDefine.Name.IdiomActivity);
+            Assert.True(Host.Boot.Click("IdiomActivity", "Panel/Content/TiaoZhan"));
+            Host.Boot.Wait(1);
+            Assert.False(Active(UIDefine.Name.IdiomTiaoZhan));
+            Model.Level = 18;
+            Assert.True(Host.Boot.Click("IdiomActivity", "Panel/Content/TiaoZhan"));
+            Host.Boot.Wait(1);
+            Assert.True(Active(UIDefine.Name.IdiomTiaoZhan));
+        }
+
+        [Fact]
+        public void ChallengeStartsSkipsTheHintOfferAndPlaysItsGrid()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Model.IdiomActivity.TiaoZhanTimes = 0;
+            Model.IdiomActivity.TiaoZhanUseTime = 0;
+            Open(UIDefine.Name.IdiomTiaoZhan);
+            Assert.Contains("Panel/Start (click)", Host.Boot.Show());
+            Assert.True(Host.Boot.Click("IdiomTiaoZhan", "Panel/Start"));
+            Host.Boot.Wait(1);
+            Assert.True(Host.Boot.Click("IdiomGetTiShi", "Panel/TiaoGuo"));
+            Host.Boot.Wait(2);
+            var view = (IdiomTiaoZhanMainUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomTiaoZhanMain);
+            Assert.Contains("Time = 00:00:0", Host.Boot.Show());
+            while (!Active(UIDefine.Name.IdiomFillInTheBlankSuccess))
+            {
+                var word = view.SelectedIdiomWord.IdiomWord.Word;
+                view.IdiomAnswerElementViews.Find(a => !a.IdiomWord.IsUsed && a.IdiomWord.Word == word).SetAnswer();
+                Host.Boot.Wait(1);
+            }
+            var show = Host.Boot.Show();
+            Assert.Contains("Element0/Idiom = 一石二鸟", show);
+            Assert.Contains("= 用时 00:00:0", show);
+            Assert.Equal(1, Model.IdiomActivity.TiaoZhanTimes);
+        }
+
+        [Fact]
+        public void PracticeAsksTwoChoiceQuestionsAgainstACountdown()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Model.IdiomActivity.XiuLianTimes = 0;
+            Model.IdiomActivity.XiuLianUseTime = 0;
+            Open(UIDefine.Name.IdiomXiuLian);
+            Assert.Contains("HaveTimes/WeiKaiShi/Times = 今日剩余3次", Host.Boot.Show());
+            Assert.True(Host.Boot.Click("IdiomXiuLian", "HaveTimes/WeiKaiShi/Start"));
+            Host.Boot.Wait(2);
+            var view = (IdiomXiuLianUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomXiuLian);
+            var show = Host.Boot.Show();
+            Assert.Contains("HaveTimes/Playing/Time/Value = 02:2", show);
+            Assert.Contains("Question/Word1/Tween/Value = " + view.Data.Idiom[0], show);
+            var index = view.CurrentIndex;
+            Assert.True(Host.Boot.Click("IdiomXiuLian", "HaveTimes/Playing/UnFinish/Question/Answer" + (view.Data.RightIndex + 1)));
+            Host.Boot.Wait(2);
+            Assert.Equal(index + 1, view.CurrentIndex);
+        }
+
+        [Fact]
+        public void AllusionCollectionOpensTheStoryOfAnIdiom()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Open(UIDefine.Name.IdiomDianGu);
+            Assert.Contains("Panel/ScrollView/Element2/Words/Word4/Value = 剑", Host.Boot.Show());
+            Assert.True(Host.Boot.Click("IdiomDianGu", "Panel/ScrollView/Element0"));
+            Host.Boot.Wait(1);
+            var show = Host.Boot.Show();
+            Assert.Contains("[IdiomDianGuInfo]", show);
+            Assert.Contains("Panel/PinYin/2 = zhū", show);
+            Assert.Contains("Content/Explain = 释义：比喻死守狭隘经验，不知变通。", show);
+        }
+    }
+}
