@@ -4,7 +4,7 @@ set -e
 cd "$(dirname "$0")"
 dotnet build Game.sln -v q -nologo >/dev/null
 port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
-dotnet stubs/Server/bin/Debug/net10.0/StubServer.dll "$port" data/cdn &
+dotnet stubs/Server/bin/Debug/net10.0/StubServer.dll "$port" data/cdn .server &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
 export GAME_SERVER="http://127.0.0.1:$port"

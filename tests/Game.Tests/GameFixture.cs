@@ -17,7 +17,7 @@ namespace Game.Tests
             listener.Start();
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            Server = new StubServer.Server(port, TestEnv.DataDir("cdn"));
+            Server = new StubServer.Server(port, TestEnv.DataDir("cdn"), System.IO.Path.Combine(TestEnv.SaveDir, "server"));
             Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
             Host.Boot.Start();
             Host.Boot.Wait(5);

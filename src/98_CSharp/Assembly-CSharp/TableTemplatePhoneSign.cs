@@ -2,6 +2,10 @@ using com.bribevex.Common;
 
 public class TableTemplatePhoneSign : TableTemplateBase
 {
+    public string Icon;
+
+    public string Desc;
+
     public TableTemplatePhoneSign(int lineIndex) : base(lineIndex)
     {
     }
@@ -9,5 +13,7 @@ public class TableTemplatePhoneSign : TableTemplateBase
     public override void MapData(ITableSerializer s)
     {
         base.MapData(s);
+        s.Parse(LineIndex, ref this.Icon);
+        s.Parse(LineIndex, ref this.Desc);
     }
 }

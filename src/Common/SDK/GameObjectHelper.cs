@@ -31,6 +31,14 @@ namespace com.bribevex.SDK
             return RSpriteLoader.SetSprite(image, spriteName);
         }
 
+        /// <summary>
+        /// 置灰：用灰色材质，取消时还原
+        /// </summary>
+        public static void MakeGrey(this UnityEngine.UI.Image image, bool grey)
+        {
+            image.material = grey ? Resources.Load<Material>(com.bribevex.Common.PathUtils.GetPathWithoutExtension(com.bribevex.Common.PathUtils.UIGreyMaterialResourcePath)) : null;
+        }
+
         public static void SetParentSilent(this Transform transform, Transform parent, bool worldPositionStays)
         {
             if (transform.parent != parent)

@@ -71,6 +71,14 @@ namespace com.bribevex.SDK
             }
             rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x, height);
         }
+
+        /// <summary>
+        /// 进度条：遮罩的宽度按 value / max 取总宽度的比例
+        /// </summary>
+        public static void SetProgress(this RectTransform rectTransform, float value, float max, float width)
+        {
+            rectTransform.sizeDelta = new Vector2(width * Mathf.Clamp01(value / max), rectTransform.sizeDelta.y);
+        }
     }
 }
 

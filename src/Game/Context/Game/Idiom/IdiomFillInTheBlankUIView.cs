@@ -278,7 +278,7 @@ namespace com.bribevex.Context.Game.Idiom
             if (_isSuccess || Model.HintCount <= 0)
             {
                 SignalManager.ViewSignalManager.IdiomFillInTheBlankUIRefreshSignal.Dispatch();
-                Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString(TextDictType.ShowPromptSignalType2));
+                Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString(TextDictType.HintNotEnough));
                 return;
             }
             var selected = SelectedIdiomWord;

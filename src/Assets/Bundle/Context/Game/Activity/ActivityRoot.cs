@@ -21,6 +21,7 @@ namespace com.bribevex.Context.Game.Activity
         protected override void MapBindings()
         {
             MapBindings<ActivitySignalManager, ActivityModel, StartCommand>(Singleton<ActivitySignalManager>.Instance, Singleton<ActivityModel>.Instance);
+            BindUIView<ChipMainUIView, ChipMainUIMediator>();
         }
     }
 }

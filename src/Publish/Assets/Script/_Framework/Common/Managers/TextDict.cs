@@ -48,6 +48,7 @@ namespace com.bribevex.Common
         PhoneResidueDegreeTitle,
         PhoneVideoLuckTitle,
         PhoneVideoTaskDes,
+        HintNotEnough,
         Promote1,
         Promote2,
         Promote3,

@@ -12,11 +12,11 @@ namespace com.bribevex.Common
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 活动道具
+    /// 活动道具：值是 TableTemplateItem 的模板 Id
     /// </summary>
     public enum ItemType
     {
-        PHONE_CHIP,
-        RED_PACK_CHIP,
+        PHONE_CHIP = 8,
+        RED_PACK_CHIP = 9,
     }
 }

@@ -87,6 +87,10 @@ namespace com.bribevex.Context.Game.Activity
                 {
                     this.UISignalManager.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString(TextDictType.PhoneFragmentNotEnoughDes));
                 }
+                else
+                {
+                    this.View.ChipFillInfo.Transform.gameObject.SetActiveSilent(true);
+                }
             }
             },
             {

@@ -42,6 +42,7 @@ namespace com.bribevex.Context.Game.Idiom
             BindUIView<IdiomXiuLianEndUIView, IdiomXiuLianEndUIMediator>();
             BindUIView<IdiomDianGuUIView, IdiomDianGuUIMediator>();
             BindUIView<IdiomDianGuInfoUIView, IdiomDianGuInfoUIMediator>();
+            BindUIView<RedPacketTiXianUIView, RedPacketTiXianUIMediator>();
         }
     }
 }

@@ -1,0 +1,121 @@
+using com.bribevex.ChannelSDK;
+using com.bribevex.Context.Game.Activity;
+using com.bribevex.Context.Game.Idiom;
+using com.bribevex.Context.UI;
+using com.bribevex.SDK.RedPacket;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Game")]
+    public class ChipTests
+    {
+        readonly GameFixture _game;
+
+        public ChipTests(GameFixture game) { _game = game; }
+
+        static ActivityModel Model { get { return ActivityModel.Instance; } }
+
+        StubServer.Server.Player Player { get { return _game.Server.GetPlayer(RedPacketManager.playerId); } }
+
+        static ChipMainUIView OpenChipMain()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Host.Boot.Wait(0.5f);
+            Assert.True(Host.Boot.Click("IdiomMain", "Panel/Phone"));
+            Host.Boot.Wait(1);
+            return (ChipMainUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.ChipMain);
+        }
+
+        [Fact]
+        public void SignInOnceADayThroughAVideoAndTheSecondIsRefusedByTheServer()
+        {
+            OpenChipMain();
+            Assert.Contains("DailySign/QianDao (click)", Host.Boot.Show());
+            Assert.True(Host.Boot.Click("ChipMain", "Panel/Activity/Viewport/Content/DailySign/QianDao"));
+            Host.Boot.Wait(1);
+            Assert.Equal(0, Model.phoneSignDay);
+
+            IdiomSDKManager.SetVideoReady(true);
+            var chips = Model.PhoneChip;
+            Assert.True(Host.Boot.Click("ChipMain", "Panel/Activity/Viewport/Content/DailySign/QianDao"));
+            Host.Boot.Wait(1);
+            Assert.Equal(1, Model.phoneSignDay);
+            Assert.Equal(1, Player.SignDay);
+            Assert.Equal(chips + 1, Model.PhoneChip);
+            var show = Host.Boot.Show();
+            Assert.Contains("Panel/Title/Value = 获得手机碎片", show);
+            Assert.Contains("Matter0/Name/Value = 已领取", show);
+            Assert.DoesNotContain("DailySign/QianDao (click)", show);
+
+            com.bribevex.Common.ChipHandleMessage.SendPhoneSignMsg(IdiomModel.Instance.Level);
+            Host.Boot.Wait(0.5f);
+            Assert.Contains("[Prompt] 今天已经签到过了", Host.Boot.Show());
+            Assert.Equal(1, Player.SignDay);
+        }
+
+        [Fact]
+        public void LotteryStopsOnTheServersPosAndAddsItsChips()
+        {
+            OpenChipMain();
+            Model.HaveChouJiangTimes = 1;
+            Host.Boot.Wait(0.5f);
+            var phone = Model.PhoneChip - Player.PhoneChip;
+            var red = Model.RedChip - Player.RedPackChip;
+            Assert.True(Host.Boot.Click("ChipMain", "Panel/Activity/Viewport/Content/Lottery/StartTurn"));
+            Host.Boot.Wait(5);
+            Assert.Equal(1, Player.DrawCount);
+            Assert.Equal(phone, Model.PhoneChip - Player.PhoneChip);
+            Assert.Equal(red, Model.RedChip - Player.RedPackChip);
+            Assert.True(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomGetSomethingSuccess));
+        }
+
+        [Fact]
+        public void AddressFormNeedsAHundredChipsAndEveryFieldThenSendsTheOrder()
+        {
+            var view = OpenChipMain();
+            Model.PhoneChip = 0;
+            Assert.True(Host.Boot.Click("ChipMain", "Panel/PhoneChip/Address"));
+            Assert.Contains("[Prompt] 碎片不足", Host.Boot.Show());
+            Assert.False(view.ChipFillInfo.Transform.gameObject.activeSelf);
+
+            Player.PhoneChip = 105;
+            Model.PhoneChip = 105;
+            Assert.True(Host.Boot.Click("ChipMain", "Panel/PhoneChip/Address"));
+            Assert.True(view.ChipFillInfo.Transform.gameObject.activeSelf);
+            var form = view.ChipFillInfo;
+            form.OnSubInfoHandle();
+            Assert.Contains("[Prompt] 请填写姓名", Host.Boot.Show());
+            form.InputName.text = "张三";
+            form.InputAcount.text = "北京市东城区";
+            form.InputPhone.text = "1380013800";
+            form.OnSubInfoHandle();
+            Assert.Contains("[Prompt] 请填写11位手机号", Host.Boot.Show());
+            form.InputPhone.text = "13800138000";
+            form.OnSubInfoHandle();
+            Host.Boot.Wait(1);
+            Assert.Equal("北京市东城区", Player.Address);
+            Assert.Equal(5, Model.PhoneChip);
+            Assert.True(Model.IsHaveSub);
+            Assert.Equal(Player.OrderId + "_" + RedPacketManager.playerId, view.ChipSubInfo.Id.text);
+        }
+
+        [Fact]
+        public void RedPacketCashGivenByATestShowsOnTheMainScreenAndTheWithdrawScreen()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Host.Boot.Wait(0.5f);
+            Assert.Contains("Panel/RedPacket/Value = 0元", Host.Boot.Show());
+            RedPacketManager.Instance.GiveCash(1.5f);
+            Host.Boot.Wait(0.5f);
+            var show = Host.Boot.Show();
+            Assert.Contains("Panel/RedPacket/Value = 1.5元", show);
+            Assert.Contains("RedPacket/GetAD (click)", show);
+            Assert.True(Host.Boot.Click("IdiomMain", "Panel/RedPacket/DiBan"));
+            Host.Boot.Wait(0.5f);
+            Assert.Contains("Panel/Money = 1.5元", Host.Boot.Show());
+            Assert.True(Host.Boot.Click("RedPacketTiXian", "Panel/Close"));
+            Assert.False(UIModel.Instance.IsUIActive(UIDefine.Name.RedPacketTiXian));
+        }
+    }
+}
