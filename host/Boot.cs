@@ -75,6 +75,8 @@ namespace Host
                 }
             }
             if (prompt != null) sb.AppendLine("[Prompt] " + prompt.text);
+            var notice = UIRoot.GetComponentsInChildren<Transform>().FirstOrDefault(t => t.name == "TopNotice");
+            if (notice != null) sb.AppendLine("[TopNotice] " + notice.Find("txt_content").GetComponent<Text>().text);
             return sb.ToString();
         }
 

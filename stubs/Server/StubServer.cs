@@ -1,7 +1,7 @@
 // Stand-in for the game's servers, on loopback only: GET returns the file under data/cdn with the request's path
 // (404 if there is none); POST commonTool.htm?action=... answers the phone-chip activity from the request and the
 // state it keeps per player (in players.json under the store folder, so it survives a restart), after checking the
-// request's md5 sign.
+// request's md5 sign; a POSTed log file (multipart form) is stored under the store folder's logs/.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +9,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace StubServer
@@ -143,8 +144,32 @@ namespace StubServer
             }
         }
 
+        // 日志上传：multipart 表单里的文件存到 STORE_DIR/logs 下
+        void StoreUpload(HttpListenerRequest request)
+        {
+            byte[] body;
+            using (var ms = new MemoryStream())
+            {
+                request.InputStream.CopyTo(ms);
+                body = ms.ToArray();
+            }
+            var boundary = "\r\n--" + request.ContentType.Split("boundary=")[1].Trim('"');
+            var text = Encoding.Latin1.GetString(body);
+            var name = Regex.Match(text, "filename=\"?([^\";\r\n]+)").Groups[1].Value;
+            var start = text.IndexOf("\r\n\r\n", text.IndexOf("filename=")) + 4;
+            var end = text.IndexOf(boundary, start);
+            var dir = Path.Combine(_storeDir, "logs");
+            Directory.CreateDirectory(dir);
+            File.WriteAllBytes(Path.Combine(dir, Path.GetFileName(name)), body[start..end]);
+        }
+
         void Handle(HttpListenerContext ctx)
         {
+            if (ctx.Request.HttpMethod == "POST" && (ctx.Request.ContentType ?? "").StartsWith("multipart/form-data"))
+            {
+                StoreUpload(ctx.Request);
+                return;
+            }
             if (ctx.Request.HttpMethod == "POST" && ctx.Request.Url.AbsolutePath.EndsWith("commonTool.htm"))
             {
                 string body;

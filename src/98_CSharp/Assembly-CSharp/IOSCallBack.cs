@@ -49,7 +49,7 @@ public class IOSCallBack
         dictionary.Add("pid", code);
         dictionary.Add("f", com.bribevex.Common.ConfigManager.AppInfoConfig.GetAppFValue());
         dictionary.Add("timestamp", serverTime + "");
-        dictionary.Add("gameid", ManagerMediator.ConfigManager.ChannelConfig.EvmeRioThirdRegGameId + "");
+        dictionary.Add("gameid", ManagerMediator.ConfigManager.ChannelConfig.FeiDouThirdRegGameId + "");
         dictionary.Add("uid", uid);
         dictionary.Add("channel_code", "");
         text = paramBuilder(dictionary);

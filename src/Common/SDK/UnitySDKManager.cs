@@ -17,6 +17,8 @@ namespace com.bribevex.SDK
         public void Init()
         {
             LogManager.Log("UnitySDKManager Init, last account: ", GameRecord.System.LastAccount);
+            // 原生 SDK 把结果发给这个对象上的 AllSDKCallBack
+            GameObjectHelper.TouchComponent<AllSDKCallBack>(gameObject);
         }
 
         public void Tick(float deltaTimeInSecond)

@@ -119,11 +119,11 @@ namespace com.bribevex.Common
 
             _logFilePath = new[]
             {
-                Path.ChangeExtension(Path.Combine(_logStorePath, LogType.Assert.ToString()), "log"),
                 Path.ChangeExtension(Path.Combine(_logStorePath, LogType.Error.ToString()), "log"),
-                Path.ChangeExtension(Path.Combine(_logStorePath, LogType.Exception.ToString()), "log"),
+                Path.ChangeExtension(Path.Combine(_logStorePath, LogType.Assert.ToString()), "log"),
+                Path.ChangeExtension(Path.Combine(_logStorePath, LogType.Warning.ToString()), "log"),
                 Path.ChangeExtension(Path.Combine(_logStorePath, LogType.Log.ToString()), "log"),
-                Path.ChangeExtension(Path.Combine(_logStorePath, LogType.Warning.ToString()), "log")
+                Path.ChangeExtension(Path.Combine(_logStorePath, LogType.Exception.ToString()), "log")
             };
         }
 
@@ -751,7 +751,17 @@ namespace com.bribevex.Common
 
         private string MergeAllLogFileIntoOne(string filePath)
         {
-            return string.Empty;
+            if (!Directory.Exists(filePath))
+                return string.Empty;
+            // 按写入时间把移走的日志文件接成一个
+            var mergedFilePath = filePath + ".log";
+            var files = new DirectoryInfo(filePath).GetFiles("*.log", SearchOption.AllDirectories);
+            Array.Sort(files, (a, b) => a.LastWriteTimeUtc.CompareTo(b.LastWriteTimeUtc));
+            foreach (var file in files)
+            {
+                File.AppendAllText(mergedFilePath, File.ReadAllText(file.FullName));
+            }
+            return mergedFilePath;
         }
 
         private void DirectoryCreate(string dirName)

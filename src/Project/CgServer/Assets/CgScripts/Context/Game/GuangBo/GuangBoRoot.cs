@@ -34,11 +34,25 @@ namespace com.bribevex.Context.Game.GuangBo
     }
 
     /// <summary>
-    /// 广播：应用回到前台时播放，进入后台时停止
+    /// 广播的内容：guangbo.json
+    /// </summary>
+    [System.Serializable]
+    public class GuangBoInfo
+    {
+        public string[] Contents;
+    }
+
+    /// <summary>
+    /// 广播：应用回到前台时播放，进入后台时停止；内容从服务器下载，从 RoleSetting.DefaultGuangBoInfoIndex 起轮流显示在顶部推送上
     /// </summary>
     public class GuangBoModel : Singleton<GuangBoModel>, IModelSingleton
     {
+        public const float ShowTime = 8f;
+
         public bool IsPlaying { get; private set; }
+
+        private GuangBoInfo _info;
+        private Context.UI.TopNoticeElementView _notice;
 
         public void Init()
         {
@@ -54,12 +68,53 @@ namespace com.bribevex.Context.Game.GuangBo
 
         public void PlayGuangBo()
         {
+            if (IsPlaying)
+            {
+                return;
+            }
             IsPlaying = true;
+            if (null != _info)
+            {
+                ShowNext();
+                return;
+            }
+            Singleton<CommonManager>.Instance.HttpManager.DownloadFile(PathUtils.GuangBoDownloadUrl, text =>
+            {
+                _info = JsonUtility.FromJson<GuangBoInfo>(text);
+                ShowNext();
+            });
+        }
+
+        private void ShowNext()
+        {
+            if (!IsPlaying || null == _info.Contents || _info.Contents.Length == 0)
+            {
+                return;
+            }
+            if (null == _notice)
+            {
+                var parent = Singleton<Context.UI.UIModel>.Instance.UICanvasGo.transform;
+                var go = Object.Instantiate(Resources.Load<GameObject>(PathUtils.TopNoticeResourcePath), parent, false);
+                go.name = "TopNotice";
+                _notice = SDK.UI.AutoInjectUI.TouchAutoInjectUI<Context.UI.TopNoticeElementView>(go);
+            }
+            var role = ManagerMediator.GameRecord.Role;
+            var index = role.DefaultGuangBoInfoIndex % _info.Contents.Length;
+            _notice.InitUiInfo(_info.Contents[index]);
+            _notice.gameObject.SetActive(true);
+            role.DefaultGuangBoInfoIndex = index + 1;
+            ManagerMediator.GameRecord.SaveRole();
+            ManagerMediator.TaskQueueManager.DelayAction(ShowNext, ShowTime, "GuangBo");
         }
 
         public void StopGuangBo()
         {
             IsPlaying = false;
+            ManagerMediator.TaskQueueManager.StopGroup("GuangBo");
+            if (null != _notice)
+            {
+                _notice.gameObject.SetActive(false);
+            }
         }
     }
 }

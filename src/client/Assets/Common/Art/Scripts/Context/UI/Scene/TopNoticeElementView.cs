@@ -42,6 +42,7 @@ namespace com.bribevex.Context.UI
         
         public void InitUiInfo(string conent)
         {
+            txt_content.text = conent;
         }
     }
 }

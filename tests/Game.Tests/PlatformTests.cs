@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using com.bribevex;
+using com.bribevex.ChannelSDK;
+using com.bribevex.Common;
+using com.bribevex.Context.Game.GuangBo;
+using com.bribevex.Context.Game.Idiom;
+using com.bribevex.Context.Game.Login;
+using com.bribevex.Context.UI;
+using com.bribevex.SDK;
+using SharpCompress.Compressors.LZMA;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Game")]
+    public class PlatformTests
+    {
+        static AllSDKCallBack CallBack { get { return UnitySingletonPersistent<UnitySDKManager>.Instance.GetComponent<AllSDKCallBack>(); } }
+
+        [Fact]
+        public void SdkCallbacksAddGoldKeepTheLoginAndPassTheKeyboardText()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            var gold = IdiomModel.Instance.Gold;
+            CallBack.OnSDKCallBack("{\"result\":true,\"action\":\"tuiaReward\",\"gold\":50}");
+            Host.Boot.Wait(0.5f);
+            Assert.Equal(gold + 50, IdiomModel.Instance.Gold);
+            Assert.True(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomGetSomethingSuccess));
+
+            CallBack.OnSDKCallBack("{\"result\":true,\"action\":\"login\",\"userId\":\"u1\",\"platform\":\"yyb\"}");
+            Host.Boot.Wait(0.5f);
+            Assert.Equal("u1", LoginModel.Instance.SDKData.userId);
+            Assert.Equal(Platform.YYB, AllSDKManager.PlatformId);
+            Assert.Equal("u1", new GameRecord().System.LastAccount);
+            Assert.True(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomMain));
+
+            CallBack.OnSDKCallBack("{\"result\":true,\"action\":\"logout\"}");
+            Assert.Equal(string.Empty, LoginModel.Instance.AccountId);
+            Assert.False(AllSDKManager.haveLogin);
+
+            new IOSCallBack().OnSDKCallBack("{\"result\":true,\"action\":\"keyboard\",\"text\":\"一石二鸟\"}");
+            Assert.Equal("一石二鸟", AllSDKManager.InputText);
+            CallBack.OnSDKCallBack("{\"result\":false,\"action\":\"keyboard\",\"text\":\"不用\"}");
+            Assert.Equal("一石二鸟", AllSDKManager.InputText);
+        }
+
+        [Fact]
+        public void EscapeKeyQuitsTheGame()
+        {
+            Assert.False(Host.Boot.Command("key escape", s => { }));
+            Assert.True(Application.IsQuitRequested);
+        }
+
+        [Fact]
+        public void LogsAreMergedCompressedAndUploadedThenTheZipIsDeleted()
+        {
+            LogManager.LogError("log upload check");
+            Singleton<CommonManager>.Instance.HttpManager.UploadLogFiles();
+            var logs = Path.Combine(TestEnv.SaveDir, "server", "logs");
+            var zips = Path.Combine(Application.persistentDataPath, "logzip");
+            Func<bool> uploaded = () => Directory.Exists(logs) && Directory.GetFiles(logs, "*.log.lzma").Select(Decompress).Any(t => t.Contains("log upload check"));
+            for (int i = 0; i < 50 && !uploaded(); i++) Host.Boot.Wait(0.1f);
+            Assert.True(uploaded());
+            Host.Boot.Wait(0.5f);
+            Assert.Empty(Directory.GetFiles(zips));
+        }
+
+        static string Decompress(string file)
+        {
+            using (var input = File.OpenRead(file))
+            {
+                var properties = new byte[5];
+                input.Read(properties, 0, 5);
+                var length = new byte[8];
+                input.Read(length, 0, 8);
+                using (var lzma = new LzmaStream(properties, input, input.Length - 13, BitConverter.ToInt64(length, 0)))
+                using (var reader = new StreamReader(lzma))
+                    return reader.ReadToEnd();
+            }
+        }
+
+        [Fact]
+        public void BroadcastShowsTheDownloadedNoticesInTurnAndStops()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Host.Boot.Wait(1);
+            var first = Host.Boot.Show().Split('\n').First(l => l.StartsWith("[TopNotice]"));
+            Host.Boot.Wait(GuangBoModel.ShowTime);
+            var second = Host.Boot.Show().Split('\n').First(l => l.StartsWith("[TopNotice]"));
+            Assert.NotEqual(first, second);
+            Assert.Contains(second.Substring("[TopNotice] ".Length).Trim(), File.ReadAllText(TestEnv.DataDir("cdn/guangbo.json")));
+            GuangBoModel.Instance.StopGuangBo();
+            Assert.DoesNotContain("[TopNotice]", Host.Boot.Show());
+            GuangBoModel.Instance.PlayGuangBo();
+            Assert.Contains("[TopNotice]", Host.Boot.Show());
+        }
+
+        [Fact]
+        public void HotFixPatchIsLoadedOnlyWhenItsFileIsThere()
+        {
+            IFix.Core.PatchManager.Unload();
+            Singleton<IFix.InjectFix>.Instance.Inject();
+            Assert.False(IFix.WrappersManagerImpl.IsPatched(127));
+
+            Directory.CreateDirectory(Path.GetDirectoryName(PathUtils.InjectFixCodePath));
+            File.WriteAllText(PathUtils.InjectFixCodePath, "127\n");
+            try
+            {
+                Singleton<IFix.InjectFix>.Instance.Inject();
+                Assert.True(IFix.WrappersManagerImpl.IsPatched(127));
+                AllSDKManager.SetInputField("原来");
+                CallBack.OnSDKCallBack("{\"result\":true,\"action\":\"keyboard\",\"text\":\"补丁\"}");
+                Assert.Equal("原来", AllSDKManager.InputText);
+            }
+            finally
+            {
+                File.Delete(PathUtils.InjectFixCodePath);
+                IFix.Core.PatchManager.Unload();
+            }
+        }
+    }
+}
