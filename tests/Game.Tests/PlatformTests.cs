@@ -45,6 +45,10 @@ namespace Game.Tests
             Assert.Equal("一石二鸟", AllSDKManager.InputText);
             CallBack.OnSDKCallBack("{\"result\":false,\"action\":\"keyboard\",\"text\":\"不用\"}");
             Assert.Equal("一石二鸟", AllSDKManager.InputText);
+
+            new IOSCallBack().onExit();
+            Host.Boot.Wait(0.5f);
+            Assert.Contains("= 确定要退出游戏吗？", Host.Boot.Show());
         }
 
         [Fact]
