@@ -1,5 +1,6 @@
 // Stand-in for the red packet SDK (com.bribevex.SDK.RedPacket): it exists in the scene and initialises, but holds
-// no cash: there is never a red packet to open and the money stays 0 unless a test's own call gives cash (GiveCash).
+// no cash: there is never a red packet to open and the money stays 0 unless a test's own call gives cash (GiveCash),
+// which makes one red packet of that amount; checking shows it, opening it reports the amount and the new total.
 using System;
 using UnityEngine;
 
@@ -11,6 +12,10 @@ namespace com.bribevex.SDK.RedPacket
     public interface IRedPacketListener
     {
         void OnPlayerMoneyChanged(float money);
+        // 有红包可开
+        void OnShowRedPacket();
+        // 打开了红包：本次金额和打开后的总额
+        void OnOpenRedPacket(float money, float total);
     }
 
     public class RedPacketManager : MonoBehaviour
@@ -24,11 +29,12 @@ namespace com.bribevex.SDK.RedPacket
         public string url = "http://redpacket.example/";
         public bool isOpenLog;
         public float playerMoney { get; private set; }
-        public bool isHaveRedCash { get { return playerMoney > 0; } }
+        public bool isHaveRedCash { get { return _cash > 0; } }
         public bool IsShow { get; private set; }
 
         IRedPacketListener _listener;
         float _maxCashLimit;
+        float _cash;
 
         void Awake()
         {
@@ -64,11 +70,22 @@ namespace com.bribevex.SDK.RedPacket
         }
 
         // 没有现金时没有可开的红包
-        public void CheckRedPacket() { }
-        public void OpenRedPacket() { }
-        public void ShowHaveOpen(float money) { }
+        public void CheckRedPacket()
+        {
+            if (_cash > 0) _listener?.OnShowRedPacket();
+        }
 
-        // 只有测试自己的调用可以给现金
-        public void GiveCash(float money) { SetPlayerMoney(playerMoney + money); }
+        public void OpenRedPacket()
+        {
+            if (_cash <= 0) return;
+            var money = _cash;
+            _cash = 0;
+            _listener?.OnOpenRedPacket(money, playerMoney + money);
+        }
+
+        public void ShowHaveOpen(float money) { Console.Error.WriteLine("[redpacket] opened " + money); }
+
+        // 只有测试自己的调用可以给现金：一个这么多钱的红包
+        public void GiveCash(float money) { _cash += money; }
     }
 }

@@ -101,21 +101,43 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RedPacketCashGivenByATestShowsOnTheMainScreenAndTheWithdrawScreen()
+        public void RedPacketGivenByATestShowsItsButtonOpensAndCountsForAChipDraw()
         {
             UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
             Host.Boot.Wait(0.5f);
-            Assert.Contains("Panel/RedPacket/Value = 0元", Host.Boot.Show());
+            Assert.DoesNotContain("RedPacket/GetAD (click)", Host.Boot.Show());
+            var money = com.bribevex.ManagerMediator.TextDict.GetString(com.bribevex.Common.TextDictType.Yuan, RedPacketManager.Instance.playerMoney + 1.5f);
             RedPacketManager.Instance.GiveCash(1.5f);
+            Assert.True(Host.Boot.Click("IdiomMain", "Panel/Turntable "));
+            Assert.Contains("RedPacket/GetAD (click)", Host.Boot.Show());
+            var opened = Model.OpenRedPacketCount;
+            Assert.True(Host.Boot.Click("IdiomMain", "Panel/RedPacketButtonElementView/RedPacket/GetAD"));
             Host.Boot.Wait(0.5f);
+            Assert.Equal(opened + 1, Model.OpenRedPacketCount);
             var show = Host.Boot.Show();
-            Assert.Contains("Panel/RedPacket/Value = 1.5元", show);
-            Assert.Contains("RedPacket/GetAD (click)", show);
+            Assert.Contains("Panel/RedPacket/Value = " + money, show);
+            Assert.DoesNotContain("RedPacket/GetAD (click)", show);
             Assert.True(Host.Boot.Click("IdiomMain", "Panel/RedPacket/DiBan"));
             Host.Boot.Wait(0.5f);
-            Assert.Contains("Panel/Money = 1.5元", Host.Boot.Show());
+            Assert.Contains("Panel/Money = " + money, Host.Boot.Show());
             Assert.True(Host.Boot.Click("RedPacketTiXian", "Panel/Close"));
             Assert.False(UIModel.Instance.IsUIActive(UIDefine.Name.RedPacketTiXian));
+        }
+
+        [Fact]
+        public void EveryThirdSpinOpensTheRedPacketAndTheTurntableStopsOnIt()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Host.Boot.Wait(0.5f);
+            IdiomModel.Instance.TurntableTimes = 2;
+            IdiomModel.Instance.RemainTimesTurntable = 5;
+            RedPacketManager.Instance.GiveCash(0.8f);
+            var total = RedPacketManager.Instance.playerMoney + 0.8f;
+            Assert.True(Host.Boot.Click("IdiomMain", "Panel/Turntable "));
+            IdiomSDKManager.SetVideoReady(true);
+            Assert.True(Host.Boot.Click("IdiomMain", "Panel/TurntableView/StartTurn"));
+            Host.Boot.Wait(4);
+            Assert.Equal(total, RedPacketManager.Instance.playerMoney);
         }
     }
 }

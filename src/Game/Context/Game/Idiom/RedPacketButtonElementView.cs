@@ -49,7 +49,7 @@ namespace com.bribevex.Context.Game.Idiom
     }
 
     /// <summary>
-    /// 红包 SDK 的回报：金额变化时刷新界面
+    /// 红包 SDK 的回报：金额变化时刷新界面；来了红包时提醒；打开的红包算手机碎片的抽奖次数，转盘开的红包由转盘停在红包上
     /// </summary>
     public class RedPacketListenerCustom : IRedPacketListener
     {
@@ -57,6 +57,32 @@ namespace com.bribevex.Context.Game.Idiom
         {
             Singleton<IdiomSignalManager>.Instance.ViewSignalManager.IdiomMainRedPacketMoneySignal.Dispatch(money);
             Singleton<IdiomSignalManager>.Instance.ViewSignalManager.IdiomMainUIRedPacketRefreshSignal.Dispatch(new RedPacketButtonParameter() { IsRefreshButton = true });
+        }
+
+        public void OnShowRedPacket()
+        {
+            Singleton<IdiomModel>.Instance.PlayHongBaoLaiLe();
+            var parameter = new RedPacketButtonParameter() { IsCanPlayRedPacketAnimation = true, IsRefreshButton = true };
+            Singleton<IdiomSignalManager>.Instance.ViewSignalManager.IdiomMainUIRedPacketRefreshSignal.Dispatch(parameter);
+            Singleton<IdiomSignalManager>.Instance.ViewSignalManager.IdiomFillInTheBlankUIRedPacketRefreshSignal.Dispatch(parameter);
+        }
+
+        public void OnOpenRedPacket(float money, float total)
+        {
+            var activityModel = Singleton<Activity.ActivityModel>.Instance;
+            activityModel.OpenRedPacketCount++;
+            activityModel.SetChouJiangNums();
+            activityModel.SaveData();
+            var model = Singleton<IdiomModel>.Instance;
+            if (model.IsTurnGetRed)
+            {
+                model.IsTurnGetRed = false;
+                Singleton<UIModel>.Instance.IsShowWaitServerResponse = false;
+                Singleton<IdiomSignalManager>.Instance.ViewSignalManager.TurnStartLotterySignal.Dispatch(money, total);
+                return;
+            }
+            RedPacketManager.Instance.SetPlayerMoney(total);
+            RedPacketManager.Instance.ShowHaveOpen(money);
         }
     }
 
