@@ -30,10 +30,8 @@ namespace com.bribevex.SDK.RedPacket
         public bool isOpenLog;
         public float playerMoney { get; private set; }
         public bool isHaveRedCash { get { return _cash > 0; } }
-        public bool IsShow { get; private set; }
 
         IRedPacketListener _listener;
-        float _maxCashLimit;
         float _cash;
 
         void Awake()
@@ -58,10 +56,10 @@ namespace com.bribevex.SDK.RedPacket
         public void Init(IRedPacketListener listener, float redTime, float interval) { _listener = listener; }
         public void IsOpenLog(bool open) { isOpenLog = open; }
         public void SetWaitOpenTriggerInterval(float seconds) { }
-        public void SetMaxCashLimit(float max) { _maxCashLimit = max; }
+        public void SetMaxCashLimit(float max) { }
         public void SetFakerPackName(string name) { }
         public void SetGetRedPacketTips(string tips) { }
-        public void Show() { IsShow = true; }
+        public void Show() { }
 
         public void SetPlayerMoney(float money)
         {

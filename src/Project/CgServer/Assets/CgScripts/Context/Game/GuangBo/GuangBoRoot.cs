@@ -101,7 +101,7 @@ namespace com.bribevex.Context.Game.GuangBo
             var role = ManagerMediator.GameRecord.Role;
             var index = role.DefaultGuangBoInfoIndex % _info.Contents.Length;
             _notice.InitUiInfo(_info.Contents[index]);
-            _notice.gameObject.SetActive(true);
+            SDK.GameObjectHelper.SetActiveSilent(_notice.gameObject, true);
             role.DefaultGuangBoInfoIndex = index + 1;
             ManagerMediator.GameRecord.SaveRole();
             ManagerMediator.TaskQueueManager.DelayAction(ShowNext, ShowTime, "GuangBo");
@@ -113,7 +113,7 @@ namespace com.bribevex.Context.Game.GuangBo
             ManagerMediator.TaskQueueManager.StopGroup("GuangBo");
             if (null != _notice)
             {
-                _notice.gameObject.SetActive(false);
+                SDK.GameObjectHelper.SetActiveSilent(_notice.gameObject, false);
             }
         }
     }
