@@ -32,8 +32,6 @@ namespace DG.Tweening
                 Completed?.Invoke();
             }
         }
-
-        public void Kill() { IsActive = false; }
     }
 
     public class Tweener : Tween { }
@@ -61,8 +59,6 @@ namespace DG.Tweening
             Tweens.Add(tween);
             return tween;
         }
-
-        public static int KillAll() { int n = Tweens.Count; Tweens.Clear(); return n; }
     }
 
     public static class TweenSettingsExtensions

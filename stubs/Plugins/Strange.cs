@@ -30,7 +30,6 @@ namespace strange.extensions.signal.api
     {
         Type[] GetTypes();
         void AddListener(Action<IBaseSignal, object[]> callback);
-        void RemoveListener(Action<IBaseSignal, object[]> callback);
     }
 }
 
@@ -40,24 +39,17 @@ namespace strange.extensions.signal.impl
     {
         Action<IBaseSignal, object[]> _baseListeners;
         protected readonly List<Delegate> Listeners = new List<Delegate>();
-        readonly List<Delegate> _once = new List<Delegate>();
 
         public virtual Type[] GetTypes() { return new Type[0]; }
         public void AddListener(Action<IBaseSignal, object[]> callback) { _baseListeners += callback; }
-        public void RemoveListener(Action<IBaseSignal, object[]> callback) { _baseListeners -= callback; }
 
         protected void Add(Delegate d) { if (d != null && !Listeners.Contains(d)) Listeners.Add(d); }
-        protected void AddOnceDelegate(Delegate d) { Add(d); _once.Add(d); }
-        protected void Remove(Delegate d) { Listeners.Remove(d); _once.Remove(d); }
-        public void RemoveAllListeners() { Listeners.Clear(); _once.Clear(); }
+        protected void Remove(Delegate d) { Listeners.Remove(d); }
+        public void RemoveAllListeners() { Listeners.Clear(); }
 
         protected void DispatchAll(object[] args)
         {
-            foreach (var d in Listeners.ToArray())
-            {
-                if (_once.Remove(d)) Listeners.Remove(d);
-                d.DynamicInvoke(args);
-            }
+            foreach (var d in Listeners.ToArray()) d.DynamicInvoke(args);
             _baseListeners?.Invoke(this, args);
         }
     }
@@ -65,7 +57,6 @@ namespace strange.extensions.signal.impl
     public class Signal : BaseSignal
     {
         public void AddListener(Action callback) { Add(callback); }
-        public void AddOnce(Action callback) { AddOnceDelegate(callback); }
         public void RemoveListener(Action callback) { Remove(callback); }
         public void Dispatch() { DispatchAll(new object[0]); }
     }
@@ -74,7 +65,6 @@ namespace strange.extensions.signal.impl
     {
         public override Type[] GetTypes() { return new[] { typeof(T) }; }
         public void AddListener(Action<T> callback) { Add(callback); }
-        public void AddOnce(Action<T> callback) { AddOnceDelegate(callback); }
         public void RemoveListener(Action<T> callback) { Remove(callback); }
         public void Dispatch(T a) { DispatchAll(new object[] { a }); }
     }
@@ -83,27 +73,8 @@ namespace strange.extensions.signal.impl
     {
         public override Type[] GetTypes() { return new[] { typeof(T), typeof(U) }; }
         public void AddListener(Action<T, U> callback) { Add(callback); }
-        public void AddOnce(Action<T, U> callback) { AddOnceDelegate(callback); }
         public void RemoveListener(Action<T, U> callback) { Remove(callback); }
         public void Dispatch(T a, U b) { DispatchAll(new object[] { a, b }); }
-    }
-
-    public class Signal<T, U, V> : BaseSignal
-    {
-        public override Type[] GetTypes() { return new[] { typeof(T), typeof(U), typeof(V) }; }
-        public void AddListener(Action<T, U, V> callback) { Add(callback); }
-        public void AddOnce(Action<T, U, V> callback) { AddOnceDelegate(callback); }
-        public void RemoveListener(Action<T, U, V> callback) { Remove(callback); }
-        public void Dispatch(T a, U b, V c) { DispatchAll(new object[] { a, b, c }); }
-    }
-
-    public class Signal<T, U, V, W> : BaseSignal
-    {
-        public override Type[] GetTypes() { return new[] { typeof(T), typeof(U), typeof(V), typeof(W) }; }
-        public void AddListener(Action<T, U, V, W> callback) { Add(callback); }
-        public void AddOnce(Action<T, U, V, W> callback) { AddOnceDelegate(callback); }
-        public void RemoveListener(Action<T, U, V, W> callback) { Remove(callback); }
-        public void Dispatch(T a, U b, V c, W d) { DispatchAll(new object[] { a, b, c, d }); }
     }
 }
 
@@ -202,8 +173,6 @@ namespace strange.extensions.injector.impl
             return null;
         }
 
-        public bool HasBinding(Type type, object name = null) { return Find(type, name) != null; }
-
         public T GetInstance<T>(object name = null) { return (T)GetInstance(typeof(T), name); }
         public object GetInstance(Type type, object name = null)
         {
@@ -248,7 +217,6 @@ namespace strange.extensions.command.api
     public interface ICommandBinding
     {
         ICommandBinding To<T>();
-        ICommandBinding Once();
     }
 
     public interface ICommandBinder
@@ -264,21 +232,13 @@ namespace strange.extensions.command.impl
     public abstract class Command
     {
         public IInjectionBinder InjectionBinder { get; set; }
-        public bool IsRetained { get; private set; }
-        public bool IsCancelled { get; private set; }
         public abstract void Execute();
-        public void Retain() { IsRetained = true; }
-        public void Release() { IsRetained = false; }
-        public void Fail() { IsCancelled = true; }
-        public void Cancel() { IsCancelled = true; }
     }
 
     public class CommandBinding : ICommandBinding
     {
         internal readonly List<Type> Commands = new List<Type>();
-        internal bool IsOnce;
         public ICommandBinding To<T>() { Commands.Add(typeof(T)); return this; }
-        public ICommandBinding Once() { IsOnce = true; return this; }
     }
 
     public class CommandBinder : ICommandBinder
@@ -291,13 +251,7 @@ namespace strange.extensions.command.impl
         {
             var s = (BaseSignal)signal;
             var binding = new CommandBinding();
-            Action<IBaseSignal, object[]> handler = null;
-            handler = (sig, args) =>
-            {
-                if (binding.IsOnce) s.RemoveListener(handler);
-                Run(binding, sig.GetTypes(), args);
-            };
-            s.AddListener(handler);
+            s.AddListener((sig, args) => Run(binding, sig.GetTypes(), args));
             return binding;
         }
 
@@ -312,7 +266,6 @@ namespace strange.extensions.command.impl
                     command.InjectionBinder = _injectionBinder;
                     _injectionBinder.Inject(command);
                     command.Execute();
-                    if (command.IsCancelled) break;
                 }
             }
             finally
@@ -365,8 +318,6 @@ namespace strange.extensions.mediation.impl
 
     public class Mediator : MonoBehaviour
     {
-        [Inject(ContextKeys.CONTEXT_VIEW)]
-        public GameObject contextView { get; set; }
         public virtual void PreRegister() { }
         public virtual void OnRegister() { }
         public virtual void OnRemove() { }

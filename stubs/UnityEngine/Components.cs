@@ -74,8 +74,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public sealed class AudioListener : Behaviour { }
@@ -121,7 +119,6 @@ namespace UnityEngine
             s_Frame = Engine.FrameCount + 1;
         }
         public static bool GetKeyDown(KeyCode key) { return Engine.FrameCount == s_Frame && Down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return GetKeyDown(key); }
     }
 }
 

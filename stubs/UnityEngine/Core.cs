@@ -16,7 +16,6 @@ namespace UnityEngine
         internal bool Destroyed;
 
         public string name { get { return _name; } set { _name = value; } }
-        public int GetInstanceID() { return _id; }
         public override string ToString() { return _name + " (" + GetType().Name + ")"; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.Destroyed; }
@@ -203,10 +202,7 @@ namespace UnityEngine
         }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Done = true; }
         public void StopCoroutine(IEnumerator routine) { foreach (var c in Routines) if (c.Root == routine) c.Done = true; }
-        public void StopAllCoroutines() { foreach (var c in Routines) c.Done = true; }
         public void Invoke(string methodName, float time) { StartCoroutine(Engine.Later(time, () => Engine.Call(this, methodName))); }
-        public void CancelInvoke() { }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -235,7 +231,6 @@ namespace UnityEngine
                 case WaitForSeconds w: return Time.time < w.Until;
                 case Coroutine c: return !c.Done;
                 case CustomYieldInstruction y: return y.keepWaiting;
-                case AsyncOperation a: return !a.isDone;
                 default: return false;
             }
         }
@@ -289,12 +284,6 @@ namespace UnityEngine
         readonly Func<bool> _predicate;
         public WaitUntil(Func<bool> predicate) { _predicate = predicate; }
         public override bool keepWaiting { get { return !_predicate(); } }
-    }
-
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 
     // 引擎的帧循环：宿主程序调用 Step 推进游戏时间

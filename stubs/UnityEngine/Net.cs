@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: WWW, WWWForm and UnityWebRequest over real HTTP. The setting GAME_SERVER
+// Stand-in for the Unity engine: WWW and WWWForm over real HTTP. The setting GAME_SERVER
 // (for example http://127.0.0.1:8765) points every request at this machine: scheme, host and port replaced,
 // path and query kept, the original host sent in the header X-Original-Host. Without it a request fails.
 using System;
@@ -62,22 +62,20 @@ namespace UnityEngine
             foreach (var a in list) a();
         }
 
-        internal static void Run(string url, HttpContent body, Action<byte[], string, long> done)
+        internal static void Run(string url, HttpContent body, Action<byte[], string> done)
         {
             lock (Finished) s_Pending++;
             Send(url, body).ContinueWith(t =>
             {
                 byte[] bytes = null;
                 string error = null;
-                long code = 0;
                 if (t.IsFaulted) error = t.Exception.GetBaseException().Message;
                 else
                 {
-                    code = (long)t.Result.StatusCode;
                     bytes = t.Result.Content.ReadAsByteArrayAsync().Result;
-                    if (!t.Result.IsSuccessStatusCode) error = code + " " + t.Result.ReasonPhrase;
+                    if (!t.Result.IsSuccessStatusCode) error = (int)t.Result.StatusCode + " " + t.Result.ReasonPhrase;
                 }
-                Complete(() => done(bytes, error, code));
+                Complete(() => done(bytes, error));
             });
         }
     }
@@ -110,60 +108,9 @@ namespace UnityEngine
         WWW(string url, HttpContent body)
         {
             this.url = url;
-            Net.Run(url, body, (b, e, c) => { bytes = b; error = e; isDone = true; });
+            Net.Run(url, body, (b, e) => { bytes = b; error = e; isDone = true; });
         }
         public void Dispose() { }
     }
 }
 
-namespace UnityEngine.Networking
-{
-    public class DownloadHandler
-    {
-        public byte[] data { get; internal set; }
-        public string text { get { return data == null ? string.Empty : Encoding.UTF8.GetString(data); } }
-    }
-
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
-
-    public class UnityWebRequest : IDisposable
-    {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
-        readonly HttpContent _body;
-        public string url { get; set; }
-        public string error { get; private set; }
-        public long responseCode { get; private set; }
-        public bool isDone { get; private set; }
-        public bool isNetworkError { get { return error != null && responseCode == 0; } }
-        public bool isHttpError { get { return responseCode >= 400; } }
-        public Result result { get { return !isDone ? Result.InProgress : error == null ? Result.Success : responseCode == 0 ? Result.ConnectionError : Result.ProtocolError; } }
-        public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
-        public int timeout { get; set; }
-
-        UnityWebRequest(string url, HttpContent body) { this.url = url; _body = body; }
-        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, null); }
-        public static UnityWebRequest Post(string uri, WWWForm form) { return new UnityWebRequest(uri, form.Content); }
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            return new UnityWebRequest(uri, new StringContent(postData, Encoding.UTF8, "application/x-www-form-urlencoded"));
-        }
-
-        public UnityWebRequestAsyncOperation SendWebRequest()
-        {
-            var op = new UnityWebRequestAsyncOperation { webRequest = this };
-            Net.Run(url, _body, (b, e, c) =>
-            {
-                downloadHandler.data = b;
-                error = e;
-                responseCode = c;
-                isDone = true;
-                op.isDone = true;
-            });
-            return op;
-        }
-        public void Dispose() { }
-    }
-}

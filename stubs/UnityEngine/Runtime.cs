@@ -59,7 +59,6 @@ namespace UnityEngine
         public static string identifier { get { return "cn.word.idiom"; } }
         public static string version { get { return "1.0.0"; } }
         public static bool isMobilePlatform { get { return false; } }
-        public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static int targetFrameRate { get; set; }
 
@@ -83,8 +82,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static float realtimeSinceStartup { get { return time; } }
-        public static float unscaledTime { get { return time; } }
-        public static int frameCount { get { return Engine.FrameCount; } }
         internal static void Advance(float delta) { deltaTime = delta * timeScale; time += delta; }
         internal static void Reset() { time = 0; deltaTime = 0; }
     }

@@ -50,22 +50,13 @@ namespace UnityEngine
             set { localRotation = Quaternion.Euler(value); }
         }
 
-        public int childCount { get { return Children.Count; } }
-        public Transform GetChild(int index) { return Children[index]; }
-        public int GetSiblingIndex() { return _parent == null ? 0 : _parent.Children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
             if (_parent == null) return;
             _parent.Children.Remove(this);
             _parent.Children.Insert(Mathf.Clamp(index, 0, _parent.Children.Count), this);
         }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public bool IsChildOf(Transform p)
-        {
-            for (var t = this; t != null; t = t._parent) if (t == p) return true;
-            return false;
-        }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -103,8 +94,6 @@ namespace UnityEngine
             return t;
         }
 
-        public void Rotate(Vector3 euler) { localRotation = Quaternion.Euler(localRotation.eulerAngles + euler); }
-        public void DetachChildren() { foreach (var c in Children.ToArray()) c.SetParent(null); }
 
         public IEnumerator GetEnumerator() { return Children.ToList().GetEnumerator(); }
     }
@@ -123,11 +112,6 @@ namespace UnityEngine
         {
             get { return new Vector3(anchoredPosition.x, anchoredPosition.y, localPosition.z); }
             set { anchoredPosition = new Vector2(value.x, value.y); localPosition.z = value.z; }
-        }
-        public enum Axis { Horizontal, Vertical }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
         }
     }
 }

@@ -63,7 +63,6 @@ namespace UnityEngine.UI
         public string text = string.Empty;
         public int fontSize = 14;
         public float preferredHeight { get { return fontSize * (1 + text.Count(c => c == '\n')); } }
-        public float preferredWidth { get { return fontSize * text.Length; } }
     }
 
     public class Image : MaskableGraphic
@@ -157,7 +156,6 @@ namespace UnityEngine.UI
         public class OnChangeEvent : UnityEvent<string> { }
         string _text = string.Empty;
         public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
-        public OnChangeEvent onEndEdit { get; } = new OnChangeEvent();
         public int characterLimit;
         public string text
         {
@@ -178,6 +176,5 @@ namespace UnityEngine.UI
         public ScrollRectEvent onValueChanged { get; } = new ScrollRectEvent();
         public Vector2 normalizedPosition;
         public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition.y = value; } }
-        public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition.x = value; } }
     }
 }
