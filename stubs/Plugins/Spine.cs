@@ -9,8 +9,6 @@ namespace Spine.Unity
     {
         public SkeletonDataAsset skeletonDataAsset;
         public bool IsValid { get; private set; }
-        public string startingAnimation;
-        public bool startingLoop;
         public void Initialize(bool overwrite) { IsValid = skeletonDataAsset != null; }
     }
 }

@@ -15,19 +15,14 @@ namespace UnityEngine
                 return go == null ? null : go.GetComponent<Camera>();
             }
         }
-        public float orthographicSize = 5;
         public RenderTexture targetTexture;
     }
-
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
     public sealed class Canvas : Behaviour
     {
         public string sortingLayerName = "Default";
         public int sortingOrder;
         public bool overrideSorting;
-        public RenderMode renderMode;
-        public Camera worldCamera;
     }
 
     public sealed class CanvasGroup : Behaviour

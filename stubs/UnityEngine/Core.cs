@@ -52,7 +52,6 @@ namespace UnityEngine
         bool _activeSelf = true;
 
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 

@@ -81,7 +81,6 @@ namespace UnityEngine.UI
 
     public class Mask : UIBehaviour
     {
-        public bool showMaskGraphic = true;
     }
 
     public class Selectable : UIBehaviour
@@ -156,7 +155,6 @@ namespace UnityEngine.UI
         public class OnChangeEvent : UnityEvent<string> { }
         string _text = string.Empty;
         public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
-        public int characterLimit;
         public string text
         {
             get { return _text; }
@@ -172,7 +170,6 @@ namespace UnityEngine.UI
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
         public RectTransform content;
-        public RectTransform viewport;
         public ScrollRectEvent onValueChanged { get; } = new ScrollRectEvent();
         public Vector2 normalizedPosition;
         public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition.y = value; } }
