@@ -1,5 +1,5 @@
 // The host does the engine's part: it builds the scene the game expects, runs frames in game time and
-// answers the typed commands (wait, show, click, key, pause, focus, quit).
+// answers the typed commands (wait, show, click, key, pause, focus, sdk, quit).
 using System;
 using System.Linq;
 using System.Text;
@@ -64,9 +64,10 @@ namespace Host
                 foreach (var node in view.GetComponentsInChildren<Transform>())
                 {
                     if (node == view.transform) continue;
-                    var text = node.GetComponent<Text>();
-                    var image = node.GetComponent<Image>();
-                    bool clickable = node.gameObject.GetComponents<IPointerClickHandler>().Length > 0;
+                    // GetComponents：在占位节点上只读，不添加组件
+                    var text = node.GetComponents<Text>().FirstOrDefault();
+                    var image = node.GetComponents<Image>().FirstOrDefault();
+                    bool clickable = EventSystem.IsClickable(node.gameObject);
                     string shown = null;
                     if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) shown = " = " + text.text.Replace("\n", "\\n");
                     else if (image != null && image.enabled && image.sprite != null) shown = " [" + image.sprite.name + "]";
@@ -115,6 +116,11 @@ namespace Host
                     break;
                 case "focus":
                     Engine.Broadcast("OnApplicationFocus", true);
+                    break;
+                case "sdk":
+                    // 原生 SDK 经引擎把 JSON 发给 SDK 管理器对象上的 AllSDKCallBack
+                    com.bribevex.Common.UnitySingletonPersistent<com.bribevex.SDK.UnitySDKManager>.Instance.SendMessage("OnSDKCallBack", line.Trim().Substring(3).Trim());
+                    Wait(FrameTime);
                     break;
                 case "quit":
                     return false;

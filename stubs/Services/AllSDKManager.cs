@@ -1,7 +1,6 @@
 // Stand-in for the phone's ad, report and store SDK (AllSDKManager): nothing is shown or sent; every request is
-// recorded and printed, so that a run or a test can read what the game asked for.
+// printed, so that a run can read what the game asked for.
 using System;
-using System.Collections.Generic;
 
 namespace com.bribevex.ChannelSDK
 {
@@ -15,8 +14,6 @@ namespace com.bribevex.ChannelSDK
 
     public static class AllSDKManager
     {
-        public static readonly List<string> Requests = new List<string>();
-
         public static Platform PlatformId { get; set; }
         public static bool IsDebug { get { return false; } }
         public static bool haveLogin;
@@ -24,7 +21,6 @@ namespace com.bribevex.ChannelSDK
 
         static void Record(string request)
         {
-            Requests.Add(request);
             Console.Error.WriteLine("[sdk] " + request);
         }
 

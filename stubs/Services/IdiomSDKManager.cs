@@ -1,14 +1,12 @@
-// Stand-in for the ad SDK (IdiomSDKManager): videos, interstitials, banners and natives. A rewarded video is never
-// ready unless a test's own call makes it so (SetVideoReady); then showing it finishes and pays once.
+// Stand-in for the ad SDK (IdiomSDKManager): videos, interstitials, banners and natives. A rewarded video is ready,
+// and showing it finishes at once as watched (nothing is shown); a test's own SetVideoReady(false) makes it not ready.
 using System;
-using System.Collections.Generic;
 
 namespace com.bribevex.ChannelSDK
 {
     public static class IdiomSDKManager
     {
-        public static readonly List<string> Requests = new List<string>();
-        static bool s_VideoReady;
+        static bool s_VideoReady = true;
 
         public static bool isShowNative;
         public static bool canShowBanner { get { return false; } }
@@ -16,11 +14,10 @@ namespace com.bribevex.ChannelSDK
 
         static void Record(string request)
         {
-            Requests.Add(request);
             Console.Error.WriteLine("[ads] " + request);
         }
 
-        // 只有测试自己的调用可以让视频可播放
+        // 测试自己的调用可以让视频不可播放
         public static void SetVideoReady(bool ready) { s_VideoReady = ready; }
 
         public static bool isVideoReady() { return s_VideoReady; }
@@ -34,7 +31,6 @@ namespace com.bribevex.ChannelSDK
                 onFail?.Invoke();
                 return;
             }
-            s_VideoReady = false;
             onSuccess?.Invoke();
         }
 
@@ -55,8 +51,7 @@ namespace com.bribevex.ChannelSDK
 
     public static class IOSNotificationManager
     {
-        public static int ResetCount { get; private set; }
-        public static void ResetNotification() { ResetCount++; }
+        public static void ResetNotification() { Console.Error.WriteLine("[notification] ResetNotification"); }
     }
 
     public static class IOSGameCenterManager
@@ -73,11 +68,10 @@ namespace com.bribevex.ChannelSDK
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 防沉迷：开始检查的次数
+    /// 防沉迷：开始检查时打印一行
     /// </summary>
     public class AntiAddictionManager
     {
-        public int InitCount { get; private set; }
-        public void Init() { InitCount++; }
+        public void Init() { Console.Error.WriteLine("[antiaddiction] Init"); }
     }
 }

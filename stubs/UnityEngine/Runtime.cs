@@ -58,14 +58,12 @@ namespace UnityEngine
         }
         public static string identifier { get { return "cn.word.idiom"; } }
         public static string version { get { return "1.0.0"; } }
-        public static bool isMobilePlatform { get { return false; } }
+        public static bool isMobilePlatform { get { return true; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static int targetFrameRate { get; set; }
 
-        public static readonly List<string> OpenedURLs = new List<string>();
         public static void OpenURL(string url)
         {
-            OpenedURLs.Add(url);
             Console.WriteLine("OpenURL " + url);
         }
 

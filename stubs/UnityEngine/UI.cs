@@ -28,10 +28,17 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; set; }
 
+        // 有点击处理者，且节点上的图形不全是关掉射线检测的
+        public static bool IsClickable(GameObject target)
+        {
+            var graphics = target.GetComponents<UI.Graphic>();
+            return target.GetComponents<IPointerClickHandler>().Length > 0 && (graphics.Length == 0 || graphics.Any(g => g.raycastTarget));
+        }
+
         // 宿主的 click 命令：把一次点击送到节点上的所有点击处理者
         public static bool Click(GameObject target)
         {
-            if (target == null || !target.activeInHierarchy) return false;
+            if (target == null || !target.activeInHierarchy || !IsClickable(target)) return false;
             var data = new PointerEventData(current) { pointerPress = target, pointerEnter = target };
             bool handled = false;
             foreach (var h in target.GetComponents<IPointerDownHandler>()) { h.OnPointerDown(data); handled = true; }
@@ -98,36 +105,9 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler
+    public class Toggle : Selectable
     {
-        public class ToggleEvent : UnityEvent<bool> { }
-        bool _isOn;
-        public ToggleGroup group;
-        public ToggleEvent onValueChanged { get; } = new ToggleEvent();
-        public bool isOn
-        {
-            get { return _isOn; }
-            set
-            {
-                if (_isOn == value) return;
-                _isOn = value;
-                if (value && group != null) group.TurnOthersOff(this);
-                onValueChanged.Invoke(value);
-            }
-        }
-        public void OnPointerClick(PointerEventData eventData)
-        {
-            if (interactable && isActiveAndEnabled) isOn = !isOn;
-        }
-    }
-
-    public class ToggleGroup : UIBehaviour
-    {
-        internal void TurnOthersOff(Toggle on)
-        {
-            foreach (var t in transform.parent == null ? new Toggle[0] : transform.parent.GetComponentsInChildren<Toggle>(true))
-                if (t != on && t.group == this) t.isOn = false;
-        }
+        public bool isOn;
     }
 
     public class Slider : Selectable

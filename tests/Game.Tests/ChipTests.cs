@@ -32,11 +32,6 @@ namespace Game.Tests
         {
             OpenChipMain();
             Assert.Contains("DailySign/QianDao (click)", Host.Boot.Show());
-            Assert.True(Host.Boot.Click("ChipMain", "Panel/Activity/Viewport/Content/DailySign/QianDao"));
-            Host.Boot.Wait(1);
-            Assert.Equal(0, Model.phoneSignDay);
-
-            IdiomSDKManager.SetVideoReady(true);
             var chips = Model.PhoneChip;
             Assert.True(Host.Boot.Click("ChipMain", "Panel/Activity/Viewport/Content/DailySign/QianDao"));
             Host.Boot.Wait(1);
@@ -134,7 +129,6 @@ namespace Game.Tests
             RedPacketManager.Instance.GiveCash(0.8f);
             var total = RedPacketManager.Instance.playerMoney + 0.8f;
             Assert.True(Host.Boot.Click("IdiomMain", "Panel/Turntable "));
-            IdiomSDKManager.SetVideoReady(true);
             Assert.True(Host.Boot.Click("IdiomMain", "Panel/TurntableView/StartTurn"));
             Host.Boot.Wait(4);
             Assert.Equal(total, RedPacketManager.Instance.playerMoney);

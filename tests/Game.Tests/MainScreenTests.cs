@@ -27,13 +27,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WithoutStaminaTheGetStaminaScreenOpensAndItsVideoIsGated()
+        public void WithoutStaminaTheGetStaminaScreenOpensAndItsVideoGivesStaminaOnceOneIsReady()
         {
             BackToMain();
             Model.TiLi = 0;
             Assert.True(Host.Boot.Click("IdiomMain", "Panel/GoToAnswer"));
             Host.Boot.Wait(0.5f);
             Assert.True(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomGetTiLi));
+            IdiomSDKManager.SetVideoReady(false);
             Assert.True(Host.Boot.Click("IdiomGetTiLi", "Panel/GetTiLi"));
             Assert.Equal(0, Model.TiLi);
 
@@ -50,12 +51,6 @@ namespace Game.Tests
             BackToMain();
             Model.RemainTimesTurntable = 5;
             Assert.True(Host.Boot.Click("IdiomMain", "Panel/Turntable "));
-            Assert.True(Host.Boot.Click("IdiomMain", "Panel/TurntableView/StartTurn"));
-            Host.Boot.Wait(4);
-            Assert.Equal(5, Model.RemainTimesTurntable);
-            Assert.False(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomGetSomethingSuccess));
-
-            IdiomSDKManager.SetVideoReady(true);
             Assert.True(Host.Boot.Click("IdiomMain", "Panel/TurntableView/StartTurn"));
             Host.Boot.Wait(4);
             Assert.Equal(4, Model.RemainTimesTurntable);

@@ -25,7 +25,7 @@ namespace Game.Tests
         {
             UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
             var gold = IdiomModel.Instance.Gold;
-            CallBack.OnSDKCallBack("{\"result\":true,\"action\":\"tuiaReward\",\"gold\":50}");
+            Host.Boot.Command("sdk {\"result\":true,\"action\":\"tuiaReward\",\"gold\":50}", s => { });
             Host.Boot.Wait(0.5f);
             Assert.Equal(gold + 50, IdiomModel.Instance.Gold);
             Assert.True(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomGetSomethingSuccess));
@@ -87,7 +87,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BroadcastShowsTheDownloadedNoticesInTurnAndStops()
+        public void BroadcastShowsTheDownloadedNoticesInTurnAndStopsAndPlaysOnFocusAndPause()
         {
             UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
             Host.Boot.Wait(1);
@@ -96,9 +96,10 @@ namespace Game.Tests
             var second = Host.Boot.Show().Split('\n').First(l => l.StartsWith("[TopNotice]"));
             Assert.NotEqual(first, second);
             Assert.Contains(second.Substring("[TopNotice] ".Length).Trim(), File.ReadAllText(TestEnv.DataDir("cdn/guangbo.json")));
-            GuangBoModel.Instance.StopGuangBo();
+            // GameMediator：第二次获得焦点时停止，下一次暂停时重新播放
+            foreach (var command in new[] { "pause", "focus", "focus" }) Host.Boot.Command(command, s => { });
             Assert.DoesNotContain("[TopNotice]", Host.Boot.Show());
-            GuangBoModel.Instance.PlayGuangBo();
+            Host.Boot.Command("pause", s => { });
             Assert.Contains("[TopNotice]", Host.Boot.Show());
         }
 

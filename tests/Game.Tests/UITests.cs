@@ -1,5 +1,7 @@
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -84,6 +86,27 @@ namespace Game.Tests
             redPoints.SetRedPoint(901, true);
             redPoints.Clear();
             Assert.False(redPoints.GetShowOrHideRedPointByRedId(901));
+        }
+
+        // 多选列表：最多两个
+        class ChoiceList : UIScrollToggleElementView
+        {
+            public ChoiceList(Transform transform) : base(transform, null) { }
+            public override int ElementCount() { return 3; }
+            public override string GetElementPrefabResourcePath() { return "Prefabs/UIs/Choice"; }
+            public void Open() { OnRegister(); Init(null, false, -1, false, null, 2); }
+            public void Choose(int dataIndex) { OnSetElementToggle(dataIndex, OnGetElementToggle(dataIndex)); }
+        }
+
+        [Fact]
+        public void MultiChoiceListKeepsItsLimitAndMarksItsElements()
+        {
+            var list = new ChoiceList(Object.Instantiate(Resources.Load<GameObject>("Prefabs/UIs/ChoiceList")).transform);
+            list.Open();
+            foreach (var dataIndex in new[] { 0, 1, 2, 0 }) list.Choose(dataIndex);
+            Assert.Equal(new[] { 1 }, list.MultiSelected);
+            Assert.False(list.GetByDataIndex(0).GameObject.GetComponent<Toggle>().isOn);
+            Assert.True(list.GetByDataIndex(1).GameObject.GetComponent<Toggle>().isOn);
         }
     }
 }

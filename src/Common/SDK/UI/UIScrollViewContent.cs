@@ -193,9 +193,16 @@ namespace com.bribevex.SDK.UI
             SingleIsCanAllNoSelect = singleIsCanAllNoSelect;
         }
 
+        /// <summary>
+        /// 只把元素标记为选中或未选中
+        /// </summary>
         public void SetToggle(int dataIndex, bool isToggle)
         {
-            _onSetElementToggle?.Invoke(dataIndex, isToggle);
+            var element = GetByDataIndex(dataIndex);
+            if (null != element)
+            {
+                GameObjectHelper.TouchComponent<Toggle>(element.GameObject).isOn = isToggle;
+            }
         }
     }
 }
