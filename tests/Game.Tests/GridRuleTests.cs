@@ -1,5 +1,6 @@
 using System.Linq;
 using com.bribevex.Context.Game.Idiom;
+using com.bribevex.Context.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -58,6 +59,48 @@ namespace Game.Tests
             var rows = model.GetSortIndexsLeftUpToRightDown();
             Assert.Equal(new[] { "画" }, rows[0].Select(i => model.CurrentIdiomData.IdiomWords[i].Word));
             Assert.Equal(model.CurrentIdiomData.IdiomWords.Count, rows.Sum(r => r.Count));
+        }
+
+        // 第 3 关：守株待兔（横，待是障碍）、兔死狐悲（竖）、悲欢离合（横）
+        static bool ClickWord(int index)
+        {
+            return Host.Boot.Click("IdiomFillInTheBlank", "Panel/FillInTheBlankParent/FillInTheBlank/Word" + index);
+        }
+
+        [Fact]
+        public void ABarrierTakesNoTileAndAnIdiomFilledBehindItIsCheckedOnceItClears()
+        {
+            var view = LevelTests.OpenLevel(3);
+            var tiles = view.IdiomAnswerElementViews.Count(a => a.gameObject.activeSelf);
+            Assert.True(ClickWord(2));
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Panel/Answars/Answer0"));
+            Assert.Equal(tiles, view.IdiomAnswerElementViews.Count(a => a.gameObject.activeSelf));
+            Assert.True(view.IdiomWordElementViews[2].Barrier.enabled);
+
+            Assert.True(ClickWord(1));
+            LevelTests.ClickAnswer(view, true);
+            Assert.False(view.Data.IdiomWords[1].IsDone);
+            Assert.True(ClickWord(5));
+            LevelTests.ClickAnswer(view, true);
+            Assert.True(view.Data.IdiomWords[1].IsDone);
+            LevelTests.Finish(view);
+        }
+
+        [Fact]
+        public void DeblockingClearsTheBarrierAndHintFillsTheSelectedWord()
+        {
+            var model = IdiomModel.Instance;
+            model.HintCount = 1;
+            model.DeblockingCount = 1;
+            var view = LevelTests.OpenLevel(3);
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Panel/Deblocking"));
+            Assert.True(view.Data.IdiomWords[2].IsIgnoreBarrier);
+            Assert.False(view.IdiomWordElementViews[2].Barrier.enabled);
+            Assert.Equal(0, model.DeblockingCount);
+            var selected = view.SelectedIndex;
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Panel/Hint"));
+            Assert.Equal(view.Data.IdiomWords[selected].Word, view.Data.IdiomWords[selected].SignWord);
+            Assert.Equal(0, model.HintCount);
         }
     }
 }

@@ -22,9 +22,8 @@ namespace Game.Tests
         [Fact]
         public void PromoteFollowsTheFinishLevelsPerType()
         {
-            MainAt(2, 1, 1, 0);
-            Assert.Null(Model.GetYangChengTemplate());
-            Assert.Equal(IdiomYangChengType.PLAYER, Model.GetNextYangChengTemplate().Type);
+            MainAt(1, 1, 1, 0);
+            Assert.Contains("Panel/NoEnoughTip = 再过1关可以提升修为", Host.Boot.Show());
 
             MainAt(4, 1, 1, 0);
             Assert.Contains("Panel/Promote/Text = 提升修为", Host.Boot.Show());
@@ -71,7 +70,11 @@ namespace Game.Tests
                 Assert.True(Host.Boot.Click("IdiomXunXian", "Panel/Xun1"));
                 Host.Boot.Wait(0.5f);
                 Assert.Equal(i + 1, Model.GodFriends.Count);
-                Assert.Contains("Panel/Title/Value = 结交仙友", Host.Boot.Show());
+                var main = Host.Boot.Show();
+                Assert.Contains("Panel/Title/Value = 结交仙友", main);
+                // 主界面随之刷新：不再能寻仙，新仙友在列表里
+                Assert.Contains("Panel/NoEnoughTip = 再过3关可以提升修为", main);
+                Assert.Contains("XianYou/ScrollView/Element" + i + "/", main);
                 UISignalManager.Instance.CloseUISignal.Dispatch(UIDefine.Name.IdiomGetSomethingSuccess);
                 UISignalManager.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.IdiomXunXian });
                 Host.Boot.Wait(0.5f);

@@ -10,7 +10,7 @@ namespace Game.Tests
     {
         static IdiomModel Model { get { return IdiomModel.Instance; } }
 
-        static IdiomFillInTheBlankUIView OpenLevel(int level)
+        internal static IdiomFillInTheBlankUIView OpenLevel(int level)
         {
             UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
             Model.Level = level;
@@ -23,11 +23,50 @@ namespace Game.Tests
         }
 
         // 点击与选中格子相同的答案字
-        static void ClickAnswer(IdiomFillInTheBlankUIView view, bool isRight)
+        internal static void ClickAnswer(IdiomFillInTheBlankUIView view, bool isRight)
         {
             var word = view.SelectedIdiomWord.IdiomWord.Word;
             var i = view.IdiomAnswerElementViews.FindIndex(a => a.gameObject.activeSelf && (a.IdiomWord.Word == word) == isRight);
             Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Panel/Answars/Answer" + i));
+        }
+
+        // 答完一关，有上限，到过关界面为止
+        internal static void Finish(IdiomFillInTheBlankUIView view)
+        {
+            for (int i = 0; i < 10 && !UIModel.Instance.IsUIActive(UIDefine.Name.IdiomFillInTheBlankSuccess); i++)
+            {
+                ClickAnswer(view, true);
+                Host.Boot.Wait(1);
+            }
+            Assert.True(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomFillInTheBlankSuccess));
+        }
+
+        static IdiomData Next(IdiomFillInTheBlankUIView view)
+        {
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlankSuccess", "NextLevel"));
+            Host.Boot.Wait(2);
+            return view.Data;
+        }
+
+        [Fact]
+        public void LevelsGoOnWithTheirOwnGridsAndPastTheLastOneARandomLevelNeverTwiceInARow()
+        {
+            var view = OpenLevel(3);
+            Finish(view);
+            Assert.Equal(new[] { "一心一意", "意气风发", "发扬光大" }, Next(view).Idioms);
+            Assert.Contains("Level = 第4关", Host.Boot.Show());
+
+            var max = com.bribevex.ManagerMediator.ConfigManager.IdiomConstantsConfig.MaxLevelCount;
+            view = OpenLevel(max);
+            Assert.Equal(max, view.Data.Level);
+            Finish(view);
+            var first = Next(view).Level;
+            Assert.InRange(first, 100, max - 1);
+            Finish(view);
+            var second = Next(view).Level;
+            Assert.InRange(second, 100, max - 1);
+            Assert.NotEqual(first, second);
+            Assert.Equal(max + 2, Model.Level);
         }
 
         [Fact]
@@ -52,6 +91,8 @@ namespace Game.Tests
             Host.Boot.Wait(2);
             Assert.Contains("Level = 第2关", Host.Boot.Show());
             Assert.Equal(8, Model.TiLi);
+            Host.Boot.Wait(2);
+            Assert.NotEqual("00:00:00", view.IdiomUITitleView.TiLiState.text);
 
             Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Quit"));
             Host.Boot.Wait(1);
@@ -72,6 +113,7 @@ namespace Game.Tests
             Assert.False(view.Data.IdiomWords[selected].IsDone);
             Assert.False(view.Data.IdiomWords[selected].IsRight);
             Assert.Equal(UnityEngine.Color.red, view.IdiomWordElementViews[selected].Word.color);
+            Assert.All(idiom.Where(i => !view.Data.IsAnswer(i)), i => Assert.Equal(UnityEngine.Color.black, view.IdiomWordElementViews[i].Word.color));
 
             Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Panel/FillInTheBlankParent/FillInTheBlank/Word" + selected));
             Assert.False(view.Data.IdiomWords[selected].IsSignWord);

@@ -36,7 +36,7 @@ namespace Game.Tests
         public void TablesAndConfigsAreLoaded()
         {
             Assert.Equal("书生", TableTemplateRole.RoleLevelTemplates[1].Name);
-            Assert.Equal(new[] { 0, 3, 6, 9, 12, 15, 18 }, TableTemplateRole.RoleFinishLevelTemplates.Keys.ToArray());
+            Assert.Equal(new[] { 1, 6, 9, 12, 15, 18 }, TableTemplateRole.RoleFinishLevelTemplates.Keys.ToArray());
             Assert.Equal(8, ManagerMediator.DataManager.GetTableRowCount<TableTemplateZhuanPan>());
             Assert.False(ManagerMediator.DataManager.IsTableContainsRow<TableTemplateZhuanPan>(9));
             Assert.Null(ManagerMediator.DataManager.GetTableData<TableTemplateZhuanPan>(9));

@@ -50,6 +50,10 @@ public class TableTemplateRole : TableTemplateBase
         {
             RoleLevelTemplates[this.Level] = this;
         }
-        RoleFinishLevelTemplates[this.FinishLevel] = this;
+        // 起始的行（FinishLevel 0）不是要达成的目标
+        if (this.FinishLevel > 0)
+        {
+            RoleFinishLevelTemplates[this.FinishLevel] = this;
+        }
     }
 }

@@ -106,6 +106,7 @@ namespace com.bribevex.Context.Game.Idiom
                 yield break;
             }
 
+            Refresh();
             LanguageManager.SetText(Level, ManagerMediator.TextDict.GetString(TextDictType.LevelCount, Model.Level));
             FillInTheBlank.transform.localScale = Data.Scale;
             FillInTheBlank.anchoredPosition = Data.Postion;
@@ -238,7 +239,7 @@ namespace com.bribevex.Context.Game.Idiom
                 ManagerMediator.AudioManager.PlayAudio(AudioId.Error);
                 foreach (var i in indexs)
                 {
-                    IdiomWordElementViews[i].SetWord(IdiomWordState.Error, true);
+                    IdiomWordElementViews[i].SetWord(Data.IsAnswer(i) ? IdiomWordState.Error : IdiomWordState.Exist, true);
                 }
                 return state;
             }
@@ -252,6 +253,7 @@ namespace com.bribevex.Context.Game.Idiom
             foreach (var i in Model.GetClearBarrierIndexs(indexs, !isHorizontal))
             {
                 IdiomWordElementViews[i].ClearBarrier();
+                CheckIdiom(Model.GetIdiomIndexs(i, !isHorizontal), !isHorizontal);
             }
             Model.TotalRightIdiomCount++;
             Model.CheckRedPackage();
@@ -319,6 +321,7 @@ namespace com.bribevex.Context.Game.Idiom
                 if (Data.IsBarrier(i) && !Data.IdiomWords[i].IsIgnoreBarrier)
                 {
                     IdiomWordElementViews[i].ClearBarrier();
+                    CheckIdiom(i);
                     isCleared = true;
                 }
             }
@@ -339,6 +342,7 @@ namespace com.bribevex.Context.Game.Idiom
             Model.LastLevelIsPass = true;
             Model.Level++;
             Model.SaveData();
+            Model.CurrentLevel(null);
             Singleton<UIModel>.Instance.UIBlockRaycastShow = true;
             ManagerMediator.TaskQueueManager.DelayAction(() =>
             {
@@ -437,7 +441,7 @@ namespace com.bribevex.Context.Game.Idiom
         public void SetAnswer(bool isHint = false)
         {
             var selected = _view.SelectedIdiomWord;
-            if (null == selected)
+            if (null == selected || !_view.Data.IsAnswer(selected.Index))
             {
                 return;
             }

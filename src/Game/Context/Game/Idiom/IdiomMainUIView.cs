@@ -192,6 +192,8 @@ namespace com.bribevex.Context.Game.Idiom
         public void Refresh()
         {
             IdiomUITitleView.Refresh(this.ToString());
+            RefreshPlayer(null);
+            ScrollView.Init();
         }
 
         private void OnEnable()
