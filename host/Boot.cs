@@ -46,11 +46,38 @@ namespace Host
             return view.GetType().GetProperty("UIName").GetValue(view).ToString();
         }
 
+        // 同名兄弟节点中的第二个起带上它的位置：NAME#2
+        static string NameOf(Transform node)
+        {
+            int place = 0;
+            foreach (Transform sibling in node.parent)
+            {
+                if (sibling.name == node.name) place++;
+                if (sibling == node) break;
+            }
+            return place > 1 ? node.name + "#" + place : node.name;
+        }
+
         static string PathOf(Transform node, Transform root)
         {
-            var path = node.name;
-            for (var t = node.parent; t != null && t != root; t = t.parent) path = t.name + "/" + path;
+            var path = NameOf(node);
+            for (var t = node.parent; t != null && t != root; t = t.parent) path = NameOf(t) + "/" + path;
             return path;
+        }
+
+        static Transform FindPath(Transform root, string path)
+        {
+            foreach (var part in path.Split('/'))
+            {
+                var mark = part.LastIndexOf('#');
+                int place;
+                if (mark > 0 && int.TryParse(part.Substring(mark + 1), out place))
+                    root = root.Cast<Transform>().Where(c => c.name == part.Substring(0, mark)).ElementAtOrDefault(place - 1);
+                else
+                    root = root.Find(part);
+                if (root == null) return null;
+            }
+            return root;
         }
 
         // 每个打开的界面和它显示内容的节点，然后是提示
@@ -85,7 +112,7 @@ namespace Host
         {
             var view = Views().LastOrDefault(v => ViewName(v) == viewName);
             if (view == null) return false;
-            var node = view.transform.Find(path);
+            var node = FindPath(view.transform, path);
             return node != null && EventSystem.Click(node.gameObject);
         }
 

@@ -18,11 +18,13 @@ namespace Game.Tests
         static bool Active(UIDefine.Name name) { return UIModel.Instance.IsUIActive(name); }
 
         [Fact]
-        public void HubOpensTheChallengeFromLevel18()
+        public void HubOpensFromTheMainScreenAndTheChallengeFromLevel18()
         {
             UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
             Model.Level = 5;
-            Open(UIDefine.Name.IdiomActivity);
+            Host.Boot.Wait(0.5f);
+            Assert.True(Host.Boot.Click("IdiomMain", "Panel/Activity"));
+            Host.Boot.Wait(1);
             Assert.True(Host.Boot.Click("IdiomActivity", "Panel/Content/TiaoZhan"));
             Host.Boot.Wait(1);
             Assert.False(Active(UIDefine.Name.IdiomTiaoZhan));
@@ -33,7 +35,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ChallengeStartsSkipsTheHintOfferAndPlaysItsGrid()
+        public void ChallengePlayedFastByItsTilesGivesTheRewardBoxThenAnAllusionWord()
         {
             UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
             Model.IdiomActivity.TiaoZhanTimes = 0;
@@ -46,16 +48,21 @@ namespace Game.Tests
             Host.Boot.Wait(2);
             var view = (IdiomTiaoZhanMainUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomTiaoZhanMain);
             Assert.Contains("Time = 00:00:0", Host.Boot.Show());
-            while (!Active(UIDefine.Name.IdiomFillInTheBlankSuccess))
+            for (int i = 0; i < 5 && !Active(UIDefine.Name.IdiomFillInTheBlankSuccess); i++)
             {
                 var word = view.SelectedIdiomWord.IdiomWord.Word;
-                view.IdiomAnswerElementViews.Find(a => !a.IdiomWord.IsUsed && a.IdiomWord.Word == word).SetAnswer();
+                var tile = view.IdiomAnswerElementViews.FindIndex(a => !a.IdiomWord.IsUsed && a.IdiomWord.Word == word);
+                Assert.True(Host.Boot.Click("IdiomTiaoZhanMain", "Panel/Answars/IdiomAnswerElementView(Clone)" + (tile > 0 ? "#" + (tile + 1) : "")));
                 Host.Boot.Wait(1);
             }
             var show = Host.Boot.Show();
             Assert.Contains("Element0/Idiom = 一石二鸟", show);
             Assert.Contains("= 用时 00:00:0", show);
             Assert.Equal(1, Model.IdiomActivity.TiaoZhanTimes);
+            Host.Boot.Wait(2);
+            Assert.True(Host.Boot.Click("IdiomGetSomethingSuccess", "Panel/Ok"));
+            Host.Boot.Wait(1);
+            Assert.Contains("Panel/Word/Value = ", Host.Boot.Show());
         }
 
         [Fact]
@@ -76,6 +83,14 @@ namespace Game.Tests
             Assert.True(Host.Boot.Click("IdiomXiuLian", "HaveTimes/Playing/UnFinish/Question/Answer" + (view.Data.RightIndex + 1)));
             Host.Boot.Wait(2);
             Assert.Equal(index + 1, view.CurrentIndex);
+
+            // 最后一次：时间到后的结束界面仍能开始新的一轮
+            Model.IdiomActivity.XiuLianTimes = 2;
+            Host.Boot.Wait(150);
+            Assert.Contains("Panel/Times = 今日剩余1次", Host.Boot.Show());
+            Assert.True(Host.Boot.Click("IdiomXiuLianEnd", "Panel/Restart"));
+            Host.Boot.Wait(2);
+            Assert.Contains("HaveTimes/Playing/Time/Value = 02:2", Host.Boot.Show());
         }
 
         [Fact]

@@ -316,7 +316,7 @@ namespace com.bribevex.Context.Game.Idiom
             Model.IdiomActivity.XiuLianUseTime = 0;
             Model.IdiomActivity.XiuLianTimes++;
             Model.IdiomActivity.PreXiuLianTime = ManagerMediator.SystemTimeManager.ServerTime;
-            CloseUIEvent(3 - Model.IdiomActivity.XiuLianTimes > 0); 
+            CloseUIEvent(3 - Model.IdiomActivity.XiuLianTimes >= 0); 
             Model.IdiomActivity.SaveData();
         }
     }

@@ -82,6 +82,7 @@ namespace com.bribevex.Context.Game.Idiom
         {
             View.OnClickSignal.AddListener(OnClick);
             SignalManager.ViewSignalManager.IdiomFillInTheBlankSuccessUIRefreshSignal.AddListener(View.Refresh);
+            SignalManager.ViewSignalManager.IdiomFillInTheBlankSuccessGetWordSignal.AddListener(View.GetWordReward);
             ViewEventTriggerActions = new Dictionary<EventTriggerListener, Action>
             {
                 { View.Home, () =>
@@ -131,6 +132,7 @@ namespace com.bribevex.Context.Game.Idiom
             base.OnRemove();
             View.OnClickSignal.RemoveListener(OnClick);
             SignalManager.ViewSignalManager.IdiomFillInTheBlankSuccessUIRefreshSignal.RemoveListener(View.Refresh);
+            SignalManager.ViewSignalManager.IdiomFillInTheBlankSuccessGetWordSignal.RemoveListener(View.GetWordReward);
             ViewEventTriggerActions = null;
         }
     }

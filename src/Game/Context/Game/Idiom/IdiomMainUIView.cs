@@ -122,7 +122,7 @@ namespace com.bribevex.Context.Game.Idiom
             GameObjectHelper.SetActiveSilent(StartBeginnerGuid, !UnitySingletonPersistent<UnitySDKManager>.Instance.GameRecord.Role.BeginnerGuidFirstAnswer);
             GameObjectHelper.SetActiveSilent(BuildShengJiEffect, false);
             GameObjectHelper.SetActiveSilent(PlayerShengJiEffect, false);
-            GameObjectHelper.SetActiveSilent(Activity.gameObject, false);
+            GameObjectHelper.SetActiveSilent(Activity.gameObject, !ConfigManager.AppInfoConfig.IsNextVersion());
             GameObjectHelper.SetActiveSilent(RankingList.gameObject, NativeCodeGlobalInterface.IsIOS());
 
             RefreshPlayer(null);
