@@ -1,5 +1,5 @@
 // The host does the engine's part: it builds the scene the game expects, runs frames in game time and
-// answers the typed commands (wait, show, click, key, pause, focus, sdk, quit).
+// answers the typed commands (wait, show, click, type, key, pause, focus, sdk, quit).
 using System;
 using System.Linq;
 using System.Text;
@@ -94,9 +94,11 @@ namespace Host
                     // GetComponents：在占位节点上只读，不添加组件
                     var text = node.GetComponents<Text>().FirstOrDefault();
                     var image = node.GetComponents<Image>().FirstOrDefault();
+                    var input = node.GetComponents<InputField>().FirstOrDefault();
                     bool clickable = EventSystem.IsClickable(node.gameObject);
                     string shown = null;
-                    if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) shown = " = " + text.text.Replace("\n", "\\n");
+                    if (input != null) shown = " (input) = " + input.text;
+                    else if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) shown = " = " + text.text.Replace("\n", "\\n");
                     else if (image != null && image.enabled && image.sprite != null) shown = " [" + image.sprite.name + "]";
                     if (shown == null && !clickable) continue;
                     sb.AppendLine("  " + PathOf(node, view.transform) + (shown ?? "") + (clickable ? " (click)" : ""));
@@ -108,12 +110,26 @@ namespace Host
             return sb.ToString();
         }
 
-        public static bool Click(string viewName, string path)
+        static Transform Node(string viewName, string path)
         {
             var view = Views().LastOrDefault(v => ViewName(v) == viewName);
-            if (view == null) return false;
-            var node = FindPath(view.transform, path);
+            return view == null ? null : FindPath(view.transform, path);
+        }
+
+        public static bool Click(string viewName, string path)
+        {
+            var node = Node(viewName, path);
             return node != null && EventSystem.Click(node.gameObject);
+        }
+
+        // 像键入一样设置输入框的文字
+        public static bool TypeText(string viewName, string path, string text)
+        {
+            var node = Node(viewName, path);
+            var input = node == null || !node.gameObject.activeInHierarchy ? null : node.GetComponents<InputField>().FirstOrDefault();
+            if (input == null) return false;
+            input.text = text;
+            return true;
         }
 
         // 执行一行命令；返回 false 表示退出
@@ -143,6 +159,11 @@ namespace Host
                     break;
                 case "focus":
                     Engine.Broadcast("OnApplicationFocus", true);
+                    break;
+                case "type":
+                    var typed = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+                    if (typed.Length < 3 || !TypeText(typed[1], typed[2], typed.Length > 3 ? typed[3] : string.Empty)) output("cannot type " + line.Trim());
+                    Wait(FrameTime);
                     break;
                 case "sdk":
                     // 原生 SDK 经引擎把 JSON 发给 SDK 管理器对象上的 AllSDKCallBack

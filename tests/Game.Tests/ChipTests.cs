@@ -7,16 +7,11 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class ChipTests
+    public class ChipTests : GameTest
     {
-        readonly GameFixture _game;
-
-        public ChipTests(GameFixture game) { _game = game; }
-
         static ActivityModel Model { get { return ActivityModel.Instance; } }
 
-        StubServer.Server.Player Player { get { return _game.Server.GetPlayer(RedPacketManager.playerId); } }
+        StubServer.Server.Player Player { get { return Server.GetPlayer(RedPacketManager.playerId); } }
 
         static ChipMainUIView OpenChipMain()
         {
@@ -66,7 +61,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AddressFormNeedsAHundredChipsAndEveryFieldThenSendsTheOrder()
+        public void AddressFormNeedsAHundredChipsAndEveryFieldThenSendsTheOrderAgainAndAgain()
         {
             var view = OpenChipMain();
             Model.PhoneChip = 0;
@@ -91,8 +86,16 @@ namespace Game.Tests
             Host.Boot.Wait(1);
             Assert.Equal("北京市东城区", Player.Address);
             Assert.Equal(5, Model.PhoneChip);
-            Assert.True(Model.IsHaveSub);
             Assert.Equal(Player.OrderId + "_" + RedPacketManager.playerId, view.ChipSubInfo.Id.text);
+
+            Player.PhoneChip = 100;
+            Model.PhoneChip = 100;
+            Assert.True(Host.Boot.Click("ChipMain", "Panel/PhoneChip/Address"));
+            Assert.True(Host.Boot.TypeText("ChipMain", "FillInfo/FillInfo/InputAcount", "上海市 黄浦区"));
+            Assert.True(Host.Boot.Click("ChipMain", "FillInfo/FillInfo/SubFillInfo"));
+            Host.Boot.Wait(1);
+            Assert.Equal("上海市 黄浦区", Player.Address);
+            Assert.Contains("SubInfo/SubInfo/Acount (input) = 上海市 黄浦区", Host.Boot.Show());
         }
 
         [Fact]
@@ -117,6 +120,23 @@ namespace Game.Tests
             Assert.Contains("Panel/Money = " + money, Host.Boot.Show());
             Assert.True(Host.Boot.Click("RedPacketTiXian", "Panel/Close"));
             Assert.False(UIModel.Instance.IsUIActive(UIDefine.Name.RedPacketTiXian));
+        }
+
+        [Fact]
+        public void TheLevelScreensRedPacketButtonGoesOnceItsPacketIsOpened()
+        {
+            const string button = "Panel/RedPacketButtonElementView/RedPacket/GetAD";
+            var view = LevelTests.OpenLevel(2);
+            RedPacketManager.Instance.GiveCash(0.5f);
+            // 答对两个成语后红包到来
+            for (int i = 0; i < 3 && !Host.Boot.Show().Contains(button + " (click)"); i++)
+            {
+                LevelTests.ClickAnswer(view, true);
+                Host.Boot.Wait(1);
+            }
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlank", button));
+            Host.Boot.Wait(0.5f);
+            Assert.DoesNotContain(button + " (click)", Host.Boot.Show());
         }
 
         [Fact]

@@ -10,8 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class FirstCommitPiecesTests
+    public class FirstCommitPiecesTests : GameTest
     {
         [Fact]
         public void LeftoverConfigsLoadFromTheirFilesAndTheirMethodsUseTheScreen()

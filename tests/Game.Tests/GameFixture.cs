@@ -1,16 +1,20 @@
 using System;
+using System.Collections;
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Game.Tests
 {
-    // 一次启动：进程内的替身服务器、宿主的启动代码，等到主界面打开
-    public sealed class GameFixture : IDisposable
+    // 每个测试一次新的启动：新的存档目录、进程内新的替身服务器，宿主的启动代码，等到主界面打开
+    public abstract class GameTest : IDisposable
     {
-        public readonly StubServer.Server Server;
+        protected readonly StubServer.Server Server;
 
-        public GameFixture()
+        protected GameTest()
         {
             TestEnv.Init();
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -19,18 +23,34 @@ namespace Game.Tests
             listener.Stop();
             Server = new StubServer.Server(port, TestEnv.DataDir("cdn"), System.IO.Path.Combine(TestEnv.SaveDir, "server"));
             Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+            com.bribevex.ChannelSDK.IdiomSDKManager.SetVideoReady(true);
+            ResetStatics();
             Host.Boot.Start();
             Host.Boot.Wait(5);
+        }
+
+        // 像新进程一样：游戏的单例、表格的静态索引、模型列表和倒计时重新开始
+        static void ResetStatics()
+        {
+            const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+            var singleton = typeof(com.bribevex.Common.Singleton<>);
+            foreach (var type in singleton.Assembly.GetTypes())
+            {
+                if (type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters && type.GetConstructor(Type.EmptyTypes) != null)
+                    singleton.MakeGenericType(type).GetField("s_Instance", statics).SetValue(null, null);
+                if (!typeof(com.bribevex.Common.TableTemplateBase).IsAssignableFrom(type)) continue;
+                foreach (var field in type.GetFields(statics))
+                {
+                    if (field.FieldType == typeof(int)) field.SetValue(null, 0);
+                    else if (field.GetValue(null) is IEnumerable) field.FieldType.GetMethod("Clear").Invoke(field.GetValue(null), null);
+                }
+            }
+            com.bribevex.Common.ContextUtils.AllModelSingletons.Clear();
         }
 
         public void Dispose()
         {
             Server.Dispose();
         }
-    }
-
-    [CollectionDefinition("Game")]
-    public class GameCollection : ICollectionFixture<GameFixture>
-    {
     }
 }

@@ -5,8 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class GridRuleTests
+    public class GridRuleTests : GameTest
     {
         // 第 2 关：画蛇添足（横）、足智多谋（竖）、多才多艺（横）
         static IdiomModel Level2()

@@ -4,8 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class GrowthTests
+    public class GrowthTests : GameTest
     {
         static IdiomModel Model { get { return IdiomModel.Instance; } }
 

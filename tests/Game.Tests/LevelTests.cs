@@ -5,8 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class LevelTests
+    public class LevelTests : GameTest
     {
         static IdiomModel Model { get { return IdiomModel.Instance; } }
 

@@ -6,8 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class MainScreenTests
+    public class MainScreenTests : GameTest
     {
         static IdiomModel Model { get { return IdiomModel.Instance; } }
 

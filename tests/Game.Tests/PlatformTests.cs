@@ -15,8 +15,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class PlatformTests
+    public class PlatformTests : GameTest
     {
         static AllSDKCallBack CallBack { get { return UnitySingletonPersistent<UnitySDKManager>.Instance.GetComponent<AllSDKCallBack>(); } }
 

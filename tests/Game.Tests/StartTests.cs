@@ -8,8 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class StartTests
+    public class StartTests : GameTest
     {
         [Fact]
         public void GameStartsOnTheIdiomMainScreen()

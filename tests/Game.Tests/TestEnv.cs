@@ -3,13 +3,14 @@ using System.IO;
 
 namespace Game.Tests
 {
-    // 测试用的存档目录：每次测试运行一个新的临时目录
+    // 测试用的存档目录：每次 Init 一个新的临时目录
     public static class TestEnv
     {
-        public static readonly string SaveDir = Path.Combine(Path.GetTempPath(), "idiom-tests-" + Guid.NewGuid().ToString("N"));
+        public static string SaveDir { get; private set; }
 
         public static void Init()
         {
+            SaveDir = Path.Combine(Path.GetTempPath(), "idiom-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("GAME_SAVE_DIR", SaveDir);
         }
 

@@ -6,8 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class TimeTests
+    public class TimeTests : GameTest
     {
         [Fact]
         public void MidnightResetsTheTurntableTimes()

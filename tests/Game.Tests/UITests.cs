@@ -6,8 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    [Collection("Game")]
-    public class UITests
+    public class UITests : GameTest
     {
         static UISignalManager Signals { get { return UISignalManager.Instance; } }
 

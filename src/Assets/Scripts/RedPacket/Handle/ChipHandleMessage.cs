@@ -62,7 +62,6 @@ namespace com.bribevex.Common
             Singleton<com.bribevex.Context.Game.Activity.ActivityModel>.Instance.phoneDrawCount++;
 			Singleton<com.bribevex.Context.Game.Activity.ActivityModel>.Instance.SetChouJiangNums();
 			Singleton<com.bribevex.Context.Game.Activity.ActivityModel>.Instance.SaveData();
-			Singleton<com.bribevex.Context.Game.Activity.ActivityModel>.Instance.SetHaveSub();
 			Singleton<Context.Game.Activity.ActivitySignalManager>.Instance.ViewSignalManager.RefreshChipinfoSignal.Dispatch(gcPhoneAddress);
         }
 

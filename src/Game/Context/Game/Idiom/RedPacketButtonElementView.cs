@@ -56,7 +56,9 @@ namespace com.bribevex.Context.Game.Idiom
         public void OnPlayerMoneyChanged(float money)
         {
             Singleton<IdiomSignalManager>.Instance.ViewSignalManager.IdiomMainRedPacketMoneySignal.Dispatch(money);
-            Singleton<IdiomSignalManager>.Instance.ViewSignalManager.IdiomMainUIRedPacketRefreshSignal.Dispatch(new RedPacketButtonParameter() { IsRefreshButton = true });
+            var parameter = new RedPacketButtonParameter() { IsRefreshButton = true };
+            Singleton<IdiomSignalManager>.Instance.ViewSignalManager.IdiomMainUIRedPacketRefreshSignal.Dispatch(parameter);
+            Singleton<IdiomSignalManager>.Instance.ViewSignalManager.IdiomFillInTheBlankUIRedPacketRefreshSignal.Dispatch(parameter);
         }
 
         public void OnShowRedPacket()
