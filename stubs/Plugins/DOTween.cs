@@ -18,7 +18,6 @@ namespace DG.Tweening
         internal float Duration, Elapsed;
         internal Action<float> Apply;
         internal TweenCallback Completed;
-        internal Ease EaseType = Ease.OutQuad;
         public bool IsActive { get; internal set; } = true;
 
         internal void Step(float delta)
@@ -63,7 +62,7 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.EaseType = ease; return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.Completed = action; return t; }
     }
 

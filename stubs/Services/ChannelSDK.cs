@@ -1,4 +1,5 @@
-// Stand-in for the channel login SDK (com.bribevex.ChannelSDK): no real channel; it answers from settings.
+// Stand-in for the channel login SDK (com.bribevex.ChannelSDK): no real channel; fixed answers: channel data ready at
+// once, reports printed, registration answered with the given id.
 namespace com.bribevex.ChannelSDK
 {
     public static class ChannelSDKInterfaceGlobal

@@ -1,5 +1,5 @@
-// Stand-in for the native device SDK (com.bribevex.nativecode): answers from settings — the package
-// "cn.word.idiom", not iOS, not a debug build.
+// Stand-in for the native device SDK (com.bribevex.nativecode): fixed answers: the package "cn.word.idiom" (the
+// engine's identifier), not iOS, not a debug build.
 namespace com.bribevex.nativecode
 {
     public static class NativeCodeGlobalInterface

@@ -132,17 +132,11 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public class OnChangeEvent : UnityEvent<string> { }
         string _text = string.Empty;
-        public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
         public string text
         {
             get { return _text; }
-            set
-            {
-                _text = value ?? string.Empty;
-                onValueChanged.Invoke(_text);
-            }
+            set { _text = value ?? string.Empty; }
         }
     }
 

@@ -44,19 +44,26 @@ namespace Game.Tests
             Assert.Equal(1, Player.SignDay);
         }
 
+        // 指针转过的角度对应的格子
+        static int StopIndex(UnityEngine.Component pointer, int count)
+        {
+            return (int)System.Math.Round((360 - pointer.transform.localEulerAngles.z) % 360 * count / 360) % count;
+        }
+
         [Fact]
         public void LotteryStopsOnTheServersPosAndAddsItsChips()
         {
-            OpenChipMain();
+            var view = OpenChipMain();
             Model.HaveChouJiangTimes = 1;
             Host.Boot.Wait(0.5f);
-            var phone = Model.PhoneChip - Player.PhoneChip;
-            var red = Model.RedChip - Player.RedPackChip;
             Assert.True(Host.Boot.Click("ChipMain", "Panel/Activity/Viewport/Content/Lottery/StartTurn"));
             Host.Boot.Wait(5);
             Assert.Equal(1, Player.DrawCount);
-            Assert.Equal(phone, Model.PhoneChip - Player.PhoneChip);
-            Assert.Equal(red, Model.RedChip - Player.RedPackChip);
+            Assert.Equal(Player.PhoneChip, Model.PhoneChip);
+            Assert.Equal(Player.RedPackChip, Model.RedChip);
+            // 指针停下的格子就是服务器给的奖励
+            var cell = com.bribevex.ManagerMediator.DataManager.GetTableData<TableTemplatePhoneDrawShow>(StopIndex(view.Pointer, 8) + 1);
+            Assert.Equal(Model.PhoneChip > 0 ? "手机碎片x" + Model.PhoneChip : "红包碎片x" + Model.RedChip, cell.Name);
             Assert.True(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomGetSomethingSuccess));
         }
 
@@ -152,6 +159,8 @@ namespace Game.Tests
             Assert.True(Host.Boot.Click("IdiomMain", "Panel/TurntableView/StartTurn"));
             Host.Boot.Wait(4);
             Assert.Equal(total, RedPacketManager.Instance.playerMoney);
+            var main = (IdiomMainUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomMain);
+            Assert.Equal(3, StopIndex(main.Pointer, com.bribevex.ManagerMediator.DataManager.GetTableRowCount<TableTemplateZhuanPan>()));
         }
     }
 }

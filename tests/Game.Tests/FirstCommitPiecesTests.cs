@@ -13,16 +13,6 @@ namespace Game.Tests
     public class FirstCommitPiecesTests : GameTest
     {
         [Fact]
-        public void LeftoverConfigsLoadFromTheirFilesAndTheirMethodsUseTheScreen()
-        {
-            var configs = ManagerMediator.ConfigManager;
-            Assert.Equal(35f + ManagerMediator.ScreenDevice.ScreenRatioDiff * 10, configs.ClientGameConfig.HallCameraAmendFieldOfView);
-            Assert.Equal(ManagerMediator.ScreenDevice.IsOverScale ? 40f : 40f + ManagerMediator.ScreenDevice.ScreenRatioDiff * 10, configs.BattleConfig.CameraAmendFieldOfView);
-            Assert.NotNull(configs.JiaoFeiConfig);
-            Assert.NotNull(configs.TuanWarConfig);
-        }
-
-        [Fact]
         public void SceneBackgroundShowsBothHalvesThroughItsSignal()
         {
             UISignalManager.Instance.ShowOrHideSceneBackgroundSignal.Dispatch(true, SpriteId.Image_DaBaoXiang_Guan);

@@ -24,6 +24,12 @@ namespace Game.Tests
             Server = new StubServer.Server(port, TestEnv.DataDir("cdn"), System.IO.Path.Combine(TestEnv.SaveDir, "server"));
             Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
             com.bribevex.ChannelSDK.IdiomSDKManager.SetVideoReady(true);
+            Restart();
+        }
+
+        // 重新启动游戏：同一个存档和服务器
+        protected static void Restart()
+        {
             ResetStatics();
             Host.Boot.Start();
             Host.Boot.Wait(5);

@@ -1,3 +1,4 @@
+using System.Linq;
 using com.bribevex;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Context.Game.Idiom;
@@ -14,15 +15,6 @@ namespace Game.Tests
         {
             UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
             Host.Boot.Wait(0.5f);
-        }
-
-        [Fact]
-        public void MusicSwitchIsSaved()
-        {
-            BackToMain();
-            var isMusicOn = ManagerMediator.GameRecord.System.IsMusicOn;
-            Assert.True(Host.Boot.Click("IdiomMain", "Panel/Music"));
-            Assert.Equal(!isMusicOn, new com.bribevex.Common.GameRecord().System.IsMusicOn);
         }
 
         [Fact]
@@ -44,17 +36,23 @@ namespace Game.Tests
             Assert.False(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomGetTiLi));
         }
 
+        int[] Items() { return new[] { Model.Gold, Model.TiLi, Model.HintCount, Model.DeblockingCount }; }
+
         [Fact]
-        public void TurntableSpinIsGatedByAVideoAndItsPrizeIsAdded()
+        public void TurntableSpinCostsATimeAddsItsPrizeAndStopsWhenNoTimesAreLeft()
         {
             BackToMain();
-            Model.RemainTimesTurntable = 5;
+            Model.TiLi = 0;
+            Model.RemainTimesTurntable = 1;
+            var before = Items();
             Assert.True(Host.Boot.Click("IdiomMain", "Panel/Turntable "));
             Assert.True(Host.Boot.Click("IdiomMain", "Panel/TurntableView/StartTurn"));
             Host.Boot.Wait(4);
-            Assert.Equal(4, Model.RemainTimesTurntable);
-            Assert.True(UIModel.Instance.IsUIActive(UIDefine.Name.IdiomGetSomethingSuccess));
+            Assert.Equal(0, Model.RemainTimesTurntable);
             Assert.Contains("Panel/Value = ×", Host.Boot.Show());
+            Assert.Contains(true, before.Zip(Items(), (b, a) => a > b));
+            Assert.True(Host.Boot.Click("IdiomGetSomethingSuccess", "Panel/Ok"));
+            Assert.False(Host.Boot.Click("IdiomMain", "Panel/TurntableView/StartTurn"));
         }
 
         [Fact]

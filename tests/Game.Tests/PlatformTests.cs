@@ -65,10 +65,20 @@ namespace Game.Tests
             var logs = Path.Combine(TestEnv.SaveDir, "server", "logs");
             var zips = Path.Combine(Application.persistentDataPath, "logzip");
             Func<bool> uploaded = () => Directory.Exists(logs) && Directory.GetFiles(logs, "*.log.lzma").Select(Decompress).Any(t => t.Contains("log upload check"));
-            for (int i = 0; i < 50 && !uploaded(); i++) Host.Boot.Wait(0.1f);
-            Assert.True(uploaded());
-            Host.Boot.Wait(0.5f);
-            Assert.Empty(Directory.GetFiles(zips));
+            // LZMA 在后台线程上按真实时间压缩：按真实时间等，有上限
+            Assert.True(WaitReal(uploaded));
+            Assert.True(WaitReal(() => Directory.GetFiles(zips).Length == 0));
+        }
+
+        static bool WaitReal(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < until)
+            {
+                Host.Boot.Wait(0.1f);
+                System.Threading.Thread.Sleep(50);
+            }
+            return done();
         }
 
         static string Decompress(string file)

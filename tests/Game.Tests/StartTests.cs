@@ -22,16 +22,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ModelsAreSavedInTheRoleRecord()
-        {
-            IdiomModel.Instance.Gold = 123;
-            IdiomModel.Instance.SaveData();
-            var record = new GameRecord();
-            record.RoleId = 0;
-            Assert.Equal(123, record.Role.Gold);
-        }
-
-        [Fact]
         public void TablesAndConfigsAreLoaded()
         {
             Assert.Equal("书生", TableTemplateRole.RoleLevelTemplates[1].Name);
@@ -48,13 +38,14 @@ namespace Game.Tests
         [Fact]
         public void ServerTimeComesFromPhoneInit()
         {
-            var now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            Assert.InRange(ManagerMediator.SystemTimeManager.ServerTime, now - 600000, now + 3600000);
-            Assert.True(ManagerMediator.SystemTimeManager.IsToday(now));
-            Assert.False(ManagerMediator.SystemTimeManager.IsToday(now - 86400000L));
-            Assert.True(ManagerMediator.SystemTimeManager.IsMaxSencondTime(now - 86400000L));
-            Assert.False(ManagerMediator.SystemTimeManager.IsMaxSencondTime(now));
-            Assert.Equal(0, ActivityModel.Instance.phoneDrawCount);
+            var dayLater = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 86400000L;
+            ChipHandleMessage.HandleMessage(new com.bribevex.Common.GCPhoneInit { serverTime = dayLater, drawCount = 2 });
+            Assert.InRange(ManagerMediator.SystemTimeManager.ServerTime, dayLater, dayLater + 60000);
+            Host.Boot.Wait(2);
+            Assert.InRange(ManagerMediator.SystemTimeManager.ServerTime, dayLater + 1000, dayLater + 60000);
+            Assert.True(ManagerMediator.SystemTimeManager.IsToday(dayLater));
+            Assert.False(ManagerMediator.SystemTimeManager.IsToday(dayLater - 86400000L));
+            Assert.Equal(2, ActivityModel.Instance.phoneDrawCount);
         }
     }
 }

@@ -19,40 +19,6 @@ namespace com.bribevex.Common
 
         public ServerListConfig ServerListConfig { get; private set; }
 
-        public BattleConfig BattleConfig { get; private set; }
-
-        public BattleEntranceConfig BattleEntranceConfig { get; private set; }
-
-        public BattleRocketGunConfig BattleRocketGunConfig { get; private set; }
-
-        public BattleTeXieNonSPGConfig BattleTeXieNonSPGConfig { get; private set; }
-
-        public BattleTeXieRocketGunConfig BattleTeXieRocketGunConfig { get; private set; }
-
-        public BattleTeXieSPGConfig BattleTeXieSPGConfig { get; private set; }
-
-        public ClientGameConfig ClientGameConfig { get; private set; }
-
-        public ClientResourceConfig ClientResourceConfig { get; private set; }
-
-        public TuZhuangConfig TuZhuangConfig { get; private set; }
-
-        public UIEffectConfig UIEffectConfig { get; private set; }
-
-        public WorldMapBuildingPosConfig WorldMapBuildingPosConfig { get; private set; }
-
-        public ZhenYingConstantsConfig ZhenYingConstantsConfig { get; private set; }
-
-        public ZhuangJiaMonsterConstantsConfig ZhuangJiaMonsterConstantsConfig { get; private set; }
-
-        public BossMaginotConstantsConfig BossMaginotConstantsConfig { get; private set; }
-
-        public JiXianTiaoZhanConfig JiXianTiaoZhanConfig { get; private set; }
-
-        public JiaoFeiConfig JiaoFeiConfig { get; private set; }
-
-        public TuanWarConfig TuanWarConfig { get; private set; }
-
         public void Init()
         {
             IdiomConstantsConfig = Load<IdiomConstantsConfig>();
@@ -61,23 +27,6 @@ namespace com.bribevex.Common
             ChannelConfig = Load<ChannelConfig>();
             ServerListConfig = Load<ServerListConfig>();
             ServerListConfig.Init();
-            BattleConfig = Load<BattleConfig>();
-            BattleEntranceConfig = Load<BattleEntranceConfig>();
-            BattleRocketGunConfig = Load<BattleRocketGunConfig>();
-            BattleTeXieNonSPGConfig = Load<BattleTeXieNonSPGConfig>();
-            BattleTeXieRocketGunConfig = Load<BattleTeXieRocketGunConfig>();
-            BattleTeXieSPGConfig = Load<BattleTeXieSPGConfig>();
-            ClientGameConfig = Load<ClientGameConfig>();
-            ClientResourceConfig = Load<ClientResourceConfig>();
-            TuZhuangConfig = Load<TuZhuangConfig>();
-            UIEffectConfig = Load<UIEffectConfig>();
-            WorldMapBuildingPosConfig = Load<WorldMapBuildingPosConfig>();
-            ZhenYingConstantsConfig = Load<ZhenYingConstantsConfig>();
-            ZhuangJiaMonsterConstantsConfig = Load<ZhuangJiaMonsterConstantsConfig>();
-            BossMaginotConstantsConfig = Load<BossMaginotConstantsConfig>();
-            JiXianTiaoZhanConfig = Load<JiXianTiaoZhanConfig>();
-            JiaoFeiConfig = Load<JiaoFeiConfig>();
-            TuanWarConfig = Load<TuanWarConfig>();
         }
 
         public static T Load<T>() where T : JsonData, new()
