@@ -40,11 +40,10 @@ namespace UnityEngine.EventSystems
         {
             if (target == null || !target.activeInHierarchy || !IsClickable(target)) return false;
             var data = new PointerEventData(current) { pointerPress = target, pointerEnter = target };
-            bool handled = false;
-            foreach (var h in target.GetComponents<IPointerDownHandler>()) { h.OnPointerDown(data); handled = true; }
-            foreach (var h in target.GetComponents<IPointerUpHandler>()) { h.OnPointerUp(data); handled = true; }
-            foreach (var h in target.GetComponents<IPointerClickHandler>()) { h.OnPointerClick(data); handled = true; }
-            return handled;
+            foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+            foreach (var h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+            foreach (var h in target.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+            return true;
         }
     }
 

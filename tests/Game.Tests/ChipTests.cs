@@ -1,4 +1,3 @@
-using com.bribevex.ChannelSDK;
 using com.bribevex.Context.Game.Activity;
 using com.bribevex.Context.Game.Idiom;
 using com.bribevex.Context.UI;

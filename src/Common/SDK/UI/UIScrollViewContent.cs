@@ -179,8 +179,6 @@ namespace com.bribevex.SDK.UI
     /// </summary>
     public class UIToggleScrollViewContent : UISmartScrollViewContent
     {
-        private Action<int, bool> _onSetElementToggle;
-
         public bool IsSingleToggle { get; private set; }
         public bool SingleIsCanAllNoSelect { get; private set; }
         public int SingleSelectedIndex { get; set; }
@@ -188,7 +186,6 @@ namespace com.bribevex.SDK.UI
         public void Init(bool isSingleToggle, Action<int, bool> onSetElementToggle, int defaultSingleSelectedIndex, bool singleIsCanAllNoSelect)
         {
             IsSingleToggle = isSingleToggle;
-            _onSetElementToggle = onSetElementToggle;
             SingleSelectedIndex = defaultSingleSelectedIndex;
             SingleIsCanAllNoSelect = singleIsCanAllNoSelect;
         }

@@ -35,7 +35,7 @@ namespace Game.Tests
             Host.Boot.Wait(5);
         }
 
-        // 像新进程一样：游戏的单例、表格的静态索引、模型列表和倒计时重新开始
+        // 像新进程一样：游戏的单例、表格的静态索引和模型列表重新开始
         static void ResetStatics()
         {
             const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
