@@ -1,5 +1,7 @@
 // Stand-in for the ad SDK (IdiomSDKManager): videos, interstitials, banners and natives. A rewarded video is ready,
 // and showing it finishes at once as watched (nothing is shown); a test's own SetVideoReady(false) makes it not ready.
+// Interstitials and native ads are never ready (a load never finishes); a request is printed, and a shown
+// interstitial ends at once.
 using System;
 
 namespace com.bribevex.ChannelSDK

@@ -86,10 +86,32 @@ namespace Game.Tests
             // 最后一次：时间到后的结束界面仍能开始新的一轮
             Model.IdiomActivity.XiuLianTimes = 2;
             Host.Boot.Wait(150);
-            Assert.Contains("Panel/Times = 今日剩余1次", Host.Boot.Show());
+            show = Host.Boot.Show();
+            Assert.Contains("Panel/Content = 答对1题", show);
+            Assert.Contains("Panel/Times = 今日剩余1次", show);
             Assert.True(Host.Boot.Click("IdiomXiuLianEnd", "Panel/Restart"));
             Host.Boot.Wait(2);
             Assert.Contains("HaveTimes/Playing/Time/Value = 02:2", Host.Boot.Show());
+        }
+
+        [Fact]
+        public void APracticeRoundAnsweredAllRightGivesItsRewardWhateverTheChallengesTime()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Model.IdiomActivity.TiaoZhanUseTime = 70;
+            Model.IdiomActivity.XiuLianTimes = 0;
+            Model.IdiomActivity.XiuLianUseTime = 0;
+            Open(UIDefine.Name.IdiomXiuLian);
+            Assert.True(Host.Boot.Click("IdiomXiuLian", "HaveTimes/WeiKaiShi/Start"));
+            Host.Boot.Wait(2);
+            var view = (IdiomXiuLianUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomXiuLian);
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.True(Host.Boot.Click("IdiomXiuLian", "HaveTimes/Playing/UnFinish/Question/Answer" + (view.Data.RightIndex + 1)));
+                Host.Boot.Wait(3);
+            }
+            Host.Boot.Wait(3);
+            Assert.True(Active(UIDefine.Name.IdiomGetSomethingSuccess));
         }
 
         [Fact]

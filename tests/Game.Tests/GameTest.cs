@@ -40,6 +40,9 @@ namespace Game.Tests
         {
             const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
             var singleton = typeof(com.bribevex.Common.Singleton<>);
+            // 旧的 LogManager 像引擎销毁时一样退订日志回调
+            var log = (com.bribevex.Common.LogManager)typeof(com.bribevex.Common.Singleton<com.bribevex.Common.LogManager>).GetField("s_Instance", statics).GetValue(null);
+            if (log != null) log.OnDestroy();
             foreach (var type in singleton.Assembly.GetTypes())
             {
                 if (type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters && type.GetConstructor(Type.EmptyTypes) != null)

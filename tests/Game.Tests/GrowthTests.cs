@@ -45,7 +45,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LevelUpListsFocusTheCurrentLevel()
+        public void RoleLevelUpListShowsTheRolesFromTheHighestLevelDown()
         {
             MainAt(1, 2, 1, 0);
             Host.Boot.Wait(3);

@@ -121,6 +121,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWrongIdiomLeavesTheCellItSharesWithARightIdiomRight()
+        {
+            var view = OpenLevel(2);
+            var words = view.Data.IdiomWords.Select(w => w.Word).ToList();
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Panel/FillInTheBlankParent/FillInTheBlank/Word" + words.IndexOf("智")));
+            ClickAnswer(view, true);
+            Host.Boot.Wait(1);
+            Assert.True(Host.Boot.Click("IdiomFillInTheBlank", "Panel/FillInTheBlankParent/FillInTheBlank/Word" + words.IndexOf("蛇")));
+            ClickAnswer(view, false);
+            Host.Boot.Wait(0.5f);
+            // 足 在画蛇添足和已答对的足智多谋里
+            Assert.Contains("FillInTheBlank/Word" + words.IndexOf("足") + "/Tween/BG [Panel_ChengYu_ZhengQue]", Host.Boot.Show());
+        }
+
+        [Fact]
         public void ABarrierBlocksItsIdiomUntilACrossingIdiomIsDone()
         {
             var view = OpenLevel(3);

@@ -70,6 +70,15 @@ namespace Game.Tests
             Assert.True(WaitReal(() => Directory.GetFiles(zips).Length == 0));
         }
 
+        [Fact]
+        public void AWarningLogOverOneMegabyteAtStartIsRotatedAndUploaded()
+        {
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "log", "Warning.log"), "big log check\n" + new string('x', 1100000));
+            Restart();
+            var logs = Path.Combine(TestEnv.SaveDir, "server", "logs");
+            Assert.True(WaitReal(() => Directory.Exists(logs) && Directory.GetFiles(logs, "*.log.lzma").Select(Decompress).Any(t => t.Contains("big log check"))));
+        }
+
         static bool WaitReal(Func<bool> done)
         {
             var until = DateTime.Now.AddSeconds(30);

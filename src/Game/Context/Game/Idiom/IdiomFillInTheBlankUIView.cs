@@ -239,6 +239,11 @@ namespace com.bribevex.Context.Game.Idiom
                 ManagerMediator.AudioManager.PlayAudio(AudioId.Error);
                 foreach (var i in indexs)
                 {
+                    // 已完成的格子保持原样
+                    if (Data.IdiomWords[i].IsDone)
+                    {
+                        continue;
+                    }
                     IdiomWordElementViews[i].SetWord(Data.IsAnswer(i) ? IdiomWordState.Error : IdiomWordState.Exist, true);
                 }
                 return state;

@@ -716,7 +716,7 @@ namespace com.bribevex.Common
                 var tempFileInfo = new FileInfo(_logFilePath[(int)type]);
                 if (tempFileInfo.Length > 1048576)
                 {
-                    FileMove(_logFilePath[(int)type], Path.ChangeExtension(string.Format("{0}_{1}", Path.ChangeExtension(_logFilePath[(int)type], ""), _logFileCount[(int)type]++), "log"));
+                    FileMove(_logFilePath[(int)type], Path.ChangeExtension(string.Format("{0}_{1}", Path.ChangeExtension(_logFilePath[(int)type], null), _logFileCount[(int)type]++), "log"));
                 }
             }
             catch (IOException e)

@@ -433,7 +433,7 @@ namespace com.bribevex.Context.Game.Idiom
         }
         private void GetXiuLianReward()
         {
-            if (Model.IdiomActivity.TiaoZhanUseTime <= 60)
+            if (Model.IdiomActivity.XiuLianUseTime <= 60)
             {
                 var rewardId = Model.IdiomActivity.GetXiuLianRewardTemplateId();
                 var templateRow = ManagerMediator.DataManager.GetTableData<TableTemplateXiuLian>(rewardId);
