@@ -64,17 +64,23 @@ namespace Game.Tests
             Assert.Contains("Panel/Word/Value = ", Host.Boot.Show());
         }
 
-        [Fact]
-        public void PracticeAsksTwoChoiceQuestionsAgainstACountdown()
+        // 今天的第一轮修炼，从开始按钮进入
+        static IdiomXiuLianUIView StartPractice()
         {
-            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
             Model.IdiomActivity.XiuLianTimes = 0;
             Model.IdiomActivity.XiuLianUseTime = 0;
             Open(UIDefine.Name.IdiomXiuLian);
             Assert.Contains("HaveTimes/WeiKaiShi/Times = 今日剩余3次", Host.Boot.Show());
             Assert.True(Host.Boot.Click("IdiomXiuLian", "HaveTimes/WeiKaiShi/Start"));
             Host.Boot.Wait(2);
-            var view = (IdiomXiuLianUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomXiuLian);
+            return (IdiomXiuLianUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomXiuLian);
+        }
+
+        [Fact]
+        public void PracticeAsksTwoChoiceQuestionsAgainstACountdown()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            var view = StartPractice();
             var show = Host.Boot.Show();
             Assert.Contains("HaveTimes/Playing/Time/Value = 02:2", show);
             Assert.Contains("Question/Word1/Tween/Value = " + view.Data.Idiom[0], show);
@@ -99,12 +105,7 @@ namespace Game.Tests
         {
             UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
             Model.IdiomActivity.TiaoZhanUseTime = 70;
-            Model.IdiomActivity.XiuLianTimes = 0;
-            Model.IdiomActivity.XiuLianUseTime = 0;
-            Open(UIDefine.Name.IdiomXiuLian);
-            Assert.True(Host.Boot.Click("IdiomXiuLian", "HaveTimes/WeiKaiShi/Start"));
-            Host.Boot.Wait(2);
-            var view = (IdiomXiuLianUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomXiuLian);
+            var view = StartPractice();
             for (int i = 0; i < 3; i++)
             {
                 Assert.True(Host.Boot.Click("IdiomXiuLian", "HaveTimes/Playing/UnFinish/Question/Answer" + (view.Data.RightIndex + 1)));

@@ -62,11 +62,9 @@ namespace Game.Tests
         {
             LogManager.LogError("log upload check");
             Singleton<CommonManager>.Instance.HttpManager.UploadLogFiles();
-            var logs = Path.Combine(TestEnv.SaveDir, "server", "logs");
             var zips = Path.Combine(Application.persistentDataPath, "logzip");
-            Func<bool> uploaded = () => Directory.Exists(logs) && Directory.GetFiles(logs, "*.log.lzma").Select(Decompress).Any(t => t.Contains("log upload check"));
             // LZMA 在后台线程上按真实时间压缩：按真实时间等，有上限
-            Assert.True(WaitReal(uploaded));
+            Assert.True(WaitReal(() => Uploaded("log upload check")));
             Assert.True(WaitReal(() => Directory.GetFiles(zips).Length == 0));
         }
 
@@ -75,8 +73,14 @@ namespace Game.Tests
         {
             File.WriteAllText(Path.Combine(Application.persistentDataPath, "log", "Warning.log"), "big log check\n" + new string('x', 1100000));
             Restart();
+            Assert.True(WaitReal(() => Uploaded("big log check")));
+        }
+
+        // 服务器收到的日志里有这段文字
+        static bool Uploaded(string text)
+        {
             var logs = Path.Combine(TestEnv.SaveDir, "server", "logs");
-            Assert.True(WaitReal(() => Directory.Exists(logs) && Directory.GetFiles(logs, "*.log.lzma").Select(Decompress).Any(t => t.Contains("big log check"))));
+            return Directory.Exists(logs) && Directory.GetFiles(logs, "*.log.lzma").Select(Decompress).Any(t => t.Contains(text));
         }
 
         static bool WaitReal(Func<bool> done)
