@@ -141,7 +141,7 @@ namespace Host
             switch (parts[0].Trim())
             {
                 case "wait":
-                    Wait(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : FrameTime);
+                    Wait(parts.Length > 1 && float.TryParse(parts[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var seconds) ? seconds : FrameTime);
                     break;
                 case "show":
                     output(Show());

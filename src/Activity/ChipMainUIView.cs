@@ -269,7 +269,7 @@ namespace com.bribevex.Context.Game.Activity
 
                 if (ChannelSDK.IdiomSDKManager.isVideoReady())
                 {
-                    ChannelSDK.IdiomSDKManager.showVideo(ShowVideoChouJiangReward, ShowVideoFail);
+                    ChannelSDK.IdiomSDKManager.showVideo(ShowVideoChouJiang, ShowVideoFail);
                 }
                 else
                 {

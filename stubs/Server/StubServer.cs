@@ -138,9 +138,6 @@ namespace StubServer
                     player.UserName = Str(req, "userName");
                     player.PhoneNumber = Str(req, "phoneNumber");
                     player.Address = Str(req, "address");
-                    // 游戏收下地址时也记一次抽奖
-                    player.DrawCount++;
-                    player.DrawMs = now;
                     return new { errorCode = 0, orderId = player.OrderId, phoneChip = player.PhoneChip, userName = player.UserName, phoneNumber = player.PhoneNumber, address = player.Address };
                 default:
                     return null;

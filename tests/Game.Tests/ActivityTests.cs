@@ -47,6 +47,11 @@ namespace Game.Tests
             Host.Boot.Wait(2);
             var view = (IdiomTiaoZhanMainUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomTiaoZhanMain);
             Assert.Contains("Time = 00:00:0", Host.Boot.Show());
+            // 没有提示次数时看视频得到的一次提示当场用掉
+            Assert.Equal(0, Model.IdiomActivity.TiaoZhanTiShiTimes);
+            Assert.True(Host.Boot.Click("IdiomTiaoZhanMain", "Panel/Hint"));
+            Host.Boot.Wait(1);
+            Assert.Equal(0, Model.IdiomActivity.TiaoZhanTiShiTimes);
             for (int i = 0; i < 5 && !Active(UIDefine.Name.IdiomFillInTheBlankSuccess); i++)
             {
                 var word = view.SelectedIdiomWord.IdiomWord.Word;
@@ -100,19 +105,28 @@ namespace Game.Tests
             Assert.Contains("HaveTimes/Playing/Time/Value = 02:2", Host.Boot.Show());
         }
 
-        [Fact]
-        public void APracticeRoundAnsweredAllRightGivesItsRewardWhateverTheChallengesTime()
+        // 一轮三题全答对：一分钟内答完才有奖励
+        static bool PracticeRewarded(float secondsBeforeLast)
         {
-            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
-            Model.IdiomActivity.TiaoZhanUseTime = 70;
             var view = StartPractice();
             for (int i = 0; i < 3; i++)
             {
+                if (i == 2) Host.Boot.Wait(secondsBeforeLast);
                 Assert.True(Host.Boot.Click("IdiomXiuLian", "HaveTimes/Playing/UnFinish/Question/Answer" + (view.Data.RightIndex + 1)));
                 Host.Boot.Wait(3);
             }
             Host.Boot.Wait(3);
-            Assert.True(Active(UIDefine.Name.IdiomGetSomethingSuccess));
+            return Active(UIDefine.Name.IdiomGetSomethingSuccess);
+        }
+
+        [Fact]
+        public void APracticeRoundAnsweredAllRightWithinAMinuteGivesItsRewardWhateverTheChallengesTime()
+        {
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Model.IdiomActivity.TiaoZhanUseTime = 70;
+            Assert.True(PracticeRewarded(0));
+            UISignalManager.Instance.ReturnToMainUISignal.Dispatch();
+            Assert.False(PracticeRewarded(62));
         }
 
         [Fact]

@@ -92,8 +92,9 @@ namespace Game.Tests
             Host.Boot.Wait(1);
             Assert.Equal("北京市东城区", Player.Address);
             Assert.Equal(5, Model.PhoneChip);
-            // 收下地址时游戏和服务器都记一次抽奖
-            Assert.Equal(Model.phoneDrawCount, Player.DrawCount);
+            // 领取手机不算一次抽奖
+            Assert.Equal(0, Model.phoneDrawCount);
+            Assert.Equal(0, Player.DrawCount);
             Assert.Equal(Player.OrderId + "_" + RedPacketManager.playerId, view.ChipSubInfo.Id.text);
 
             Player.PhoneChip = 100;

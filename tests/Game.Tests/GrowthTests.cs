@@ -55,6 +55,9 @@ namespace Game.Tests
             Assert.Contains("Panel/Title/Value = 主角升级", show);
             Assert.Contains("Panel/ScrollView/Element1/Name = 秀才", show);
             Assert.Contains("Panel/ScrollView/Element2/Name = 书生", show);
+            // 竖直列表滚到最下面，那里是现在的等级
+            var view = (IdiomRoleLevelUpUIView)UIModel.Instance.GetActiveUIView(UIDefine.Name.IdiomRoleLevelUp);
+            Assert.Equal(0f, view.ScrollView.GetScrollbarValue());
         }
 
         [Fact]

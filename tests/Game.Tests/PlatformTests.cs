@@ -76,6 +76,31 @@ namespace Game.Tests
             Assert.True(WaitReal(() => Uploaded("big log check")));
         }
 
+        [Fact]
+        public void WithLogUploadOffTheStartLeavesTheLogsWhereTheyAre()
+        {
+            ManagerMediator.GameRecord.System.IsUploadLogFiles = false;
+            ManagerMediator.GameRecord.SaveSystem();
+            var warning = Path.Combine(Application.persistentDataPath, "log", "Warning.log");
+            File.WriteAllText(warning, "kept log check\n");
+            Restart();
+            Assert.StartsWith("kept log check", File.ReadAllText(warning));
+        }
+
+        [Fact]
+        public void ALogFileThatCannotBeWrittenIsReportedOnceAndLoggingGoesOn()
+        {
+            var warning = Path.Combine(Application.persistentDataPath, "log", "Warning.log");
+            var exception = Path.Combine(Application.persistentDataPath, "log", "Exception.log");
+            using (new FileStream(warning, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+            using (new FileStream(exception, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+            {
+                LogManager.LogWarning("locked log check");
+            }
+            LogManager.LogWarning("unlocked log check");
+            Assert.Contains("unlocked log check", File.ReadAllText(warning));
+        }
+
         // 服务器收到的日志里有这段文字
         static bool Uploaded(string text)
         {

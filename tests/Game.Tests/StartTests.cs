@@ -30,6 +30,10 @@ namespace Game.Tests
             Assert.False(ManagerMediator.DataManager.IsTableContainsRow<TableTemplateZhuanPan>(9));
             Assert.Null(ManagerMediator.DataManager.GetTableData<TableTemplateZhuanPan>(9));
             Assert.True(ManagerMediator.ConfigManager.ServerListConfig.ExistId(1));
+            Assert.Null(ManagerMediator.ConfigManager.ServerListConfig.GetGroupInfoById(-1));
+            var servers = UnityEngine.JsonUtility.FromJson<ServerListConfig>("{\"_infos\":[{\"Id\":2,\"Group\":5}],\"_groups\":[{\"Id\":1}]}");
+            servers.Init();
+            Assert.Equal(2, servers.AllGroupServerDic[5].Single().Id);
             Assert.Equal(1, ManagerMediator.GameRecord.System.LastServerId);
             Assert.Equal("1.0.1", ConfigManager.AppInfoConfig.GetAppNextVersion());
             Assert.False(ConfigManager.AppInfoConfig.IsNextVersion());

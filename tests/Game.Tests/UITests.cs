@@ -83,6 +83,9 @@ namespace Game.Tests
             redPoints.SetRedPoint(901, false);
             Assert.False(redPoints.GetShowOrHideRedPointByRedId(900));
             redPoints.SetRedPoint(901, true);
+            redPoints.SetAllRedPointFalseFromSelfId(901);
+            Assert.False(redPoints.GetShowOrHideRedPointByRedId(900));
+            redPoints.SetRedPoint(901, true);
             redPoints.Clear();
             Assert.False(redPoints.GetShowOrHideRedPointByRedId(901));
         }
@@ -101,6 +104,9 @@ namespace Game.Tests
         public void MultiChoiceListKeepsItsLimitAndMarksItsElements()
         {
             var list = new ChoiceList(Object.Instantiate(Resources.Load<GameObject>("Prefabs/UIs/ChoiceList")).transform);
+            // 内容还没建好（或已销毁）时，等待协程直接结束
+            var wait = list.WaitForFinishInitializeElementAsync();
+            while (wait.MoveNext()) { }
             list.Open();
             foreach (var dataIndex in new[] { 0, 1, 2, 0 }) list.Choose(dataIndex);
             Assert.Equal(new[] { 1 }, list.MultiSelected);

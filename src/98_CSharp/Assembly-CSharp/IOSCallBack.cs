@@ -8,11 +8,11 @@ using UnityEngine;
 
 public class IOSCallBack
 {
-    private const string server = "http://login.example:61821/supertank/";
+    private const string server = "https://login.example:61821/supertank/";
 
     private static string PRODUCT_CODE = "YOUR_PRODUCT_CODE";
 
-    private string _loginVerifyURL = "http://login.example:61821/supertank//login";
+    private string _loginVerifyURL = "https://login.example:61821/supertank//login";
 
     public void OnSDKCallBack(string result)
     {
@@ -53,7 +53,7 @@ public class IOSCallBack
         dictionary.Add("uid", uid);
         dictionary.Add("channel_code", "");
         text = paramBuilder(dictionary);
-        string logText = string.IsNullOrEmpty(token) ? text : text.Replace(token, "***");
+        string logText = string.IsNullOrEmpty(token) ? text : text.Replace(System.Net.WebUtility.UrlEncode(token), "***");
         LogManager.LogWarning(new object[]
         {
             "sdkloginVerify,param",
@@ -70,8 +70,9 @@ public class IOSCallBack
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(text2);
             request.Method = "GET";
             request.ContentType = "text/html;charset=UTF-8";
-            System.IO.Stream responseStream = ((System.Net.HttpWebResponse)request.GetResponse()).GetResponseStream();
-            System.IO.StreamReader streamReader = new System.IO.StreamReader(responseStream, System.Text.Encoding.GetEncoding("utf-8"));
+            using System.Net.WebResponse response = request.GetResponse();
+            using System.IO.Stream responseStream = response.GetResponseStream();
+            using System.IO.StreamReader streamReader = new System.IO.StreamReader(responseStream, System.Text.Encoding.GetEncoding("utf-8"));
             string text3 = streamReader.ReadToEnd();
             streamReader.Close();
             responseStream.Close();
@@ -111,7 +112,7 @@ public class IOSCallBack
         foreach (string current in dic.Keys)
         {
             string text2 = dic[current];
-            text = text + current + "=" + text2 + "&";
+            text = text + current + "=" + System.Net.WebUtility.UrlEncode(text2) + "&";
             logText = logText + current + "=" + (current == "token" ? "***" : text2) + "&";
         }
         text = text.Substring(0, text.Length - 1);

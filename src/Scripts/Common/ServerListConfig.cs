@@ -188,7 +188,7 @@ namespace com.bribevex.Common
         }
         public GroupInfo GetGroupInfoById(int id)
         {
-            if (!this._idGroupDict.ContainsKey(id) && IsShowGroupInfo(id))
+            if (!this._idGroupDict.ContainsKey(id) || !IsShowGroupInfo(id))
             {
                 LogManager.LogWarning(
                     "GetGroupInfoByIndex _idGroupDict  not id , ", id);
@@ -236,7 +236,7 @@ namespace com.bribevex.Common
                         else
                         {
                             LogManager.LogWarning("_allGroupServerDic not have : " + info.Group);
-                            AllGroupServerInfoDic.Add(info.Group, new List<ServerInfo>());
+                            AllGroupServerInfoDic.Add(info.Group, new List<ServerInfo> { info });
                         }
 
                         if (info.Hot == 0)//打开推荐状态

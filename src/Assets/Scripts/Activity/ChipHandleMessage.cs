@@ -44,7 +44,7 @@ namespace com.bribevex.Common
             }
             return GameObjectName + "\t" + InstiateTime + "\t"
                 + UiInjectTime + "\t" + CreateUIviewTime + "\t"
-                + ShowUiTime + "\t" + InitAfterShowTime + "\t" + (InitAfterShowTime + UiInjectTime + InstiateTime) + "\t" + AtlasCount + "\t" + alist;
+                + ShowUiTime + "\t" + InitAfterShowTime + "\t" + (InitAfterShowTime + UiInjectTime + InstiateTime + CreateUIviewTime + ShowUiTime) + "\t" + AtlasCount + "\t" + alist;
         }
     }
 }
@@ -112,6 +112,7 @@ namespace com.bribevex.Common
                 }
 
                 file = null;
+                webRequest.Dispose();
                 webRequest = null;
             }
         }
@@ -140,6 +141,7 @@ namespace com.bribevex.Common
                     LogManager.LogError(e);
                 }
             }
+            www.Dispose();
         }
     }
 }

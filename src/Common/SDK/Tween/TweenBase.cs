@@ -125,6 +125,7 @@ namespace com.bribevex.SDK
             {
                 t = 1 - t;
             }
+            t = DOVirtual.EasedValue(0, 1, t, TweenData.DoTweenType);
 
             var value = TweenData.From + (TweenData.To - TweenData.From) * t;
             if (null != _setter)
@@ -140,7 +141,10 @@ namespace com.bribevex.SDK
                     {
                         rectTransform.anchoredPosition = new Vector2(value.x, value.y);
                     }
-                    transform.localPosition = new Vector3(value.x, value.y, transform.localPosition.z);
+                    else
+                    {
+                        transform.localPosition = new Vector3(value.x, value.y, transform.localPosition.z);
+                    }
                     break;
                 case ActingType.Scale:
                     transform.localScale = new Vector3(value.x, value.y, 1);

@@ -143,7 +143,8 @@ namespace com.bribevex.SDK.UI
         /// </summary>
         public void Focus(int dataIndex)
         {
-            SetScrollbarValue(_elements.Count <= 1 ? 0 : (float)dataIndex / (_elements.Count - 1));
+            // 竖直方向 1 是顶部，第一个元素在最上面
+            SetScrollbarValue(_elements.Count <= 1 ? 1 : 1 - (float)dataIndex / (_elements.Count - 1));
         }
     }
 

@@ -85,7 +85,7 @@ namespace com.bribevex.Common
 
         public void SaveAccoundInfo(string account, string password)
         {
-            SaveAccoundInfo(account, password, _account.LastChannel, _account.SDKData);
+            SaveAccoundInfo(account, password, Account.LastChannel, Account.SDKData);
         }
 
         public void SaveAccoundInfo(string account, string password, string channelID, SDKData sDKData)
@@ -103,6 +103,7 @@ namespace com.bribevex.Common
             if (System.LastAccount != account)
             {
                 this.System.LastAccount = account;
+                _account = null;
                 if (_role != null)
                 {
                     LoadRole();

@@ -484,12 +484,6 @@ namespace com.bribevex.Context.UI
                 }
             }
 
-            //清掉List
-            foreach (var item in UIActorGroups)
-            {
-                item?.Clear();
-            }
-
             if (null != newGroup)
             {
                 if ((int) newGroup.UiActorGroupType < 0 || (int) newGroup.UiActorGroupType >= UIActorGroups.Count)
@@ -500,12 +494,12 @@ namespace com.bribevex.Context.UI
                 }
 
                 //添加一个新组件
-                if (null == UIActorGroups[(int) UIActorGroupType.Default])
+                if (null == UIActorGroups[(int) newGroup.UiActorGroupType])
                 {
-                    UIActorGroups[(int) UIActorGroupType.Default] = new UIActorGroupList();
+                    UIActorGroups[(int) newGroup.UiActorGroupType] = new UIActorGroupList();
                 }
 
-                UIActorGroups[(int) UIActorGroupType.Default].UIActorGroups.Add(newGroup);
+                UIActorGroups[(int) newGroup.UiActorGroupType].UIActorGroups.Add(newGroup);
                 return;
             }
 

@@ -59,7 +59,7 @@ namespace com.bribevex.Common
 		}
 		public static void HandleMessage(GCPhoneAddress gcPhoneAddress)
         {
-            Singleton<com.bribevex.Context.Game.Activity.ActivityModel>.Instance.phoneDrawCount++;
+            Singleton<com.bribevex.Context.Game.Activity.ActivityModel>.Instance.PhoneChip = gcPhoneAddress.phoneChip;
 			Singleton<com.bribevex.Context.Game.Activity.ActivityModel>.Instance.SetChouJiangNums();
 			Singleton<com.bribevex.Context.Game.Activity.ActivityModel>.Instance.SaveData();
 			Singleton<Context.Game.Activity.ActivitySignalManager>.Instance.ViewSignalManager.RefreshChipinfoSignal.Dispatch(gcPhoneAddress);

@@ -24,7 +24,7 @@ namespace com.bribevex.Common
         }
 		public void DispatchMessage(Message message)
         {
-            string msg = Encoding.Default.GetString(message.Payload);
+            string msg = Encoding.UTF8.GetString(message.Payload);
 			ActivityGCBase baseResponse = JsonUtility.FromJson<ActivityGCBase>(msg);
 			errorCode = baseResponse.errorCode;
 			//处理错误代码

@@ -321,7 +321,7 @@ namespace com.bribevex.Context.Game.Idiom
                 return;
             }
             var isCleared = false;
-            for (int i = 0; i < Data.IdiomWords.Count; i++)
+            for (int i = 0; i < Data.IdiomWords.Count && !_isSuccess; i++)
             {
                 if (Data.IsBarrier(i) && !Data.IdiomWords[i].IsIgnoreBarrier)
                 {

@@ -716,12 +716,17 @@ namespace com.bribevex.Common
                 var tempFileInfo = new FileInfo(_logFilePath[(int)type]);
                 if (tempFileInfo.Length > 1048576)
                 {
+                    while (File.Exists(Path.ChangeExtension(string.Format("{0}_{1}", Path.ChangeExtension(_logFilePath[(int)type], null), _logFileCount[(int)type]), "log")))
+                        _logFileCount[(int)type]++;
                     FileMove(_logFilePath[(int)type], Path.ChangeExtension(string.Format("{0}_{1}", Path.ChangeExtension(_logFilePath[(int)type], null), _logFileCount[(int)type]++), "log"));
                 }
             }
             catch (IOException e)
             {
+                // 写日志失败时不再经日志回调写回文件，避免无限递归
+                Application.logMessageReceived -= OutPutLog;
                 LogException(e);
+                Application.logMessageReceived += OutPutLog;
             }
         }
 
@@ -1251,7 +1256,7 @@ namespace com.bribevex.Common
 
             }
 
-            FileUtils.WriteAllText(_watchLogPath + "SpriteName.csv", fileContent.ToString());
+            FileUtils.WriteAllText(_watchLogPath + "AtlasName.csv", fileContent.ToString());
             
         }
         #endregion

@@ -251,6 +251,7 @@ namespace com.bribevex.Context.Game.Idiom
         private void ShowVideoSuccess()
         {
             AllSDKManager.RewardReport("rewardSuccess", "tiaoZhanHint");
+            Model.IdiomActivity.TiaoZhanTiShiTimes++;
             InitTiaoZhanTime();
             ToHint();
         }

@@ -140,8 +140,8 @@ namespace com.bribevex.Context.Game.Idiom
 
         public void CurrentLevel(Action action = null)
         {
-            if (!TiaoZhanIdiomDatas.ContainsKey(TiaoZhanLevel + 1))
-                PreloadIdiomData(TiaoZhanLevel + 1);
+            if (!TiaoZhanIdiomDatas.ContainsKey(DataLevel % ManagerMediator.ConfigManager.IdiomConstantsConfig.MaxTiaoZhanLevelCount + 1))
+                PreloadIdiomData(DataLevel % ManagerMediator.ConfigManager.IdiomConstantsConfig.MaxTiaoZhanLevelCount + 1);
             SetIdiomDataByTiaoZhanLevel(DataLevel, action);
         }
       
@@ -288,7 +288,7 @@ namespace com.bribevex.Context.Game.Idiom
             int hindex = -1;
             if (x > 0)
             {
-                int minx = Math.Max(0, x - IdiomWordCount - 1);
+                int minx = Math.Max(0, x - (IdiomWordCount - 1));
                 for (int cx = x - 1; cx >= minx; cx--)
                 {
                     var cindex = GetIdiomWordIndexByCoordinate(cx, y);
@@ -323,7 +323,7 @@ namespace com.bribevex.Context.Game.Idiom
             int vindex = -1;
             if (y > 0 && vindex == -1)
             {
-                int miny = Math.Max(0, y - IdiomWordCount - 1);
+                int miny = Math.Max(0, y - (IdiomWordCount - 1));
                 for (int cy = y - 1; cy >= miny; cy--)
                 {
                     var cindex = GetIdiomWordIndexByCoordinate(x, cy);
@@ -349,7 +349,7 @@ namespace com.bribevex.Context.Game.Idiom
                         break;
                     }
                     var cword = CurrentIdiomData.IdiomWords[cindex];
-                    if (!cword.IsSignWord && CurrentIdiomData.IsAnswer(cindex) && !cword.IsSignWord && vindex == -1)
+                    if (!cword.IsSignWord && CurrentIdiomData.IsAnswer(cindex) && !cword.IsDone && vindex == -1)
                     {
                         vindex = cindex;
                     }
@@ -388,7 +388,7 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 if (x > 0)
                 {
-                    int minx = Math.Max(0, x - IdiomWordCount - 1);
+                    int minx = Math.Max(0, x - (IdiomWordCount - 1));
                     for (int cx = x - 1; cx >= minx; cx--)
                     {
                         var cindex = GetIdiomWordIndexByCoordinate(cx, y);
@@ -417,7 +417,7 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 if (y > 0)
                 {
-                    int miny = Math.Max(0, y - IdiomWordCount - 1);
+                    int miny = Math.Max(0, y - (IdiomWordCount - 1));
                     for (int cy = y - 1; cy >= miny; cy--)
                     {
                         var cindex = GetIdiomWordIndexByCoordinate(x, cy);

@@ -124,7 +124,7 @@ namespace com.bribevex.Context.Game.Idiom
                     {
                         QiPaoBg[i].localPosition = new Vector2(72, QiPaoBg[i].localPosition.y);
                     }
-                    else if ((sayIndex == 10 && sayIndex == 10) || (sayIndex > 10 && (sayIndex == count || (count % 2 == 0 && sayIndex == count - 1))))
+                    else if ((sayIndex == 10 && count == 10) || (sayIndex > 10 && (sayIndex == count || (count % 2 == 0 && sayIndex == count - 1))))
                     {
                         QiPaoBg[i].localPosition = new Vector2(-72, QiPaoBg[i].localPosition.y);
                     }
@@ -143,6 +143,7 @@ namespace com.bribevex.Context.Game.Idiom
                     else
                     {
                         Say[i].text = word1;
+                        index = 0;
                     }
                     Say[i].rectTransform.sizeDelta = new Vector2(Say[i].rectTransform.sizeDelta.x, Say[i].preferredHeight);
                     QiPaoBg[i].sizeDelta = new Vector2(QiPaoBg[i].sizeDelta.x, Say[i].rectTransform.sizeDelta.y + 40);

@@ -191,7 +191,8 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 IdiomView.RectTransform.anchoredPosition = new Vector2(IdiomView.Transform.localPosition.x, -347f);
 
-                ShowRewardYuanBao(data.Idioms.Count);
+                if (!IsBackOpen)
+                    ShowRewardYuanBao(data.Idioms.Count);
                 RefreshOpenPreviewView();
                 Level.text = ManagerMediator.TextDict.GetString(TextDictType.LevelCount, Model.Level - 1);
             }
@@ -207,10 +208,11 @@ namespace com.bribevex.Context.Game.Idiom
                         Model.IdiomActivity.TiaoZhanUseTimeXianShi
                         ));
 
-                ManagerMediator.TaskQueueManager.DelayAction((System.Action)(() =>
-                {
-                    TiaoZhanRewardEffect();
-                }), 0.5f);
+                if (!IsBackOpen)
+                    ManagerMediator.TaskQueueManager.DelayAction((System.Action)(() =>
+                    {
+                        TiaoZhanRewardEffect();
+                    }), 0.5f);
             }
 
         }

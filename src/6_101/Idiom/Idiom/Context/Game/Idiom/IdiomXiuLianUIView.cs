@@ -366,10 +366,10 @@ namespace com.bribevex.Context.Game.Idiom
                                     GameObjectHelper.SetActiveSilent(FinishTip.gameObject, false);
                                     _activity.XiuLianLevel += 1;
                                     _activity.CurrentXiuLianLevel(null);
+                                    GetXiuLianReward();
                                     _activity.XiuLianUseTime = 0;
                                     _activity.SaveData();
                                     StopTime();
-                                    GetXiuLianReward();
                                 }, 0.4f);
                                 return;
                             }
@@ -381,7 +381,6 @@ namespace com.bribevex.Context.Game.Idiom
                                 ManagerMediator.AudioManager.PlayAudio(AudioId.XiuWeiPromote);
                                 GameObjectHelper.SetActiveSilent(PromoteEffect, true);
                                 XiuWeiTiSheng.transform.localScale = Vector2.zero;
-                                ManagerMediator.AudioManager.PlayAudio(AudioId.XiuWeiPromote);
                                 XiuWeiTiSheng.PerformActing();
                                 ManagerMediator.TaskQueueManager.DelayAction(() =>
                                 {

@@ -68,10 +68,6 @@ namespace com.bribevex.Context.Game
 				ContextRoot<GameRoot, GameContext>.Instance.WhenAppActive += Singleton<GuangBo.GuangBoModel>.Instance.PlayGuangBo;
 			}
 
-			{
-				Singleton<CommonManager>.Instance.HttpManager.UploadLogFiles();
-			}
-
 			yield return InitLoginAsync();
 		}
 

@@ -23,6 +23,7 @@ namespace com.bribevex.Common
             {
                 LogManager.LogError("download ", PathUtils.AppInfoName, " failed: ", www.error);
             }
+            www.Dispose();
 
             var json = File.Exists(PathUtils.AppInfoFilePath) ? File.ReadAllText(PathUtils.AppInfoFilePath) : null;
             ConfigManager.AppInfoConfig = JsonUtil.ImportFromJsonContent(json, typeof(AppInfoConfig)) as AppInfoConfig ?? new AppInfoConfig();

@@ -44,6 +44,7 @@ namespace com.bribevex.Common
                 Version = "1.0.0";
                 DebugVersion = "1.0.0";
                 NextVersion = "1.0.1";
+                NextVersions = "";
                 DownloadUrl = "";
                 DownloadInfo = "";
                 IsQuick = "0";
@@ -51,6 +52,9 @@ namespace com.bribevex.Common
                 ShowRate = "3";
                 TiliTime = "120";
                 RedTime = "60";
+                MaxTiLiCount = "10";
+                Turn = "0";
+                IOSScore = "0";
             }
         }
 
@@ -108,10 +112,22 @@ namespace com.bribevex.Common
             return _bundleIDInfoDict[bundleID];
         }
 
+        AppInfo GetAppOrDefault(string bundleID)
+        {
+            var app = GetAppByBundleID(bundleID);
+            if (app == null)
+            {
+                // 不在列表里的包用默认的应用信息
+                app = new AppInfo();
+                app.initDefaultData();
+            }
+            return app;
+        }
+
         public string GetAppFValue()
         {
             var bundleID = NativeCodeGlobalInterface.GetPackageName();
-            return (GetAppByBundleID(bundleID.Trim())).FValue.Trim();
+            return (GetAppOrDefault(bundleID.Trim())).FValue.Trim();
         }
 
         public int GetAppVersion()
@@ -125,13 +141,13 @@ namespace com.bribevex.Common
         public string GetAppDownloadUrl()
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
-            return (GetAppByBundleID(bundleID.Trim())).DownloadUrl;
+            return (GetAppOrDefault(bundleID.Trim())).DownloadUrl;
         }
 
         public string GetAppDownloadInfo()
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
-            return (GetAppByBundleID(bundleID.Trim())).DownloadInfo;
+            return (GetAppOrDefault(bundleID.Trim())).DownloadInfo;
         }
 
         public string GetAppServerList()
@@ -143,7 +159,7 @@ namespace com.bribevex.Common
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppAdRate:packageName:" + bundleID);
-            AppInfo app = (GetAppByBundleID(bundleID.Trim()));
+            AppInfo app = (GetAppOrDefault(bundleID.Trim()));
             Debug.Log(app);
             Debug.Log(app.ShowRate);
             return StringUtils.ToInt(app.ShowRate);
@@ -153,7 +169,7 @@ namespace com.bribevex.Common
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppAdRate:packageName:" + bundleID);
-            AppInfo app = (GetAppByBundleID(bundleID.Trim()));
+            AppInfo app = (GetAppOrDefault(bundleID.Trim()));
             Debug.Log(app);
             Debug.Log(app.TiliTime);
             return StringUtils.ToInt(app.TiliTime);
@@ -163,7 +179,7 @@ namespace com.bribevex.Common
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppAdRate:packageName:" + bundleID);
-            AppInfo app = (GetAppByBundleID(bundleID.Trim()));
+            AppInfo app = (GetAppOrDefault(bundleID.Trim()));
             Debug.Log(app);
             Debug.Log(app.MaxTiLiCount);
             return StringUtils.ToInt(app.MaxTiLiCount);
@@ -173,7 +189,7 @@ namespace com.bribevex.Common
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppAdRate:packageName:" + bundleID);
-            AppInfo app = (GetAppByBundleID(bundleID.Trim()));
+            AppInfo app = (GetAppOrDefault(bundleID.Trim()));
             Debug.Log(app);
             Debug.Log(app.RedTime);
             return StringUtils.ToInt(app.RedTime);
@@ -183,37 +199,37 @@ namespace com.bribevex.Common
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppDebugVersion:packageName:" + bundleID);
-            return (GetAppByBundleID(bundleID.Trim())).DebugVersion.Trim();
+            return (GetAppOrDefault(bundleID.Trim())).DebugVersion.Trim();
         }
 
         public string GetAppNextVersion()
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
-            return (GetAppByBundleID(bundleID.Trim())).NextVersion.Trim();
+            return (GetAppOrDefault(bundleID.Trim())).NextVersion.Trim();
         }
 
         public string GetAppNextVersions()
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
-            return (GetAppByBundleID(bundleID.Trim())).NextVersions.Trim();
+            return (GetAppOrDefault(bundleID.Trim())).NextVersions.Trim();
         }
 
         public bool GetAppIsTurn()
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
-            return (GetAppByBundleID(bundleID.Trim())).Turn.Trim() == "1";
+            return (GetAppOrDefault(bundleID.Trim())).Turn.Trim() == "1";
         }
 
         public bool GetAppIsIOSScore()
         {
             string bundleID = NativeCodeGlobalInterface.GetPackageName();
-            return (GetAppByBundleID(bundleID.Trim())).IOSScore.Trim() == "1";
+            return (GetAppOrDefault(bundleID.Trim())).IOSScore.Trim() == "1";
         }
 
         public bool GetAppIsQuick()
         {
             var bundleID = NativeCodeGlobalInterface.GetPackageName();
-            return (GetAppByBundleID(bundleID.Trim())).IsQuick.Trim() == "1";
+            return (GetAppOrDefault(bundleID.Trim())).IsQuick.Trim() == "1";
         }
 
         public bool IsForceUpdate()

@@ -458,7 +458,7 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 if (x > 0)
                 {
-                    var minX = Math.Max(0, x - IdiomWordCount - 1);
+                    var minX = Math.Max(0, x - (IdiomWordCount - 1));
                     for (int i = x - 1; i >= minX; i--)
                     {
                         var index_j = GetIdiomWordIndexByCoordinate(i, y);
@@ -485,7 +485,7 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 if (y > 0)
                 {
-                    var minY = Math.Max(0, y - IdiomWordCount - 1);
+                    var minY = Math.Max(0, y - (IdiomWordCount - 1));
                     for (int j = y - 1; j >= minY; j--)
                     {
                         var index_j = GetIdiomWordIndexByCoordinate(x, j);
@@ -598,7 +598,7 @@ namespace com.bribevex.Context.Game.Idiom
 
             if (x > 0)
             {
-                for (int i = x - 1; i >= Math.Max(0, x - IdiomWordCount - 1); i--)
+                for (int i = x - 1; i >= Math.Max(0, x - (IdiomWordCount - 1)); i--)
                 {
                     var index = GetIdiomWordIndexByCoordinate(i, y);
                     if (index == -1)
@@ -647,7 +647,7 @@ namespace com.bribevex.Context.Game.Idiom
 
             if (y > 0 && returnIndexY == -1)
             {
-                for (int i = y - 1; i >= Math.Max(0, y - IdiomWordCount - 1); i--)
+                for (int i = y - 1; i >= Math.Max(0, y - (IdiomWordCount - 1)); i--)
                 {
                     var index = GetIdiomWordIndexByCoordinate(x, i);
                     if (index == -1)
@@ -681,7 +681,7 @@ namespace com.bribevex.Context.Game.Idiom
                         isEncounterBarrier = true;
                         break;
                     }
-                    else if (!word.IsSignWord && CurrentIdiomData.IsAnswer(index) && !word.IsSignWord)
+                    else if (!word.IsSignWord && CurrentIdiomData.IsAnswer(index) && !word.IsDone)
                     {
                         if (returnIndexY == -1)
                             returnIndexY = index;
@@ -1044,7 +1044,7 @@ namespace com.bribevex.Context.Game.Idiom
         {
             var tempLevel = level;
             var isOk = RSpriteLoader.SetSprite(image, GetYangChengIconName(yangCheng, buWei, level), true);
-            while (!isOk)
+            while (!isOk && tempLevel > 1)
             {
                 tempLevel = tempLevel <= 2 ? 1 : tempLevel - 1;
                 isOk = RSpriteLoader.SetSprite(image, GetYangChengIconName(yangCheng, buWei, tempLevel), true);

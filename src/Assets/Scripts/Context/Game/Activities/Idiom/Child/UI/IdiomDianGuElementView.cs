@@ -31,6 +31,7 @@ namespace com.bribevex.Context.Game.Idiom
         {
             _template = template;
             _view = view;
+            _data = null;
             var idiomDianGuData = Singleton<IdiomModel>.Instance.IdiomActivity.IdiomDianGuDictionary;
             bool isCollected = false; // 是否收集
             bool isDirectCollected = true; // 是否直接可以收集

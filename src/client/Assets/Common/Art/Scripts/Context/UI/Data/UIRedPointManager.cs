@@ -71,6 +71,7 @@ namespace com.bribevex.Context.UI
                 {
                     SetAllRedPointFalseFromSelfId(value.NodeIdList[i]);
                 }
+                SetRedPointFalse(value.LastId);
             }
         }
 

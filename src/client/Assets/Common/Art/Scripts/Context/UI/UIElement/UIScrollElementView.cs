@@ -85,7 +85,7 @@ namespace com.bribevex.Context.UI
 			if (null == UIWrapContent)
 			{
 				//因为mode的原因，数据刷新后ui会销毁，此时下个update数据还没刷新时会start上一轮数据的协成，导致异常
-				yield return null;
+				yield break;
 			}
 			yield return UIWrapContent.WaitForSetUpdateRectElementAsync();
 		}
