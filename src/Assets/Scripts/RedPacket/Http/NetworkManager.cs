@@ -11,19 +11,24 @@ namespace com.bribevex.SDK.Http
     {
         public static void SendMessage(string url, string type, byte[] content, int timeout)
         {
-            ContextEntranceUtils.StaticStartCoroutine(Post(url, type, content));
+            ContextEntranceUtils.StaticStartCoroutine(Post(url, type, content, timeout));
         }
 
-        private static IEnumerator Post(string url, string type, byte[] content)
+        private static IEnumerator Post(string url, string type, byte[] content, int timeout)
         {
             WWW www = new WWW(url, content);
-            yield return www;
+            // 超过 timeout 毫秒不再等回复
+            var endTime = Time.realtimeSinceStartup + timeout / 1000f;
+            while (!www.isDone && Time.realtimeSinceStartup < endTime)
+            {
+                yield return null;
+            }
 
             Singleton<Context.UI.UIModel>.Instance.UIBlockRaycastShow = false;
             Singleton<Context.UI.UIModel>.Instance.IsShowWaitServerResponse = false;
-            if (!string.IsNullOrEmpty(www.error))
+            if (!www.isDone || !string.IsNullOrEmpty(www.error))
             {
-                LogManager.LogError("SendMessage ", type, " failed: ", www.error);
+                LogManager.LogError("SendMessage ", type, " failed: ", www.isDone ? www.error : "timeout");
                 yield break;
             }
 
