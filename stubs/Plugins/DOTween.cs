@@ -1,6 +1,6 @@
 // Replacement for DOTween (DG.Tweening): a tween moves its value over game time, driven by a hidden runner
 // object's Update, and calls OnComplete at its end. Its own tweens ease linearly; DOVirtual.EasedValue evaluates
-// an ease for the game's TweenBase. Not DOTween's code.
+// the eases the game's TweenBase uses (Linear, OutSine). Not DOTween's code.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -63,33 +63,11 @@ namespace DG.Tweening
 
     public static class DOVirtual
     {
-        // 按缓动类型把 0..1 的进度换成 from..to 之间的值
+        // 按缓动类型把 0..1 的进度换成 from..to 之间的值：游戏的 TweenBase 只用 Linear 和 OutSine
         public static float EasedValue(float from, float to, float lifetimePercentage, Ease easeType)
         {
-            double t = lifetimePercentage, s = 1.70158, half = Math.PI / 2;
-            switch (easeType)
-            {
-                case Ease.InSine: t = 1 - Math.Cos(t * half); break;
-                case Ease.OutSine: t = Math.Sin(t * half); break;
-                case Ease.InOutSine: t = (1 - Math.Cos(t * Math.PI)) / 2; break;
-                case Ease.InQuad: t = t * t; break;
-                case Ease.OutQuad: t = 1 - (1 - t) * (1 - t); break;
-                case Ease.InOutQuad: t = t < 0.5 ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t); break;
-                case Ease.InCubic: t = t * t * t; break;
-                case Ease.OutCubic: t = 1 - Math.Pow(1 - t, 3); break;
-                case Ease.InOutCubic: t = t < 0.5 ? 4 * t * t * t : 1 - 4 * Math.Pow(1 - t, 3); break;
-                case Ease.InBack: t = t * t * ((s + 1) * t - s); break;
-                case Ease.OutBack: t -= 1; t = t * t * ((s + 1) * t + s) + 1; break;
-                case Ease.OutBounce:
-                    // 四段抛物线，每段落地后弹起得更低
-                    const double n = 7.5625, d = 2.75;
-                    if (t < 1 / d) t = n * t * t;
-                    else if (t < 2 / d) { t -= 1.5 / d; t = n * t * t + 0.75; }
-                    else if (t < 2.5 / d) { t -= 2.25 / d; t = n * t * t + 0.9375; }
-                    else { t -= 2.625 / d; t = n * t * t + 0.984375; }
-                    break;
-            }
-            return from + (to - from) * (float)t;
+            var t = easeType == Ease.OutSine ? (float)Math.Sin(lifetimePercentage * Math.PI / 2) : lifetimePercentage;
+            return from + (to - from) * t;
         }
     }
 
