@@ -7,7 +7,7 @@ namespace com.bribevex.Context.Game.Activity
     using UnityEngine;
     using UnityEngine.UI;
 
-    public class ChipFillInfoElementiew : UIElementView
+    public class ChipFillInfoElementView : UIElementView
     {
         [AutoUIInject(new string[] { "FillInfo/InputAcount" })]
         public InputField InputAcount;
@@ -20,7 +20,7 @@ namespace com.bribevex.Context.Game.Activity
         [AutoUIInject(new string[] { "FillInfo/Close" })]
         public EventTriggerListener FillInfoClose;
 
-        public ChipFillInfoElementiew(Transform elementViewTransform, EventTriggerListener.PointerDelegate onClickDelegate) : base(elementViewTransform, onClickDelegate)
+        public ChipFillInfoElementView(Transform elementViewTransform, EventTriggerListener.PointerDelegate onClickDelegate) : base(elementViewTransform, onClickDelegate)
         {
         }
 

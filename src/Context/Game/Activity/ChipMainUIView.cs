@@ -111,7 +111,7 @@ namespace com.bribevex.Context.Game.Activity
         [AutoUIInject("GongLue/Panel/Close")] public EventTriggerListener GongLueClose;
 
         // 填写充话费卡密窗口
-        [AutoUIInject("FillInfo")] public ChipFillInfoElementiew ChipFillInfo;
+        [AutoUIInject("FillInfo")] public ChipFillInfoElementView ChipFillInfo;
 
         // 填写兑换信息窗口
         [AutoUIInject("SubInfo")] public ChipSubInfoElementiew ChipSubInfo;
