@@ -82,8 +82,8 @@ namespace Game.Tests
                 Host.Boot.Wait(0.5f);
             }
             Assert.Equal(new[] { 1, 2, 3 }, Model.GodFriends.ToArray().OrderBy());
-            Assert.Empty(Model.CanChouXianYouTempalteIds());
-            Assert.Equal(-1, Model.GetGodFirendId());
+            Assert.Empty(Model.CanChouXianYouTemplateIds());
+            Assert.Equal(-1, Model.GetGodFriendId());
             Assert.NotEqual(IdiomModel.XianYouItemId, ManagerMediator().GetTableData<TableTemplateChouXianYou>(Model.GetChouXianYouTemplateId()).ItemId);
             Assert.Equal(new[] { 1, 2, 3 }, new com.bribevex.Common.GameRecord { RoleId = 0 }.Role.GodFriends.ToArray().OrderBy());
 

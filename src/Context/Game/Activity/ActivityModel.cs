@@ -53,7 +53,7 @@ namespace com.bribevex.Context.Game.Activity
         public void SetChouJiangNums()
         {
             GameConstantsConfig gameConstantsConfig = ManagerMediator.ConfigManager.GameConstantsConfig;
-            this.HaveChouJiangTimes = ((Math.Min(this.ShowVideoCount, gameConstantsConfig.PHONE_EVERYDAY_VIDEO_CHANCE_NUM_MAX) + Math.Min((int) (this.OpenRedPacketCount / gameConstantsConfig.PHONE_EVERYDAY_OPEN_RED_PACKET_NUM), gameConstantsConfig.PHONE_UP_EVERYDAY_GAIN_CHANCE_NUM_MAX)) + gameConstantsConfig.PHONE_EVERYDAY_FREE_CHANCE_NUM) - this.phoneDrawCount;
+            this.HaveChouJiangTimes = ((Math.Min(this.ShowVideoCount, gameConstantsConfig.PHONE_EVERYDAY_VIDEO_CHANCE_NUM_MAX) + Math.Min(this.OpenRedPacketCount / gameConstantsConfig.PHONE_EVERYDAY_OPEN_RED_PACKET_NUM, gameConstantsConfig.PHONE_UP_EVERYDAY_GAIN_CHANCE_NUM_MAX)) + gameConstantsConfig.PHONE_EVERYDAY_FREE_CHANCE_NUM) - this.phoneDrawCount;
         }
 
         public bool IsHaveVideoCount()

@@ -114,7 +114,7 @@ namespace com.bribevex.Context.Game.Activity
         [AutoUIInject("FillInfo")] public ChipFillInfoElementView ChipFillInfo;
 
         // 填写兑换信息窗口
-        [AutoUIInject("SubInfo")] public ChipSubInfoElementiew ChipSubInfo;
+        [AutoUIInject("SubInfo")] public ChipSubInfoElementView ChipSubInfo;
 
         protected override void InitAfterShow()
         {
@@ -171,14 +171,14 @@ namespace com.bribevex.Context.Game.Activity
             YiQianDao.SetActiveSilent(isSign);
             DailySignQianDao.gameObject.SetActiveSilent(!isSign);
 
-            RefershPhone();
+            RefreshPhone();
 
             Singleton<Idiom.IdiomSignalManager>.Instance.ViewSignalManager.IdiomFillInTheBlankRefreshChipSignal
                 .Dispatch();
             Singleton<Idiom.IdiomSignalManager>.Instance.ViewSignalManager.IdiomMainRefreshChipSignal.Dispatch();
         }
 
-        public void RefershPhone()
+        public void RefreshPhone()
         {
             ProgressText.text = ManagerMediator.TextDict.GetString(TextDictType.PhoneProgressExchangeDes, Model.PhoneChip,
                 _config.PHONE_FRAGMENT_EXCHANGE_MAX_NUM);
@@ -222,7 +222,7 @@ namespace com.bribevex.Context.Game.Activity
                         Model.AddItem(show.ItemType, _count);
                         if (show.ItemType == ItemType.PHONE_CHIP)
                         {
-                            RefershPhone();
+                            RefreshPhone();
                         }
                     }
 
@@ -460,12 +460,12 @@ namespace com.bribevex.Context.Game.Activity
         {
             ChipFillInfo.Transform.gameObject.SetActiveSilent(false);
             Model.PhoneChip = gcPhoneAddress.phoneChip;
-            RefershPhone();
+            RefreshPhone();
             ChipSubInfo.Refresh(gcPhoneAddress);
         }
     }
 
-    public class ChipSubInfoElementiew : UIElementView
+    public class ChipSubInfoElementView : UIElementView
     {
         [AutoUIInject("SubInfo/Id")] public InputField Id;
 
@@ -473,7 +473,7 @@ namespace com.bribevex.Context.Game.Activity
 
         [AutoUIInject("SubInfo/Close")] public EventTriggerListener SubInfoClose;
 
-        public ChipSubInfoElementiew(Transform elementViewTransform,
+        public ChipSubInfoElementView(Transform elementViewTransform,
             EventTriggerListener.PointerDelegate onClickDelegate) :
             base(elementViewTransform, onClickDelegate)
         {

@@ -236,14 +236,14 @@ namespace com.bribevex.Context.Game.Idiom
                         ShowParams = new object[] { template.ItemId, template.Count }
                     });
                 }
-                RefreshTruntableState(true);
+                RefreshTurntableState(true);
             });
             if (isShow)
             {
                 RedPacketManager.Instance.CheckRedPacket();
             }
 
-            RefreshTruntableState(true);
+            RefreshTurntableState(true);
             GameObjectHelper.SetActiveSilent(IdiomTurntableView.RectTransform.gameObject, isShow);
         }
 
@@ -324,9 +324,9 @@ namespace com.bribevex.Context.Game.Idiom
 
             int M = ManagerMediator.DataManager.GetTableRowCount<TableTemplateZhuanPan>();
             Pointer.StartTurn(N, targetIndex, M);
-            RefreshTruntableState(false);
+            RefreshTurntableState(false);
         }
-        private void RefreshTruntableState(bool isCanClick)
+        private void RefreshTurntableState(bool isCanClick)
         {
             RSpriteLoader.SetSprite(StartTurnIcon, isCanClick && Model.RemainTimesTurntable > 0 ? SpriteId.Image_turntable_start : SpriteId.Image_turntable_start_disable);
             StartTurnIcon.raycastTarget = isCanClick && Model.RemainTimesTurntable > 0;

@@ -804,7 +804,7 @@ namespace com.bribevex.Context.Game.Idiom
             }
         }
 
-        public List<int> CanChouXianYouTempalteIds()
+        public List<int> CanChouXianYouTemplateIds()
         {
             var ids = new List<int>();
 
@@ -822,7 +822,7 @@ namespace com.bribevex.Context.Game.Idiom
 
         public int GetChouXianYouTemplateId()
         {
-            var ids = CanChouXianYouTempalteIds();
+            var ids = CanChouXianYouTemplateIds();
             var isCanChouXianYou = ids.Count > 0;
             var templateId = -1;
             if (XunXianTimes < 3 && isCanChouXianYou)
@@ -876,9 +876,9 @@ namespace com.bribevex.Context.Game.Idiom
             return templateId;
         }
 
-        public int GetGodFirendId()
+        public int GetGodFriendId()
         {
-            var ids = CanChouXianYouTempalteIds();
+            var ids = CanChouXianYouTemplateIds();
             if (ids.Count <= 0)
             {
                 LogManager.LogError("canChouXianYouTempalteIds.Count <= 0");
@@ -922,7 +922,7 @@ namespace com.bribevex.Context.Game.Idiom
 
         public bool IsHaveADNoRed;
 
-        public void RedPckageInit()
+        public void RedPacketInit()
         {
             if (ConfigManager.AppInfoConfig.IsNextVersion() || IsHaveADNoRed)
             {
@@ -1147,7 +1147,7 @@ namespace com.bribevex.Context.Game.Idiom
         public int HintCount;
         public int DeblockingCount;
 
-        public int TurntableCouont;
+        public int TurntableCount;
 
         public bool LastLevelIsPass;
         public bool FirstRedPacketIsGet;

@@ -42,14 +42,14 @@ namespace com.bribevex.Context.Game.Idiom
 
         public class RoleScrollView : UIScrollElementView
         {
-            private List<TableTemplateRole> _RoleTemplates;
+            private List<TableTemplateRole> _roleTemplates;
             private int _level;
 
             public RoleScrollView(Transform elementViewTransform, EventTriggerListener.PointerDelegate onClickDelegate = null) : base(elementViewTransform, onClickDelegate) { }
 
             public void Init(List<TableTemplateRole> RoleTemplates, int level)
             {
-                _RoleTemplates = RoleTemplates;
+                _roleTemplates = RoleTemplates;
                 _level = level;
                 InitUIWrapContent();
                 ((UISmartScrollViewContent)UIWrapContent).Focus(RoleTemplates.Count - _level + 1);
@@ -62,7 +62,7 @@ namespace com.bribevex.Context.Game.Idiom
 
             public override int ElementCount()
             {
-                return _RoleTemplates.Count;
+                return _roleTemplates.Count;
             }
 
             public override void OnInitializeElement(GameObject go, int elementIndex)
@@ -70,7 +70,7 @@ namespace com.bribevex.Context.Game.Idiom
                 if (null == go || elementIndex < 0 || elementIndex >= ElementCount())
                     return;
 
-                go.TouchAutoInjectUI<IdiomRoleLevelUpElementView>().Refresh(_RoleTemplates[elementIndex], _level);
+                go.TouchAutoInjectUI<IdiomRoleLevelUpElementView>().Refresh(_roleTemplates[elementIndex], _level);
             }
         }
     }

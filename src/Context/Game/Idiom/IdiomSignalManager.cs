@@ -31,7 +31,7 @@ namespace com.bribevex.Context.Game.Idiom
 
             public readonly Signal<float, float> TurnStartLotterySignal = new Signal<float, float>();
             public readonly Signal<float> IdiomMainRedPacketMoneySignal = new Signal<float>();
-            public readonly Signal<float> IdiomMoenyRefreshSignal = new Signal<float>();
+            public readonly Signal<float> IdiomMoneyRefreshSignal = new Signal<float>();
             public readonly Signal IdiomMainRefreshChipSignal = new Signal();
             public readonly Signal IdiomFillInTheBlankRefreshChipSignal = new Signal();
 

@@ -23,12 +23,12 @@ namespace com.bribevex.Context.Game.Idiom
             ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateZhuanPan>(tableRow =>
             {
                 var i = tableRow.TemplateId - 1;
-                var temp = ManagerMediator.DataManager.GetTableData<TableTemplateItem>(tableRow.ItemId);
-                if(temp == null)
+                var item = ManagerMediator.DataManager.GetTableData<TableTemplateItem>(tableRow.ItemId);
+                if(item == null)
                 {
                     return;
                 }
-                RSpriteLoader.SetSprite(Icons[i], i == 3 ? SpriteId.Image_ZhuanPan_DaHongBao : temp.BigSpriteId,i != 3 ? true : false);
+                RSpriteLoader.SetSprite(Icons[i], i == 3 ? SpriteId.Image_ZhuanPan_DaHongBao : item.BigSpriteId, i != 3);
                 LanguageManager.SetText(Names[i], tableRow.Count.ToString());
             });
         }

@@ -25,7 +25,7 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 return;
             }
-            var godFriendId = template.ItemId == IdiomModel.XianYouItemId ? Model.GetGodFirendId() : -1;
+            var godFriendId = template.ItemId == IdiomModel.XianYouItemId ? Model.GetGodFriendId() : -1;
             Model.SaveData();
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam
             {

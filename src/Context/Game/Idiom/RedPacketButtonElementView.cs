@@ -34,7 +34,7 @@ namespace com.bribevex.Context.Game.Idiom
 
         public void Init()
         {
-            Singleton<IdiomModel>.Instance.RedPckageInit();
+            Singleton<IdiomModel>.Instance.RedPacketInit();
         }
 
         public void Refresh(RedPacketButtonParameter parameter)
