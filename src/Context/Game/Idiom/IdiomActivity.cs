@@ -565,7 +565,7 @@ namespace com.bribevex.Context.Game.Idiom
             return id;
         }
 
-        public TableTemplateDianGuWord GetIdiomDianWordId()
+        public TableTemplateDianGuWord GetRandomIdiomDianGuWord()
         {
            
             var wordDatas = TableTemplateDianGuWord.IdiomDianGuList;

@@ -49,7 +49,7 @@ namespace com.bribevex.Context.Game.Idiom
                 return;
             TableTemplateDianGuWord wordTemp = null; // 奖励该成语
             if (tiaoZhanTemp.ItemId == (int)TemplateItemId.IdiomDianGuJiHuoQuan)
-                wordTemp = Model.IdiomActivity.GetIdiomDianWordId();
+                wordTemp = Model.IdiomActivity.GetRandomIdiomDianGuWord();
             int wordIndex = -1;
             if (wordTemp != null)
             {

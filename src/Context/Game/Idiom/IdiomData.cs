@@ -25,7 +25,7 @@ namespace com.bribevex.Context.Game.Idiom
 		public List<int> Barriers = new List<int>();
 		public List<string> Idioms = new List<string>();
 		[NonSerialized] public List<KeyValuePair<int, int>> Pos = new List<KeyValuePair<int, int>>();
-		[NonSerialized] public Vector2 Scale, Postion;
+		[NonSerialized] public Vector2 Scale, Position;
     public void Init ()
     {
         int minX, maxX, minY, maxY, width, height, size;
@@ -69,7 +69,7 @@ namespace com.bribevex.Context.Game.Idiom
         {
             offsetY = -(7 - height) * (Singleton<IdiomModel>.Instance.WordSize + Singleton<IdiomModel>.Instance.WordInterval) * 0.5f * 1.3f;
         }
-        Postion = new Vector2(offsetX, offsetY);
+        Position = new Vector2(offsetX, offsetY);
     }
 		/// <summary>
         /// 通过索引获取成语孔位

@@ -431,7 +431,7 @@ namespace com.bribevex.Context.Game.Idiom
         public void GetWordReward()
         {
             Model.IdiomActivity.IsGetWord = true;
-            var dianGuWord = Model.IdiomActivity.GetIdiomDianWordId();
+            var dianGuWord = Model.IdiomActivity.GetRandomIdiomDianGuWord();
             int randomWordIndex = -1;
             if (dianGuWord != null)
             {

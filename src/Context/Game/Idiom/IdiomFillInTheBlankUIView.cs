@@ -109,7 +109,7 @@ namespace com.bribevex.Context.Game.Idiom
             Refresh();
             LanguageManager.SetText(Level, ManagerMediator.TextDict.GetString(TextDictType.LevelCount, Model.Level));
             FillInTheBlank.transform.localScale = Data.Scale;
-            FillInTheBlank.anchoredPosition = Data.Postion;
+            FillInTheBlank.anchoredPosition = Data.Position;
             for (int i = 0; i < Data.IdiomWords.Count; i++)
             {
                 if (i >= IdiomWordElementViews.Count)

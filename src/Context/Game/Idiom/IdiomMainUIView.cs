@@ -295,12 +295,12 @@ namespace com.bribevex.Context.Game.Idiom
             StartLottery();
         }
 
-        public void StartLottery(float moeny = 0, float total = 0)
+        public void StartLottery(float money = 0, float total = 0)
         {
             int N = 3;
             int targetIndex = 0;
 
-            if (moeny == 0)
+            if (money == 0)
             {
                 targetIndex = Model.GetTurntableIndex();
             }
@@ -310,9 +310,9 @@ namespace com.bribevex.Context.Game.Idiom
                 {
                     RedPacketManager.Instance.CheckRedPacket();
                 }
-                _money = moeny;
+                _money = money;
                 _total = total;
-                if (moeny >= 0.5f)
+                if (money >= 0.5f)
                 {
                     targetIndex = 3;
                 }

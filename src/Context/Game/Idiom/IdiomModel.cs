@@ -881,7 +881,7 @@ namespace com.bribevex.Context.Game.Idiom
             var ids = CanChouXianYouTemplateIds();
             if (ids.Count <= 0)
             {
-                LogManager.LogError("canChouXianYouTempalteIds.Count <= 0");
+                LogManager.LogError("canChouXianYouTemplateIds.Count <= 0");
                 return -1;
             }
 
@@ -1079,13 +1079,13 @@ namespace com.bribevex.Context.Game.Idiom
         {
             var dicts = TableTemplateRole.RoleFinishLevelTemplates;
             var levels = dicts.Keys.ToList();
-            var tempaltes = dicts.Values.ToList();
+            var templates = dicts.Values.ToList();
 
             for (int i = 0; i < levels.Count; i++)
             {
                 if (Level > levels[i])
                 {
-                    var role = tempaltes[i];
+                    var role = templates[i];
                     if (role.Type == IdiomYangChengType.PLAYER && RoleLevel < role.Level ||
                         role.Type == IdiomYangChengType.HOME && HomeLevel < role.Level ||
                         role.Type == IdiomYangChengType.TANKE_CARD && XunXianTimes < role.Level)
@@ -1105,10 +1105,10 @@ namespace com.bribevex.Context.Game.Idiom
         {
             var dicts = TableTemplateRole.RoleFinishLevelTemplates;
             var levels = dicts.Keys.ToList();
-            var tempaltes = dicts.Values.ToList();
+            var templates = dicts.Values.ToList();
 
             if (Level == 1)
-                return tempaltes[0];
+                return templates[0];
 
             for (int i = 0; i < levels.Count; i++)
             {
@@ -1116,7 +1116,7 @@ namespace com.bribevex.Context.Game.Idiom
                     return null;
                 if (Level > levels[i] && Level <= levels[i + 1])
                 {
-                    var role = tempaltes[i + 1];
+                    var role = templates[i + 1];
                     if (role.Type == IdiomYangChengType.PLAYER && RoleLevel < role.Level ||
                     role.Type == IdiomYangChengType.HOME && HomeLevel < role.Level ||
                     role.Type == IdiomYangChengType.TANKE_CARD && XunXianTimes < role.Level)

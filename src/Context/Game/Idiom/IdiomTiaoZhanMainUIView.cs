@@ -85,7 +85,7 @@ namespace com.bribevex.Context.Game.Idiom
                 yield break;
 
             FillInTheBlank.transform.localScale = Data.Scale;
-            FillInTheBlank.anchoredPosition = Data.Postion;
+            FillInTheBlank.anchoredPosition = Data.Position;
 
             for (int i = 0; i < Data.IdiomWords.Count; i++)
             {

@@ -440,16 +440,16 @@ namespace com.bribevex.Context.Game.Idiom
                 {
                     return;
                 }
-                TableTemplateDianGuWord worldTemplate = null;
+                TableTemplateDianGuWord wordTemplate = null;
                 if (templateRow.ItemId == 7)
                 {
-                    worldTemplate = Model.IdiomActivity.GetIdiomDianWordId();
+                    wordTemplate = Model.IdiomActivity.GetRandomIdiomDianGuWord();
                 }
-                var worldIndex = -1;
-                if (worldTemplate != null)
+                var wordIndex = -1;
+                if (wordTemplate != null)
                 {
-                    worldIndex = UnityEngine.Random.Range(0, worldTemplate.Idiom.Length);
-                    Model.IdiomActivity.SetIdiomDianGuDictionary(worldTemplate, worldIndex);
+                    wordIndex = UnityEngine.Random.Range(0, wordTemplate.Idiom.Length);
+                    Model.IdiomActivity.SetIdiomDianGuDictionary(wordTemplate, wordIndex);
                 }
 
                 GameObjectHelper.SetActiveSilent(RewardPosTween.gameObject, true);
@@ -471,7 +471,7 @@ namespace com.bribevex.Context.Game.Idiom
                                 templateRow.ItemId,
                                 templateRow.Count,
                                 -1,
-                                worldIndex == -1 ? null : worldTemplate.Idiom[worldIndex].ToString()
+                                wordIndex == -1 ? null : wordTemplate.Idiom[wordIndex].ToString()
                             }
                         });
                         
