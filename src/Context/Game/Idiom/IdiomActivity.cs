@@ -85,26 +85,26 @@ namespace com.bribevex.Context.Game.Idiom
             XiuLianUseTime = roleSetting.XiuLianUseTime;
             IdiomDianGuDictionary = roleSetting.IdiomDianGuDictionary;
             RandomLevel = Math.Max(1, roleSetting.XiuLianRandomLevel);
-            if (TiaoZhanUseTime != 0 && PreTiaoZhanTime != 0 && ManagerMediator.SystemTimeManager.IsMaxSencondTime(PreTiaoZhanTime))
+            if (TiaoZhanUseTime != 0 && PreTiaoZhanTime != 0 && ManagerMediator.SystemTimeManager.IsMaxSecondTime(PreTiaoZhanTime))
             {
                 TiaoZhanUseTime = 0;
                 TiaoZhanLevel++;
             }
 
-            if (ManagerMediator.SystemTimeManager.IsMaxSencondTime(PreTiaoZhanTime))
+            if (ManagerMediator.SystemTimeManager.IsMaxSecondTime(PreTiaoZhanTime))
             {
                 TiaoZhanTiShiTimes = 0;
                 TiaoZhanTimes = 0;
                 PreTiaoZhanTime = ManagerMediator.SystemTimeManager.ServerTime;
             }
 
-            if (XiuLianUseTime != 0 && PreXiuLianTime != 0 && ManagerMediator.SystemTimeManager.IsMaxSencondTime(PreXiuLianTime))
+            if (XiuLianUseTime != 0 && PreXiuLianTime != 0 && ManagerMediator.SystemTimeManager.IsMaxSecondTime(PreXiuLianTime))
             {
                 XiuLianUseTime = 0;
                 XiuLianLevel++;
             }
 
-            if (ManagerMediator.SystemTimeManager.IsMaxSencondTime(PreXiuLianTime))
+            if (ManagerMediator.SystemTimeManager.IsMaxSecondTime(PreXiuLianTime))
             {
                 XiuLianTimes = 0;
                 PreXiuLianTime = ManagerMediator.SystemTimeManager.ServerTime;

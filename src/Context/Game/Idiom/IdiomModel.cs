@@ -86,7 +86,7 @@ namespace com.bribevex.Context.Game.Idiom
         {
             get
             {
-                return ManagerMediator.SystemTimeManager.GetCurrentTimeToTargerTime(RecoverTiLiEndTime) - 1;
+                return ManagerMediator.SystemTimeManager.GetCurrentTimeToTargetTime(RecoverTiLiEndTime) - 1;
             }
         }
 
@@ -783,7 +783,7 @@ namespace com.bribevex.Context.Game.Idiom
                 while (index == -1 ||
                        ManagerMediator.DataManager.GetTableData<TableTemplateZhuanPan>(index + 1).Weight <= 0)
                 {
-                    var random = UnityEngine.Random.Range(0, TableTemplateZhuanPan.WeightTotle);
+                    var random = UnityEngine.Random.Range(0, TableTemplateZhuanPan.WeightTotal);
                     var wight = 0;
                     var isDone = false;
                     ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateZhuanPan>(
@@ -1273,7 +1273,7 @@ namespace com.bribevex.Context.Game.Idiom
                    ManagerMediator.DataManager.GetTableData<TableTemplateRandomReward>(index)
                        .Weight <= 0)
             {
-                var random = UnityEngine.Random.Range(0, TableTemplateRandomReward.WeightTotle);
+                var random = UnityEngine.Random.Range(0, TableTemplateRandomReward.WeightTotal);
                 var wight = 0;
                 var isDone = false;
                 ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateRandomReward>(

@@ -1,6 +1,5 @@
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
-using com.bribevex.Context.Entrance;
 using com.bribevex.Context.UI;
 using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.SDK;

@@ -3,7 +3,6 @@ namespace com.bribevex.Context.Game.Idiom
     using com.bribevex.Common;
     using com.bribevex.ChannelSDK;
     using com.bribevex.Context.UI;
-    using com.bribevex.Model;
     using com.bribevex.SDK;
     using com.bribevex.SDK.UI;
     using IFix;

@@ -61,7 +61,7 @@ namespace com.bribevex.Context.Game.Login
         public override void Execute()
         {
             var model = Singleton<LoginModel>.Instance;
-            ManagerMediator.GameRecord.SaveAccoundInfo(model.AccountId, model.Password, ((int)AllSDKManager.PlatformId).ToString(), model.SDKData);
+            ManagerMediator.GameRecord.SaveAccountInfo(model.AccountId, model.Password, ((int)AllSDKManager.PlatformId).ToString(), model.SDKData);
             model.GotoLogin();
         }
     }

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using com.bribevex.Context.DataManager;
-using com.bribevex.Extend;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using DG.Tweening;

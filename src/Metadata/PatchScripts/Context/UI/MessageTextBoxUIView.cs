@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using com.bribevex.Context.DataManager;
-using com.bribevex.Extend;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using DataPacker;
 using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.Common;

@@ -5,7 +5,6 @@ using UnityEngine;
 using com.bribevex.Common;
 using com.bribevex.SDK;
 using com.bribevex.Context.Game.UI;
-using Poseidon.Message.C2S;
 
 #endregion
 

@@ -7,9 +7,6 @@ using UnityEngine.UI;
 using UnityEngine.Video;
 using Transform = UnityEngine.Transform;
 using com.bribevex.Common;
-using com.bribevex.Data;
-using Poseidon.Message.C2S;
-using Poseidon.Message;
 
 namespace com.bribevex.Context.UI
 {

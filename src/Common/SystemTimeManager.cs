@@ -49,7 +49,7 @@ namespace com.bribevex.Common
         /// <summary>
         /// 当前时间是否已经超过给定时间那一天的最后一秒（跨天）
         /// </summary>
-        public bool IsMaxSencondTime(long milliseconds)
+        public bool IsMaxSecondTime(long milliseconds)
         {
             return Now.Date > ToLocalTime(milliseconds).Date;
         }
@@ -57,7 +57,7 @@ namespace com.bribevex.Common
         /// <summary>
         /// 距离目标时间的秒数
         /// </summary>
-        public long GetCurrentTimeToTargerTime(long targetMilliseconds)
+        public long GetCurrentTimeToTargetTime(long targetMilliseconds)
         {
             return (long)Math.Ceiling((targetMilliseconds - _serverTime) / 1000.0);
         }

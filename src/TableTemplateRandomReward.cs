@@ -10,7 +10,7 @@ public class TableTemplateRandomReward : TableTemplateBase
 
     public int Weight;
 
-    public static int WeightTotle;
+    public static int WeightTotal;
 
     public TableTemplateRandomReward(int lineIndex) : base(lineIndex)
     {
@@ -36,6 +36,6 @@ public class TableTemplateRandomReward : TableTemplateBase
             WrappersManagerImpl.GetPatch(178).__Gen_Wrap_1(this);
             return;
         }
-        TableTemplateRandomReward.WeightTotle += this.Weight;
+        TableTemplateRandomReward.WeightTotal += this.Weight;
     }
 }

@@ -3947,7 +3947,7 @@ namespace com.bribevex.Common
             FileUtils.FileDelete(Path.ChangeExtension(path, "meta"));
         }
 
-        public static DirectoryInfo[] GetChildDirectorys(string path)
+        public static DirectoryInfo[] GetChildDirectories(string path)
         {
             DirectoryInfo direction = new DirectoryInfo(path);
             return direction.GetDirectories();

@@ -8,7 +8,7 @@ public class TableTemplateZhuanPan : TableTemplateBase
 
     public int Weight;
 
-    public static int WeightTotle;
+    public static int WeightTotal;
 
     public TableTemplateZhuanPan(int lineIndex) : base(lineIndex)
     {
@@ -24,6 +24,6 @@ public class TableTemplateZhuanPan : TableTemplateBase
 
     public override void PostImportData()
     {
-        TableTemplateZhuanPan.WeightTotle += this.Weight;
+        TableTemplateZhuanPan.WeightTotal += this.Weight;
     }
 }

@@ -151,7 +151,7 @@ public class IOSCallBack
         }
     }
 
-    public static void OnCreatRole(string roleId = "0", string roleName = "0", string roleLevel = "0", string zoneId = "0", string zoneName = "0", string userGang = "", string userBalances = "0", string userVipLevel = "0", string roleCreateTime = "0", string userGangId = "", string rolePower = "")
+    public static void OnCreateRole(string roleId = "0", string roleName = "0", string roleLevel = "0", string zoneId = "0", string zoneName = "0", string userGang = "", string userBalances = "0", string userVipLevel = "0", string roleCreateTime = "0", string userGangId = "", string rolePower = "")
     {
         if (WrappersManagerImpl.IsPatched(160))
         {

@@ -6,11 +6,11 @@ namespace com.bribevex.Common
     {
         public    const string LoginMessage = "LOGIN";
         public    const string ChannelBindMessage = "CHANNEL_BIND";
-        public    const string GerageLevelUpMessage = "GERAGE_LEVEL_UP";
-        public    const string GerageRentMessage = "GARAGE_TIME_RENT";
-        public    const string VedioRedPacket = "RECEIVE_VIDEO_MONEY";
-        public    const string GerageRentFixedMessage = "GARAGE_FIXED_RENT";
-        public    const string GerageRentTimeBuffMessage = "GARAGE_TIME_RENT_BUFF";
+        public    const string GarageLevelUpMessage = "GERAGE_LEVEL_UP";
+        public    const string GarageRentMessage = "GARAGE_TIME_RENT";
+        public    const string VideoRedPacket = "RECEIVE_VIDEO_MONEY";
+        public    const string GarageRentFixedMessage = "GARAGE_FIXED_RENT";
+        public    const string GarageRentTimeBuffMessage = "GARAGE_TIME_RENT_BUFF";
         public    const string CarZhaoMuMessage = "CAR_ZHAO_MU";
         public    const string ReceiveLevelUpRedPackMessage = "RECEIVE_LEVEL_RED_PACK";
         public    const string ReceiveRandomGoldMessage = "RECEIVE_RANDOM_GOLD";

@@ -9,7 +9,7 @@ namespace com.bribevex.Common
 
         private string _fileName;
         private readonly List<List<ushort>> _fieldStrings;
-        private readonly List<string> _stringCashe;
+        private readonly List<string> _stringCache;
         private int[] _currentColumns;
 
         public int RowCount
@@ -27,7 +27,7 @@ namespace com.bribevex.Common
             _fileName = fileName;
             _fieldStrings = tableContent;
             _currentColumns = new int[RowCount];
-            _stringCashe = stringCashe;
+            _stringCache = stringCashe;
         }
 
         ///////////////////////////////////
@@ -162,7 +162,7 @@ namespace com.bribevex.Common
                 return false;
             }
 
-            subString = _stringCashe[_fieldStrings[lineIndex][_currentColumns[lineIndex]]];
+            subString = _stringCache[_fieldStrings[lineIndex][_currentColumns[lineIndex]]];
             if (string.IsNullOrEmpty(subString))
                 return false;
 
@@ -604,7 +604,7 @@ namespace com.bribevex.Common
 
         private int GetRowId(int lineIndex)
         {
-            return (null != _fieldStrings && lineIndex >= 0 && lineIndex < RowCount) ? StringUtils.ToInt(_stringCashe[_fieldStrings[lineIndex][0]]) : -1;
+            return (null != _fieldStrings && lineIndex >= 0 && lineIndex < RowCount) ? StringUtils.ToInt(_stringCache[_fieldStrings[lineIndex][0]]) : -1;
         }
 
     }

@@ -6,9 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using com.bribevex.Common;
-using com.bribevex.Context.Model;
 using com.bribevex.SDK;
-using DataPacker;
 using UnityEngine;
 using com.bribevex.Context.UI;
 using Debug = UnityEngine.Debug;
@@ -71,7 +69,7 @@ namespace com.bribevex.Common
         private readonly Dictionary<string, StopWatchPrefabPerReport> _reports = new Dictionary<string, StopWatchPrefabPerReport>();
 
         public bool IsPrintUIStopWatch = false;
-        public bool IsPrintScneStopWatch = false;
+        public bool IsPrintSceneStopWatch = false;
 
         private readonly string _watchLogName = "watchLog";
         private readonly string _watchLogPath ;
@@ -79,7 +77,7 @@ namespace com.bribevex.Common
         private readonly List<string> _watchLogList ;
 
         private readonly List<float> _playCombatFpsData;
-        private readonly List<float> _palyComboatFpsTime;
+        private readonly List<float> _playCombatFpsTime;
         public  Hashtable _atlasObjList;
         private readonly Hashtable DrawCallList;
     
@@ -105,7 +103,7 @@ namespace com.bribevex.Common
             _stopwatch = new Stopwatch();
             _atlasObjList =new Hashtable();
             _playCombatFpsData = new List<float>();
-            _palyComboatFpsTime = new List<float>();
+            _playCombatFpsTime = new List<float>();
             DrawCallList = new Hashtable();
             _lastUInameStr = string.Empty;
             _stopwatchDict = new Dictionary<StopWatchType, Stopwatch>
@@ -246,7 +244,7 @@ namespace com.bribevex.Common
 
         public void StartWatch()
         {
-            if (!IsPrintUIStopWatch&&!IsPrintScneStopWatch)
+            if (!IsPrintUIStopWatch&&!IsPrintSceneStopWatch)
             {
                 return;
             }
@@ -260,7 +258,7 @@ namespace com.bribevex.Common
             {
                 return;
             }
-            if (!IsPrintScneStopWatch)
+            if (!IsPrintSceneStopWatch)
             {
                 if (stopWatchType == StopWatchType.PreloadScene|| stopWatchType == StopWatchType.PreloadSceneSingleDetail)
                 {
@@ -297,7 +295,7 @@ namespace com.bribevex.Common
             {
                 return;
             }
-            if (!IsPrintScneStopWatch)
+            if (!IsPrintSceneStopWatch)
             {
                 if (stopWatchType == StopWatchType.PreloadScene || stopWatchType == StopWatchType.PreloadSceneSingleDetail)
                 {
@@ -336,7 +334,7 @@ namespace com.bribevex.Common
             {
                 return;
             }
-            if (!IsPrintScneStopWatch)
+            if (!IsPrintSceneStopWatch)
             {
                 if (stopWatchType == StopWatchType.PreloadScene || stopWatchType == StopWatchType.PreloadSceneSingleDetail)
                 {
@@ -369,7 +367,7 @@ namespace com.bribevex.Common
 
         public void StopWatch()
         {
-            if (!IsPrintUIStopWatch && !IsPrintScneStopWatch)
+            if (!IsPrintUIStopWatch && !IsPrintSceneStopWatch)
             {
                 return;
             }
@@ -378,7 +376,7 @@ namespace com.bribevex.Common
 
         public void ResetWatch()
         {
-            if (!IsPrintUIStopWatch && !IsPrintScneStopWatch)
+            if (!IsPrintUIStopWatch && !IsPrintSceneStopWatch)
             {
                 return;
             }
@@ -387,7 +385,7 @@ namespace com.bribevex.Common
 
         public void PrintWatch(string watchName)
         {
-            if (!IsPrintUIStopWatch && !IsPrintScneStopWatch)
+            if (!IsPrintUIStopWatch && !IsPrintSceneStopWatch)
             {
                 return;
             }
@@ -402,7 +400,7 @@ namespace com.bribevex.Common
             {
                 return -1;
             }
-            if (!IsPrintScneStopWatch)
+            if (!IsPrintSceneStopWatch)
             {
                 if (stopWatchType == StopWatchType.PreloadScene || stopWatchType == StopWatchType.PreloadSceneSingleDetail)
                 {
@@ -498,20 +496,19 @@ namespace com.bribevex.Common
             StopWatchPrefabPerReport pref = null;
             if (_reports.TryGetValue(uiName.ToString(), out pref))
             {
-                StopWatchPrefabPerReport temp = pref;
                 switch (type)
                 {
                     case 1:
-                        temp.CreateUIviewTime = elapsedTime;
+                        pref.CreateUIviewTime = elapsedTime;
                         break;
                     case 2:
-                        temp.UiInjectTime = elapsedTime;
+                        pref.UiInjectTime = elapsedTime;
                         break;
                     case 3:
-                        temp.InstiateTime = elapsedTime;
+                        pref.InstiateTime = elapsedTime;
                         break;
                     case 4:
-                        temp.InitAfterShowTime = elapsedTime;
+                        pref.InitAfterShowTime = elapsedTime;
                         pref.IsFull = true;
 
                         _lastUInameStr = uiName.ToString();
@@ -552,7 +549,7 @@ namespace com.bribevex.Common
             {
                 return;
             }
-            if (!IsPrintScneStopWatch)
+            if (!IsPrintSceneStopWatch)
             {
                 if (stopWatchType == StopWatchType.PreloadScene || stopWatchType == StopWatchType.PreloadSceneSingleDetail )
                 {
@@ -584,7 +581,7 @@ namespace com.bribevex.Common
             {
                 return;
             }
-            if (!IsPrintScneStopWatch)
+            if (!IsPrintSceneStopWatch)
             {
                 if (stopWatchType == StopWatchType.PreloadScene || stopWatchType == StopWatchType.PreloadSceneSingleDetail)
                 {
@@ -897,7 +894,7 @@ namespace com.bribevex.Common
 
         public void AddatlasObjList(GameObject item,UIDefine.Name name)
         {
-            if (!IsPrintUIStopWatch && !IsPrintScneStopWatch)
+            if (!IsPrintUIStopWatch && !IsPrintSceneStopWatch)
             {
                 return;
             }
@@ -1140,7 +1137,7 @@ namespace com.bribevex.Common
             if (PlayCombatStatus)
             {
                 _playCombatFpsData.Add(fps);
-                _palyComboatFpsTime.Add(Time.time - _oldTime);
+                _playCombatFpsTime.Add(Time.time - _oldTime);
             }
            
         }
@@ -1172,7 +1169,7 @@ namespace com.bribevex.Common
             fileContent.Append("本帧时间\t帧率\n");
             for (int i = _playCombatFpsData.Count - 1; i > -1; i--)
             {
-                fileContent.Append(_palyComboatFpsTime[i] + "\t" + _playCombatFpsData[i]+"\n");
+                fileContent.Append(_playCombatFpsTime[i] + "\t" + _playCombatFpsData[i]+"\n");
             }
             
             FileUtils.WriteAllText(_watchLogPath + "playCombatFpsData.csv", fileContent.ToString());
