@@ -37,9 +37,9 @@ namespace com.bribevex.Context.UI
 
         #endregion
         
-        public void InitUiInfo(string conent)
+        public void InitUiInfo(string content)
         {
-            txt_content.text = conent;
+            txt_content.text = content;
         }
     }
 }
