@@ -953,7 +953,7 @@ namespace com.bribevex.Common
             StopWatchPrefabPerReport pref = null;
             if (_reports.TryGetValue(name.ToString(), out pref))
             {
-                    pref.AtliasNameList = atlasNames;
+                    pref.AtlasNameList = atlasNames;
                     pref.AtlasCount = atlasNames.Count;
                     pref.GameObjectName = t.name;
                 
@@ -962,7 +962,7 @@ namespace com.bribevex.Common
             {
                 StopWatchPrefabPerReport perReport = new StopWatchPrefabPerReport() {
                     GameObjectName = t.name,
-                    AtliasNameList = atlasNames,
+                    AtlasNameList = atlasNames,
                     AtlasCount = atlasNames.Count
                 };
                 _reports.Add(name.ToString(), perReport);

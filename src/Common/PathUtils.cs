@@ -3647,8 +3647,8 @@ namespace com.bribevex.Common
             if (recursive)
             {
                 // 从文件夹下去找
-                DirectoryInfo[] directorys = directoryInfo.GetDirectories();
-                foreach (DirectoryInfo directory in directorys)
+                DirectoryInfo[] directories = directoryInfo.GetDirectories();
+                foreach (DirectoryInfo directory in directories)
                 {
                     fileList.AddRange(GetFilesInDirectory(directory, pattern, true));
                 }
@@ -3688,8 +3688,8 @@ namespace com.bribevex.Common
                     continue;
                 }
                 // 从文件夹下去找
-                DirectoryInfo[] directorys = directory.GetDirectories();
-                foreach (DirectoryInfo tempDir in directorys)
+                DirectoryInfo[] directories = directory.GetDirectories();
+                foreach (DirectoryInfo tempDir in directories)
                 {
                     fileList.AddRange(GetFilesInDirectory(tempDir, pattern, true));
                 }
@@ -3765,8 +3765,8 @@ namespace com.bribevex.Common
                 return;
             }
             // 从文件夹下去找
-            DirectoryInfo[] directorys = directoryInfo.GetDirectories();
-            foreach (DirectoryInfo tempDir in directorys)
+            DirectoryInfo[] directories = directoryInfo.GetDirectories();
+            foreach (DirectoryInfo tempDir in directories)
             {
                 DeleteFilesInDirectory(tempDir, pattern, true);
             }
@@ -3899,19 +3899,19 @@ namespace com.bribevex.Common
         // 获取指定文件的扩展名，不带点号
         public static string GetExtensionWithoutPoint(string name)
         {
-            string extention = Path.GetExtension(name);
+            string extension = Path.GetExtension(name);
 
-            if (string.IsNullOrEmpty(extention))
+            if (string.IsNullOrEmpty(extension))
             {
-                return extention;
+                return extension;
             }
 
-            if (extention[0] != '.')
+            if (extension[0] != '.')
             {
-                return extention;
+                return extension;
             }
 
-            return extention.Substring(1);
+            return extension.Substring(1);
 
         }
 
@@ -3922,14 +3922,14 @@ namespace com.bribevex.Common
                 return name;
             }
 
-            string extention = Path.GetExtension(name);
+            string extension = Path.GetExtension(name);
 
-            if (!string.IsNullOrEmpty(extention) && !extention.StartsWith("."))
+            if (!string.IsNullOrEmpty(extension) && !extension.StartsWith("."))
             {
-                return StringUtils.LinkText(".", extention);
+                return StringUtils.LinkText(".", extension);
             }
 
-            return extention;
+            return extension;
         }
 
         // 将路径字符串中的分隔符（/ \）替换为下划线并转为小写

@@ -4,7 +4,7 @@ namespace com.bribevex.Common
 {
     public class StopWatchPrefabPerReport
     {
-        public List<string> AtliasNameList = new List<string>();
+        public List<string> AtlasNameList = new List<string>();
         public string GameObjectName;
         public long InstiateTime, UiInjectTime, CreateUIviewTime, ShowUiTime, InitAfterShowTime;
         public int AtlasCount;
@@ -13,7 +13,7 @@ namespace com.bribevex.Common
         public string GetLog()
         {
             string alist = string.Empty;
-            foreach (var item in AtliasNameList)
+            foreach (var item in AtlasNameList)
             {
                 alist += "+++" + item;
             }
@@ -29,7 +29,7 @@ namespace com.bribevex.Common
         public string GetFileContent()
         {
             string alist = string.Empty;
-            foreach (var item in AtliasNameList)
+            foreach (var item in AtlasNameList)
             {
                 alist += "\t" + item;
             }

@@ -520,13 +520,13 @@ namespace com.bribevex.Context.Game.Idiom
             var index = 0;
             ManagerMediator.TaskQueueManager.LoopAction(() =>
             {
-                CreatrYuanBao(index++);
+                CreateYuanBao(index++);
             }, () => 0.2f,
                 true, "PlayYuanBao", 4);
         }
 
         [HotFix]
-        void CreatrYuanBao(int index)
+        void CreateYuanBao(int index)
         {
             RInstancePrefabLoader.Load(PathUtils.IdiomYuanBaoEffectResourcePath, true, RewardPanel,
                 (bool isOk, Object obj) =>

@@ -187,7 +187,7 @@ namespace com.bribevex.Context.Game.Idiom
                         }
                 },
                 {
-                    View.PassRedPacketGoToSnswer, () =>
+                    View.PassRedPacketGoToAnswer, () =>
                         {
                             ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
                             View.PassRedPacketEvent(false);

@@ -41,7 +41,7 @@ namespace com.bribevex.Context.Game.Idiom
         [AutoUIInject("Panel/TurntableView/CloseTurntable")] public EventTriggerListener CloseTurntable;
         [AutoUIInject("Panel/TurntableView/TurntableRemainTimes")] public Text TurntableRemainTimes;
         [AutoUIInject("Panel/PassRedPacketView/GetRedPacket")] public EventTriggerListener GetRedPacket;
-        [AutoUIInject("Panel/PassRedPacketView/GoToAnswer")] public EventTriggerListener PassRedPacketGoToSnswer;
+        [AutoUIInject("Panel/PassRedPacketView/GoToAnswer")] public EventTriggerListener PassRedPacketGoToAnswer;
         [AutoUIInject("Panel/RedPacketButtonElementView")] public RedPacketButtonElementView RedPacketButtonView;
         [AutoUIInject("Panel/IdiomUITitleElementView")] public IdiomUITitleElementView IdiomUITitleView;
         [AutoUIInject("Panel/PassRedPacketView")] public GameObject PassRedPacketView;
