@@ -143,7 +143,7 @@ namespace Game.Tests
             var second = Host.Boot.Show().Split('\n').First(l => l.StartsWith("[TopNotice]"));
             Assert.NotEqual(first, second);
             Assert.Contains(second.Substring("[TopNotice] ".Length).Trim(), File.ReadAllText(TestEnv.DataDir("cdn/guangbo.json")));
-            // GameMediator：第二次获得焦点时停止，下一次暂停时重新播放
+            // GameRoot：第二次获得焦点时停止，下一次暂停时重新播放
             foreach (var command in new[] { "pause", "focus", "focus" }) Host.Boot.Command(command, s => { });
             Assert.DoesNotContain("[TopNotice]", Host.Boot.Show());
             Host.Boot.Command("pause", s => { });
