@@ -13,7 +13,6 @@ using com.bribevex.SDK.UI;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using TweenGroup = com.bribevex.SDK.TweenGroup;
 
 namespace com.bribevex.Context.UI
