@@ -356,10 +356,10 @@ namespace com.bribevex.Common
             var iter = _stopwatchDict.GetEnumerator();
             while (iter.MoveNext())
             {
-                var tmp = iter.Current;
-                if (tmp.Value != null)
+                var entry = iter.Current;
+                if (entry.Value != null)
                 {
-                    tmp.Value.Stop();
+                    entry.Value.Stop();
                 }
             }
             _stopwatchDict.Clear();
@@ -1016,8 +1016,8 @@ namespace com.bribevex.Common
                 var iter = DrawCallList.GetEnumerator();
                 while (iter.MoveNext())
                 {
-                    var tmp = iter.Entry;
-                    fileContent.AppendLine((string)tmp.Value);
+                    var entry = iter.Entry;
+                    fileContent.AppendLine((string)entry.Value);
                 }
                 FileUtils.WriteAllText(_watchLogPath + "DrawCallList.csv", fileContent.ToString());
             }

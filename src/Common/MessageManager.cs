@@ -103,12 +103,11 @@ namespace com.bribevex.Common
 	    }
 
 
-		public static string GetMd5Sign(string _str)
+		public static string GetMd5Sign(string content)
 		{
-			string cl = _str;
 			StringBuilder pwd = new StringBuilder();
 			MD5 md5 = MD5.Create();
-			byte[] s = md5.ComputeHash(Encoding.UTF8.GetBytes(cl));
+			byte[] s = md5.ComputeHash(Encoding.UTF8.GetBytes(content));
 			for (int i = 0; i < s.Length; i++)
 			{
 				pwd = pwd.Append(s[i].ToString("x2"));

@@ -593,16 +593,16 @@ namespace com.bribevex.Context.Game.Idiom
 
             if (!dic[templateId].IsCollected)
             {
-                bool b = true;
+                bool isCollected = true;
                 foreach (var item in dic[templateId].WordNums)
                 {
                     if (item <= 0)
                     {
-                        b = false;
+                        isCollected = false;
                         break;
                     }
                 }
-                dic[templateId].IsCollected = b;
+                dic[templateId].IsCollected = isCollected;
             }
 
             UnitySingletonPersistent<UnitySDKManager>.Instance.GameRecord.Role.IdiomDianGuDictionary = dic;

@@ -12,8 +12,8 @@ namespace com.bribevex.Context.Game.Idiom
 
 		public void ToJson()
 		{
-			string de = SDK.EncryptDecipherTool_Encrypt.OnEncryption(JsonUtility.ToJson(this));
-			FileUtils.WriteAllText(PathUtils.CombinePath(PathUtils.IdiomExplainFolderPath, "idiomExplain" + Level + ".json"), de);
+			string encrypted = SDK.EncryptDecipherTool_Encrypt.OnEncryption(JsonUtility.ToJson(this));
+			FileUtils.WriteAllText(PathUtils.CombinePath(PathUtils.IdiomExplainFolderPath, "idiomExplain" + Level + ".json"), encrypted);
 		}
 
 		public IdiomExplainData GetIdiomExplainData(string idiom)
