@@ -36,10 +36,10 @@ namespace com.bribevex.Context.Game.Idiom
             IsXunXian = xunXianId > 0;
             GameObjectHelper.SetActiveSilent(XunXianTitle.gameObject, IsXunXian);
             //判断是不是显现道具
-            bool isXianYou = itemId == 6;
+            bool isXianYou = itemId == IdiomModel.XianYouItemId;
             GameObjectHelper.SetActiveSilent(XianYou, isXianYou);
             //判断是不是天子格道具
-            bool isWord = itemId == 7;
+            bool isWord = itemId == IdiomActivity.IdiomDianGuWordItemId;
             //判断是不是获取到了单个字 而不是单个天字格
             bool isGetWord = !string.IsNullOrEmpty(word);
             GameObjectHelper.SetActiveSilent(Word, isWord);

@@ -440,7 +440,7 @@ namespace com.bribevex.Context.Game.Idiom
                     return;
                 }
                 TableTemplateDianGuWord wordTemplate = null;
-                if (templateRow.ItemId == 7)
+                if (templateRow.ItemId == (int)TemplateItemId.IdiomDianGuJiHuoQuan)
                 {
                     wordTemplate = Model.IdiomActivity.GetRandomIdiomDianGuWord();
                 }
