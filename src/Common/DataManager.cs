@@ -48,7 +48,7 @@ namespace com.bribevex.Common
                 return;
             }
 
-            var stringCashe = new List<string>();
+            var stringCache = new List<string>();
             var stringIndexs = new Dictionary<string, ushort>();
             var content = new List<List<ushort>>();
             var lines = textAsset.text.Replace("\r", "").Split('\n');
@@ -64,8 +64,8 @@ namespace com.bribevex.Common
                     ushort index;
                     if (!stringIndexs.TryGetValue(cell, out index))
                     {
-                        index = (ushort)stringCashe.Count;
-                        stringCashe.Add(cell);
+                        index = (ushort)stringCache.Count;
+                        stringCache.Add(cell);
                         stringIndexs.Add(cell, index);
                     }
                     row.Add(index);
@@ -73,7 +73,7 @@ namespace com.bribevex.Common
                 content.Add(row);
             }
 
-            var serializer = new TableSerializer(type.Name, content, stringCashe);
+            var serializer = new TableSerializer(type.Name, content, stringCache);
             for (int lineIndex = 0; lineIndex < serializer.RowCount; lineIndex++)
             {
                 if (!serializer.CheckRow(lineIndex))

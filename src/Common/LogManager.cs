@@ -505,7 +505,7 @@ namespace com.bribevex.Common
                         pref.UiInjectTime = elapsedTime;
                         break;
                     case 3:
-                        pref.InstiateTime = elapsedTime;
+                        pref.InstantiateTime = elapsedTime;
                         break;
                     case 4:
                         pref.InitAfterShowTime = elapsedTime;
@@ -529,7 +529,7 @@ namespace com.bribevex.Common
                         perReport.UiInjectTime = elapsedTime;
                         break;
                     case 3:
-                        perReport.InstiateTime = elapsedTime;
+                        perReport.InstantiateTime = elapsedTime;
                         break;
                     case 4:
                         perReport.InitAfterShowTime = elapsedTime;

@@ -6,7 +6,7 @@ namespace com.bribevex.Common
     {
         public List<string> AtlasNameList = new List<string>();
         public string GameObjectName;
-        public long InstiateTime, UiInjectTime, CreateUIviewTime, ShowUiTime, InitAfterShowTime;
+        public long InstantiateTime, UiInjectTime, CreateUIviewTime, ShowUiTime, InitAfterShowTime;
         public int AtlasCount;
         public bool IsFull = false;
 
@@ -18,7 +18,7 @@ namespace com.bribevex.Common
                 alist += "+++" + item;
             }
             return "预设体名字[ " + GameObjectName + " ]，实例化时间[ "
-                + InstiateTime + " ]，反射时间[ " + UiInjectTime + " ]，createUIview时间[ "
+                + InstantiateTime + " ]，反射时间[ " + UiInjectTime + " ]，createUIview时间[ "
                 + CreateUIviewTime + " ]，showUI时间[ " + ShowUiTime + " ]，InitAfter时间[ "
                 + InitAfterShowTime + " ]，图集个数个数[ " + AtlasCount + "],所包含所有图集的名字" + alist;
         }
@@ -33,9 +33,9 @@ namespace com.bribevex.Common
             {
                 alist += "\t" + item;
             }
-            return GameObjectName + "\t" + InstiateTime + "\t"
+            return GameObjectName + "\t" + InstantiateTime + "\t"
                 + UiInjectTime + "\t" + CreateUIviewTime + "\t"
-                + ShowUiTime + "\t" + InitAfterShowTime + "\t" + (InitAfterShowTime + UiInjectTime + InstiateTime + CreateUIviewTime + ShowUiTime) + "\t" + AtlasCount + "\t" + alist;
+                + ShowUiTime + "\t" + InitAfterShowTime + "\t" + (InitAfterShowTime + UiInjectTime + InstantiateTime + CreateUIviewTime + ShowUiTime) + "\t" + AtlasCount + "\t" + alist;
         }
     }
 }

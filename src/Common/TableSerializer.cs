@@ -22,12 +22,12 @@ namespace com.bribevex.Common
             get { return (null != _fieldStrings && _fieldStrings.Count > 0 && null != _fieldStrings[0]) ? _fieldStrings[0].Count : 0; }
         }
 
-        public TableSerializer(string fileName, List<List<ushort>> tableContent, List<string> stringCashe)
+        public TableSerializer(string fileName, List<List<ushort>> tableContent, List<string> stringCache)
         {
             _fileName = fileName;
             _fieldStrings = tableContent;
             _currentColumns = new int[RowCount];
-            _stringCache = stringCashe;
+            _stringCache = stringCache;
         }
 
         ///////////////////////////////////
